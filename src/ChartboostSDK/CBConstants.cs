@@ -1,0 +1,21 @@
+namespace ChartboostSDK
+{
+    /// <summary>
+    /// Level kinds for progress reporting; numbering starts at 1.
+    /// </summary>
+    public enum CBLevelType : int
+    {
+        HIGHEST_LEVEL_REACHED = 1,
+        CURRENT_AREA = 2,
+        CHARACTER_LEVEL = 3,
+        OTHER_SEQUENTIAL = 4,
+        OTHER_NONSEQUENTIAL = 5,
+    }
+
+    public enum CBStatusBarBehavior : int
+    {
+        Ignore = 0,
+        RespectButtons = 1,
+        Respect = 2,
+    }
+}
