@@ -61,9 +61,9 @@ public class InGameAdBoards :MonoBehaviour {
 
                 myShowVideoAdvert = true;
 
-                // Only VERY_LOW and DECENT quality keep the video for ShowAdvert; every other
+                // Only FULL and DECENT quality keep the video for ShowAdvert; every other
                 // level stops it and shows the texture only.
-                if (Loader.getDynamicQuality() == Loader.Quality.VERY_LOW || Loader.getDynamicQuality() == Loader.Quality.DECENT) { 
+                if (Loader.getDynamicQuality() == Loader.Quality.FULL || Loader.getDynamicQuality() == Loader.Quality.DECENT) { 
                     lVideoPlayer.Pause();
                 }else { 
                     lVideoPlayer.Stop();

@@ -281,7 +281,7 @@ public static class SkiCareer
     public static int getSkillsTotal()
     {
         int total = 0;
-        for (ItemsData.Skill skill = ItemsData.Skill.LANDING; skill < ItemsData.Skill.MAX; ++skill)
+        for (ItemsData.Skill skill = ItemsData.Skill.LANDING; skill <= ItemsData.Skill.FLIGHT; ++skill)
             total += mySkills[(int)skill] + SaveData.Instance().getSkillMod(skill);
 
         return total;

@@ -1,4 +1,3 @@
-using algorithms;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

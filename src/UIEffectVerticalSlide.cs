@@ -21,7 +21,7 @@ public class UIEffectVerticalSlide : ComponentSet
 
     void Awake()
     {
-        FindTranformComponents(transform);
+        FindTranformComponents(transform, false);
 
         myState = State.NONE;
     }
