@@ -23,7 +23,9 @@ public class EditProfileScreen : MonoBehaviour
 
     private void Update()
     {
-
+        // The first frame after enabling, once the flag list has collected its flags, it shows the saved nation.
+        if (cursorEnableCount++ == 0)
+            myFlagObjects.SnapScrollToChild((int)SaveData.Instance().getProfileNation());
     }
 
     /// <summary>
