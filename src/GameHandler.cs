@@ -37,6 +37,9 @@ public class GameHandler : MonoBehaviour {
 	public void StartTutorial()
 	{
 		int aTrackNumber = 0;
+		SetSkiCup(null);
+		SetSkiEvent(null);
+		SetGameMode(GameMode.GAME_MODE_INVALID);
 		TrackData.Instance().SetTutorial(true);
 		TrackData.Instance().SetTrack(aTrackNumber);
 		UIFEManager.Instance().FadeAndLoadScene(2);

@@ -303,8 +303,8 @@ public class Loader : MonoBehaviour
 
 				total /= (float)SAMPLE_SIZE;
 				
-				// anything less than 0.05s and we will downgrade
-				if( ( currentQuality != Quality.SHOCKING ) && ( total < 0.05f ) )
+				// anything more than 0.05s and we will downgrade
+				if( ( currentQuality != Quality.SHOCKING ) && ( total > 0.05f ) )
 				{
 					currentQuality = (Quality)((int)currentQuality+1);
 				}

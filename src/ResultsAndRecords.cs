@@ -20,8 +20,8 @@ public class ResultsAndRecords : MonoBehaviour {
 
     public Text myTrackName;
 
-	// Use this for initialization
-	void Start () {
+	// Runs each time the results are shown, so a retry's round is shown and saved too
+	void OnEnable () {
         string trackName = TrackData.Instance().GetTrackName();
         myTrackName.text = trackName;
 

@@ -1027,12 +1027,11 @@ public class SaveData : MonoBehaviour
 
 		myLoadSaveData.myDollars = 400;
 
-		myLoadSaveData.myDoubleCoinsBought = 0;
-
-		// A profile reset keeps the no-ads purchase and any remaining event coin doublers. Only a
-		// brand-new save clears them. The double-coins purchase is cleared either way.
+		// A profile reset keeps the no-ads and double-coins purchases and any remaining event coin
+		// doublers. Only a brand-new save clears them.
 		if( !aIsResetProfileFlag )
 		{
+			myLoadSaveData.myDoubleCoinsBought = 0;
 			myLoadSaveData.myNoAdsBought = 0;
 			myLoadSaveData.myDoubleCoinsForNumEvents = 0;
 		}

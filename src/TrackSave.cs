@@ -146,9 +146,8 @@ public static class TrackSaveData
         for(int i = 0; i < TrackData.Instance().myTracks.Length; i++)
         {
             float curRecord = data[i].myHillRecord;
-            // The legend achievement needs every saved record to be at least the track's default
-            // record.
-            if(curRecord < TrackData.Instance().myTracks[i].hillRecord)
+            // The legend achievement needs every saved record to beat the track's default record.
+            if(curRecord <= TrackData.Instance().myTracks[i].hillRecord)
             {
                 return;
             }

@@ -52,6 +52,11 @@ public class TutorialHud :MonoBehaviour
 		{
 			myLastState = myState;
 		}
+		// leaving the intro closes its title
+		if(myState == TutorialHudState.STATE_INTRO && aState != TutorialHudState.STATE_INTRO)
+		{
+			DisableTitle();
+		}
 		myState = aState;
 		// Every entry restarts the state clock; the balance step's four-second timeout counts from
 		// here.

@@ -314,7 +314,7 @@ public class UIFEManager : UIManager
 		DisableScreen(myActiveOverlayScreenIndex);
 		// The overlay index stays set for half a second, so isOverlayScreenActive stays true and
 		// TriggerPopups waits until the close has finished.
-		StartCoroutine( ReleaseOverlayScreenOnTimer() );
+		StartCoroutine( ReleaseOverlayScreenOnTimer(myActiveOverlayScreenIndex) );
 
 		if(myActiveScreenIndex != -1)
 		{
@@ -327,10 +327,14 @@ public class UIFEManager : UIManager
 		}
 	}
 
-	public IEnumerator ReleaseOverlayScreenOnTimer  ()
+	public IEnumerator ReleaseOverlayScreenOnTimer  (int aClosingIndex)
 	{
 		yield return new WaitForSeconds(0.5f);
-		myActiveOverlayScreenIndex = -1;
+		// only the overlay this timer was started for; a popup opened since then stays open
+		if(myActiveOverlayScreenIndex == aClosingIndex)
+		{
+			myActiveOverlayScreenIndex = -1;
+		}
 	}
 
 	public void FadeAndSwitchScreens(Screen aNewScreenIndex)
