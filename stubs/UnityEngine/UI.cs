@@ -91,6 +91,8 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
+        void OnEnable() { if (current == null) current = this; }
+        void OnDisable() { if (current == this) current = null; }
         public GameObject currentSelectedGameObject { get; private set; }
         public void SetSelectedGameObject(GameObject aSelected) { currentSelectedGameObject = aSelected; }
     }
