@@ -157,7 +157,7 @@ public class SkiCup
 
     private void createTeamTourCup()
     {
-        Track[] tracks = CupData.Instance().GetSkiFlyingTracks();
+        Track[] tracks = CupData.Instance().GetTeamTourTracks();
 
         for (int i = 0; i < tracks.Length; i++)
         {
