@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class HillTests
+{
+    [Fact]
+    public void PlaceStringsAreEnglishOrdinals()
+    {
+        EngineHost.Reset();
+        CupData cupData = new GameObject("cupData").AddComponent<CupData>();
+
+        int[] places = { 1, 2, 3, 4, 11, 12, 13, 21, 22, 23, 101, 111, 112 };
+        string[] expected = { "1st", "2nd", "3rd", "4th", "11th", "12th", "13th", "21st", "22nd", "23rd", "101st", "111th", "112th" };
+        for (int i = 0; i < places.Length; i++)
+        {
+            Assert.Equal(expected[i], cupData.getPlaceString(places[i]));
+        }
+    }
+
+    [Fact]
+    public void ANewCareersCupsHoldTheirEvents()
+    {
+        EngineHost.Reset();
+        string dataDir = Path.Combine(Path.GetTempPath(), "skijump-hilltests-" + Guid.NewGuid());
+        Directory.CreateDirectory(dataDir);
+        EngineHost.SetPersistentDataPath(dataDir);
+        GameObject trackDataPrefab = null;
+        GameObject cupDataPrefab = null;
+        EngineHost.Build(() =>
+        {
+            trackDataPrefab = new GameObject("trackData");
+            cupDataPrefab = new GameObject("cupData");
+            Parts.FillHills(trackDataPrefab.AddComponent<TrackData>(), cupDataPrefab.AddComponent<CupData>());
+            EngineHost.Prefab(trackDataPrefab);
+            EngineHost.Prefab(cupDataPrefab);
+        });
+        // as Loader.Awake does
+        new GameObject("saveData").AddComponent<SaveData>();
+        UnityEngine.Object.Instantiate(trackDataPrefab);
+        UnityEngine.Object.Instantiate(cupDataPrefab);
+
+        SkiCareer.CreateNew();
+
+        AssertEvents(SkiCup.SkiCupType.CONTINENTAL_CUP, 0, 1, 2, 3, 4);
+        AssertEvents(SkiCup.SkiCupType.WORLD_CUP, 0, 1, 1, 2, 2, 3, 3, 4, 4, 10, 10, 11, 11, 12, 12, 13, 13, 14, 15, 16, 18);
+        AssertEvents(SkiCup.SkiCupType.TOURNAMENT_CUP, 5, 6, 7, 8);
+        AssertEvents(SkiCup.SkiCupType.SKI_FLYING_CUP, 9, 9, 17, 18, 18);
+        AssertEvents(SkiCup.SkiCupType.TEAM_TOUR_CUP, 14, 15, 16, 17, 17);
+    }
+
+    static void AssertEvents(SkiCup.SkiCupType aCup, params int[] aHillIndices)
+    {
+        SkiCup cup = SkiCareer.getSkiCup(aCup);
+        for (int i = 0; i < aHillIndices.Length; i++)
+        {
+            Assert.Equal(aHillIndices[i], cup.getEvent(i).trackIndex);
+        }
+        Assert.ThrowsAny<ArgumentOutOfRangeException>(() => cup.getEvent(aHillIndices.Length));
+    }
+}
