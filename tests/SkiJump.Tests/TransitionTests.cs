@@ -1,0 +1,33 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+public class TransitionTests
+{
+    // The menus' pattern (UIManager.FadeAndSwitchScreensAsync): fade in, wait the same time, fade out.
+    static IEnumerator FadeInWaitFadeOut(float aSeconds)
+    {
+        yield return new WaitForSeconds(aSeconds);
+        TransitionManager.Instance().TransitionOut(TransitionManager.Effect.FADE, aSeconds);
+    }
+
+    [Fact]
+    public void AnOutInTheSameFrameAsTheInsEndStillUncoversTheScreen()
+    {
+        EngineHost.Reset();
+        GameObject canvas = new GameObject("Canvas");
+        TransitionManager manager = new GameObject("Transitions").AddComponent<TransitionManager>();
+        manager.SetCanvas(canvas);
+
+        // The waiting routine is started first, so in the frame where both end it runs before the overlay
+        // has reported the in held.
+        manager.StartCoroutine(FadeInWaitFadeOut(0.5f));
+        manager.TransitionIn(TransitionManager.Effect.FADE, 0.5f);
+        for (int i = 0; i < 5; i++)
+        {
+            EngineHost.Step(0.25f);
+        }
+
+        Assert.Empty(canvas.GetComponentsInChildren<Transition>());
+    }
+}
