@@ -1,0 +1,60 @@
+// Stand-in for the boot scene (build index 0): the Loader with its manager prefabs, the loading screen and the
+// AppsFlyer callback object.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static void Boot()
+    {
+        Loader loader = new GameObject("Loader").AddComponent<Loader>();
+        loader.saveData = Prefab<SaveData>("SaveData");
+        // the managers nothing else creates and every scene reads
+        loader.globals = Prefab<Globals>("Globals", g =>
+        {
+            g.gameObject.AddComponent<GameHandler>();
+            g.gameObject.AddComponent<Purchaser>();
+            g.gameObject.AddComponent<LocalNotifications>();
+            g.gameObject.AddComponent<AdManager>().m_enabled = true;
+        });
+        loader.nationData = Prefab<NationData>("NationData", n => n.myNationFlags = FlagSprites());
+        loader.audioManager = Prefab<AudioManager>("AudioManager", a =>
+        {
+            a.audiosource_prefab = EngineHost.Prefab(new GameObject("AudioSource")).AddComponent<AudioSource>();
+            a.mySfxClips.AddRange(Assets<AudioClip>("Sfx", (int)AudioManager.AudioSfxClips.SFX_MAX));
+            a.myMusicClips.AddRange(Assets<AudioClip>("Music", (int)AudioManager.AudioMusicClips.MUSIC_MAX));
+        });
+        loader.localizedTextManager = Prefab<LocalizedTextManager>("LocalizedTextManager");
+        loader.transitions = Prefab<TransitionManager>("Transitions");
+        loader.trackData = Prefab<TrackData>("TrackData", t => t.myLineMarkerPrefab = EngineHost.Prefab(new GameObject("LineMarker")).AddComponent<LineMarker>());
+        loader.cupData = Prefab<CupData>("CupData");
+        // GAP(tracks): Parts.FillHills(loader.trackData.GetComponent<TrackData>(), loader.cupData.GetComponent<CupData>());
+        loader.trackData.GetComponent<TrackData>().myTracks = new Track[0];
+        loader.aiPlayers = Prefab<AIPlayers>("AIPlayers");
+        // GAP(jumperdata): loader.skiJumperData = Parts.SkiJumperDataPrefab();
+        loader.skiJumperData = Prefab<SkiJumperData>("SkiJumperData");
+        loader.itemData = Prefab<ItemsData>("ItemsData", i =>
+        {
+            const int tiers = 16;
+            i.myTrainingImages = Assets<Sprite>("Training", 8);
+            i.myHelmetsImages = Assets<Sprite>("Helmet", tiers);
+            i.mySuitsImages = Assets<Sprite>("Suit", tiers);
+            i.myBootsImages = Assets<Sprite>("Boots", tiers);
+            i.myGlovesImages = Assets<Sprite>("Gloves", tiers);
+            i.mySkisImages = Assets<Sprite>("Skis", tiers);
+            i.myHeadImages = Assets<Sprite>("Head", tiers);
+            i.mySkillsText = new[] { "TEXT_SKILL_LANDING", "TEXT_SKILL_TAKEOFF", "TEXT_SKILL_INRUN", "TEXT_SKILL_FOCUS", "TEXT_SKILL_FLIGHT", "TEXT_SKILL_FULL_FLOW", "TEXT_SKILL_ALL" };
+        });
+
+        Fill(new GameObject("LoadingScreen").AddComponent<LoadingScreen>());
+        new GameObject("AppsFlyerTrackerCallbacks");
+    }
+
+    /// <summary>One flag per nation, named after it.</summary>
+    static Sprite[] FlagSprites()
+    {
+        Sprite[] flags = new Sprite[(int)NationData.Country.MAX];
+        for (int i = 0; i < flags.Length; i++) flags[i] = new Sprite { name = ((NationData.Country)i).ToString() };
+        return flags;
+    }
+}
