@@ -28,11 +28,9 @@ public static partial class Scenes
         loader.transitions = Prefab<TransitionManager>("Transitions");
         loader.trackData = Prefab<TrackData>("TrackData", t => t.myLineMarkerPrefab = EngineHost.Prefab(new GameObject("LineMarker")).AddComponent<LineMarker>());
         loader.cupData = Prefab<CupData>("CupData");
-        // GAP(tracks): Parts.FillHills(loader.trackData.GetComponent<TrackData>(), loader.cupData.GetComponent<CupData>());
-        loader.trackData.GetComponent<TrackData>().myTracks = new Track[0];
+        Parts.FillHills(loader.trackData.GetComponent<TrackData>(), loader.cupData.GetComponent<CupData>());
         loader.aiPlayers = Prefab<AIPlayers>("AIPlayers");
-        // GAP(jumperdata): loader.skiJumperData = Parts.SkiJumperDataPrefab();
-        loader.skiJumperData = Prefab<SkiJumperData>("SkiJumperData");
+        loader.skiJumperData = Parts.SkiJumperDataPrefab();
         loader.itemData = Prefab<ItemsData>("ItemsData", i =>
         {
             const int tiers = 16;

@@ -27,7 +27,7 @@ public static partial class Scenes
         s.Add(Screen<QuickJump>(canvas, "QUICK_JUMP", q =>
         {
             Label(q.transform, "TEXT_MENU_QJ");
-            q.myLevelPrefab = LevelItemPrefab();
+            q.myLevelPrefab = Parts.LevelItemPrefab();
             q.myLevels = ScrollList(q.transform, "Levels");
             q.myLevelContainer = q.myLevels.myChildContainer;
             Label(q.transform, "TEXT_MENU_PLAY");
@@ -60,22 +60,18 @@ public static partial class Scenes
             e.myPlayerNameInputField = UI<InputField>(e.transform, "Name");
             e.myPlayerNameInputField.textComponent = UI<Text>(e.myPlayerNameInputField.transform, "Text");
             e.myFlagObjects = ScrollList(e.transform, "Flags");
-            // GAP(text): one Parts.FlagItemPrefab() per nation, in NationData.Country order
-            for (int n = 0; n < (int)NationData.Country.MAX; n++)
-            {
-                GameObject flag = UI(e.myFlagObjects.myChildContainer.transform, ((NationData.Country)n).ToString());
-                flag.AddComponent<ComponentProfileEditFlag>().myNation = (NationData.Country)n;
-            }
+            Parts.FillFlagList(e.myFlagObjects);
         }).gameObject);
         s.Add(Screen<CareerMenu>(canvas, "CAREER_MENU", c =>
         {
             c.myCups = ScrollList(c.transform, "Cups");
-            GameObject[] cups = new GameObject[5];
+            // the cup tiles in SkiCupType order
+            GameObject item = Parts.CareerMenuItemPrefab();
+            GameObject[] cups = new GameObject[(int)SkiCup.SkiCupType.SKI_CUP_INVALID];
             for (int i = 0; i < cups.Length; i++)
             {
-                // GAP(tracks): Parts.CareerMenuItemPrefab()
-                cups[i] = UI(c.myCups.myChildContainer.transform, ((SkiCup.SkiCupType)i).ToString());
-                cups[i].AddComponent<ComponentCareerMenuItem>();
+                cups[i] = Object.Instantiate(item, c.myCups.myChildContainer.transform);
+                cups[i].name = ((SkiCup.SkiCupType)i).ToString();
             }
             c.myContinentalCupObject = cups[(int)SkiCup.SkiCupType.CONTINENTAL_CUP];
             c.myWorldCupObject = cups[(int)SkiCup.SkiCupType.WORLD_CUP];
@@ -89,7 +85,7 @@ public static partial class Scenes
         s.Add(Screen<ResetProfileScreen>(canvas, "OVERLAY_RESET_PROFILE_POPUP").gameObject);
         s.Add(Screen<CupLevelSelect>(canvas, "CUP_LEVEL_SELECT", c =>
         {
-            c.myLevelPrefab = LevelItemPrefab();
+            c.myLevelPrefab = Parts.LevelItemPrefab();
             c.myLevels = ScrollList(c.transform, "Levels");
             c.myLevelContainer = c.myLevels.myChildContainer;
             c.myPlayButton = Button(c.transform, "Play");
@@ -130,12 +126,6 @@ public static partial class Scenes
     {
         aList = ScrollList(aParent, aName);
         return aList.myChildContainer;
-    }
-
-    static GameObject LevelItemPrefab()
-    {
-        // GAP(tracks): Parts.LevelItemPrefab()
-        return Prefab<ComponentLevel>("Level", l => l.gameObject.AddComponent<RectTransform>());
     }
 
     /// <summary>The statistics screen with its tabs, in the front end and as the game scene's statistics prefab.</summary>

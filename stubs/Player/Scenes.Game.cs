@@ -77,12 +77,10 @@ public static partial class Scenes
         TapRating rating = UI<TapRating>(hud.transform, "TapRating");
         UI<Text>(rating.transform, "Text");
         rating.gameObject.SetActive(false);
-        // GAP(hud): hud.myConcentrateUI = Parts.ConcentrationPart(hud.transform, rating);
-        hud.myConcentrateUI = UI<ConcentrationUI>(hud.transform, "Concentration");
+        hud.myConcentrateUI = Parts.ConcentrationPart(hud.transform, rating);
         hud.myWindHud = Fill(UI<Wind>(hud.transform, "Wind"));
         hud.myWindHud.gameObject.SetActive(false);
-        // GAP(hud): hud.myControlsHud = Parts.ControlsPart(hud.transform);
-        hud.myControlsHud = UI<Controls>(hud.transform, "Controls");
+        hud.myControlsHud = Parts.ControlsPart(hud.transform);
         hud.myTutorialHud = UI<TutorialHud>(hud.transform, "TutorialHud");
         hud.myTutorialHud.myTitle = Fill(UI<TutorialTitle>(hud.myTutorialHud.transform, "Title")).gameObject;
         hud.myTutorialHud.myTitle.AddComponent<DeactivateOnTimer>();

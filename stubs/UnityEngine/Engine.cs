@@ -514,6 +514,7 @@ namespace UnityEngine
         public static void SetAcceleration(Vector3 aAcceleration) { Input.acceleration = aAcceleration; }
         public static void SetScreenSize(int aWidth, int aHeight) { Screen.SetResolution(aWidth, aHeight, true); }
         public static void SetSystemLanguage(SystemLanguage aLanguage) { Application.systemLanguage = aLanguage; }
-        public static void SetPersistentDataPath(string aPath) { Application.persistentDataPath = aPath; PlayerPrefs.Reload(); }
+        /// <summary>The app's data folder; the player makes it before the first scene, as a device has it.</summary>
+        public static void SetPersistentDataPath(string aPath) { System.IO.Directory.CreateDirectory(aPath); Application.persistentDataPath = aPath; PlayerPrefs.Reload(); }
     }
 }
