@@ -28,13 +28,17 @@ public static class PlayerHost
             Track hill = track;
             EngineHost.SetSceneBuilder(hill.trackSceneID, () => Scenes.Hill(hill));
         }
-        for (int frame = 0; frame < 300 && !MainMenuUp(); frame++) EngineHost.Step(1f / 30f);
-        if (!MainMenuUp()) throw new InvalidOperationException("The main menu did not come up.");
+        for (int frame = 0; frame < 300 && !MenuUp(); frame++) EngineHost.Step(1f / 30f);
+        if (!MenuUp()) throw new InvalidOperationException("The main menu did not come up.");
+        Wait(1f); // the menu's fade in
     }
 
-    static bool MainMenuUp()
+    /// <summary>The main menu and its menu bar are shown (UIFEManager has started).</summary>
+    static bool MenuUp()
     {
-        return UIFEManager.hasInstance() && UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.MAIN_MENU].activeInHierarchy;
+        return UIFEManager.hasInstance()
+            && UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.MAIN_MENU].activeInHierarchy
+            && UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.TOP_BAR_INFORMATION].activeInHierarchy;
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public static partial class Scenes
         s.Add(Screen<QuickJump>(canvas, "QUICK_JUMP", q =>
         {
             Label(q.transform, "TEXT_MENU_QJ");
-            q.myLevelPrefab = Parts.LevelItemPrefab();
+            q.myLevelPrefab = LevelItemPrefab();
             q.myLevels = ScrollList(q.transform, "Levels");
             q.myLevelContainer = q.myLevels.myChildContainer;
             Label(q.transform, "TEXT_MENU_PLAY");
@@ -85,7 +85,7 @@ public static partial class Scenes
         s.Add(Screen<ResetProfileScreen>(canvas, "OVERLAY_RESET_PROFILE_POPUP").gameObject);
         s.Add(Screen<CupLevelSelect>(canvas, "CUP_LEVEL_SELECT", c =>
         {
-            c.myLevelPrefab = Parts.LevelItemPrefab();
+            c.myLevelPrefab = LevelItemPrefab();
             c.myLevels = ScrollList(c.transform, "Levels");
             c.myLevelContainer = c.myLevels.myChildContainer;
             c.myPlayButton = Button(c.transform, "Play");
@@ -126,6 +126,15 @@ public static partial class Scenes
     {
         aList = ScrollList(aParent, aName);
         return aList.myChildContainer;
+    }
+
+    /// <summary>The hill list item, its lock badge labelled (the badge's art is not here, its word is).</summary>
+    static GameObject LevelItemPrefab()
+    {
+        GameObject item = Parts.LevelItemPrefab();
+        GameObject locked = EngineHost.Prefab(Label(null, "TEXT_MENU_LOCKED").gameObject);
+        locked.transform.SetParent(item.GetComponent<ComponentLevel>().myLockObject.transform, false);
+        return item;
     }
 
     /// <summary>The statistics screen with its tabs, in the front end and as the game scene's statistics prefab.</summary>

@@ -93,14 +93,12 @@ public static partial class Scenes
         Fill(hud);
     }
 
-    /// <summary>A particle effect prefab: the effect script on the root, the particle system on a child.</summary>
+    /// <summary>A particle effect prefab: the particle system with its effect script (GameCamera switches the system's object off and on).</summary>
     static GameObject EffectPrefab<T>(string aName) where T : Component
     {
         GameObject go = new GameObject(aName);
+        go.AddComponent<ParticleSystem>();
         go.AddComponent<T>();
-        GameObject system = new GameObject("Particles");
-        system.AddComponent<ParticleSystem>();
-        system.transform.SetParent(go.transform, false);
         return EngineHost.Prefab(go);
     }
 }
