@@ -82,7 +82,10 @@ public static class PlayerHost
         EngineHost.Run(aSeconds);
     }
 
-    /// <summary>The active scene, the active screens and the text their active Text components show.</summary>
+    /// <summary>
+    /// The active scene, the active screens, the text their active Text components show and the name of each named
+    /// picture their active Images show (the nations' flags; other art is blank and nameless).
+    /// </summary>
     public static string Show()
     {
         StringBuilder text = new StringBuilder();
@@ -92,9 +95,10 @@ public static class PlayerHost
         foreach (GameObject screen in screens)
         {
             text.AppendLine("screen " + screen.name);
-            foreach (Text label in screen.GetComponentsInChildren<Text>().Where(t => t.enabled && t.text != ""))
+            foreach (Graphic shown in screen.GetComponentsInChildren<Graphic>().Where(g => g.enabled))
             {
-                text.AppendLine("  " + label.name + ": " + label.text);
+                if (shown is Text label && label.text != "") text.AppendLine("  " + label.name + ": " + label.text);
+                if (shown is Image image && image.sprite && image.sprite.name != "") text.AppendLine("  " + image.name + ": [" + image.sprite.name + "]");
             }
         }
         return text.ToString();

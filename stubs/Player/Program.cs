@@ -40,7 +40,15 @@ public static class Program
             {
                 string target = aArgs[i++];
                 string argument = i < aArgs.Length && !IsCommand(aArgs[i]) ? aArgs[i++] : null;
-                PlayerHost.Tap(target, argument);
+                try
+                {
+                    PlayerHost.Tap(target, argument);
+                }
+                catch (InvalidOperationException e)
+                {
+                    Console.Error.WriteLine(e.Message);
+                    return 1;
+                }
             }
             else
             {

@@ -21,8 +21,8 @@ public static partial class Scenes
         loader.audioManager = Prefab<AudioManager>("AudioManager", a =>
         {
             a.audiosource_prefab = EngineHost.Prefab(new GameObject("AudioSource")).AddComponent<AudioSource>();
-            a.mySfxClips.AddRange(Assets<AudioClip>("Sfx", (int)AudioManager.AudioSfxClips.SFX_MAX));
-            a.myMusicClips.AddRange(Assets<AudioClip>("Music", (int)AudioManager.AudioMusicClips.MUSIC_MAX));
+            a.mySfxClips.AddRange(Assets<AudioClip>((int)AudioManager.AudioSfxClips.SFX_MAX));
+            a.myMusicClips.AddRange(Assets<AudioClip>((int)AudioManager.AudioMusicClips.MUSIC_MAX));
         });
         loader.localizedTextManager = Prefab<LocalizedTextManager>("LocalizedTextManager");
         loader.transitions = Prefab<TransitionManager>("Transitions");
@@ -34,13 +34,13 @@ public static partial class Scenes
         loader.itemData = Prefab<ItemsData>("ItemsData", i =>
         {
             const int tiers = 16;
-            i.myTrainingImages = Assets<Sprite>("Training", 8);
-            i.myHelmetsImages = Assets<Sprite>("Helmet", tiers);
-            i.mySuitsImages = Assets<Sprite>("Suit", tiers);
-            i.myBootsImages = Assets<Sprite>("Boots", tiers);
-            i.myGlovesImages = Assets<Sprite>("Gloves", tiers);
-            i.mySkisImages = Assets<Sprite>("Skis", tiers);
-            i.myHeadImages = Assets<Sprite>("Head", tiers);
+            i.myTrainingImages = Assets<Sprite>(8);
+            i.myHelmetsImages = Assets<Sprite>(tiers);
+            i.mySuitsImages = Assets<Sprite>(tiers);
+            i.myBootsImages = Assets<Sprite>(tiers);
+            i.myGlovesImages = Assets<Sprite>(tiers);
+            i.mySkisImages = Assets<Sprite>(tiers);
+            i.myHeadImages = Assets<Sprite>(tiers);
             i.mySkillsText = new[] { "TEXT_SKILL_LANDING", "TEXT_SKILL_TAKEOFF", "TEXT_SKILL_INRUN", "TEXT_SKILL_FOCUS", "TEXT_SKILL_FLIGHT", "TEXT_SKILL_FULL_FLOW", "TEXT_SKILL_ALL" };
         });
 
@@ -48,7 +48,7 @@ public static partial class Scenes
         new GameObject("AppsFlyerTrackerCallbacks");
     }
 
-    /// <summary>One flag per nation, named after it.</summary>
+    /// <summary>One flag per nation, named after it (the only named art: Show prints it).</summary>
     static Sprite[] FlagSprites()
     {
         Sprite[] flags = new Sprite[(int)NationData.Country.MAX];

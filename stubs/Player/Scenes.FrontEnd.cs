@@ -92,6 +92,8 @@ public static partial class Scenes
             c.myPlayButtonText = c.myPlayButton.GetComponentInChildren<Text>(true);
             c.myPlayButtonText.gameObject.AddComponent<LocalizedText>().myKey = "TEXT_MENU_PLAY";
             c.myTopStandings = Fill(UI<TopStandings>(c.transform, "TopStandings"));
+            c.myPercentCompleteObject = UI(c.transform, "PercentComplete");
+            UI<Text>(c.myPercentCompleteObject.transform, "Percent");
         }).gameObject);
         s.Add(Statistics(canvas));
         s.Add(Screen<CupFinished>(canvas, "OVERLAY_CUP_FINISHED").gameObject);

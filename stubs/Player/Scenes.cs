@@ -48,7 +48,7 @@ public static partial class Scenes
 
     /// <summary>
     /// Fills aComponent's unset inspector fields (public or [SerializeField]) of engine types: a blank child object
-    /// carrying the component for GameObject/Transform/component fields, a blank placeholder for asset fields (Sprite,
+    /// carrying the component for GameObject/Transform/component fields, a blank nameless placeholder for asset fields (Sprite,
     /// AudioClip, Material, ...). Arrays, lists and fields of the game's own types are left to the builder.
     /// </summary>
     public static T Fill<T>(T aComponent) where T : Component
@@ -64,25 +64,18 @@ public static partial class Scenes
                 object value;
                 if (type == typeof(GameObject)) value = UI(aComponent.transform, f.Name);
                 else if (typeof(Component).IsAssignableFrom(type)) value = AddWidget(UI(aComponent.transform, f.Name), type);
-                else value = Asset(type, f.Name);
+                else value = Activator.CreateInstance(type, true);
                 f.SetValue(aComponent, value);
             }
         }
         return aComponent;
     }
 
-    static UnityEngine.Object Asset(Type aType, string aName)
-    {
-        UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(aType, true);
-        asset.name = aName;
-        return asset;
-    }
-
-    /// <summary>aCount blank placeholders of an asset type (sprites, clips), named aName0, aName1, ...</summary>
-    public static T[] Assets<T>(string aName, int aCount) where T : UnityEngine.Object
+    /// <summary>aCount blank placeholders of an asset type (sprites, clips); blank art has no name.</summary>
+    public static T[] Assets<T>(int aCount) where T : UnityEngine.Object, new()
     {
         T[] list = new T[aCount];
-        for (int i = 0; i < aCount; i++) list[i] = (T)Asset(typeof(T), aName + i);
+        for (int i = 0; i < aCount; i++) list[i] = new T();
         return list;
     }
 
