@@ -144,18 +144,20 @@ public static partial class Scenes
     {
         return Screen<StatisticsScreen>(aParent, "OVERLAY_STATS", x =>
         {
-            x.myStatsTab = Fill(UI<StatsTab>(x.transform, "Stats")).gameObject;
-            x.myTrophiesTab = Fill(UI<Trophies>(x.transform, "Trophies")).gameObject;
-            StandingsLeaderboard standings = UI<StandingsLeaderboard>(x.transform, "Standings");
-            standings.gameObject.AddComponent<ScrollRect>();
-            standings.myStandingsComponentPrefab = Prefab<StandingsEntryComponent>("StandingsEntry", e => e.gameObject.AddComponent<RectTransform>()).GetComponent<StandingsEntryComponent>();
-            standings.myContinentalCupButton = Button(standings.transform, "Continental").GetComponent<Image>();
-            standings.myWorldCupButton = Button(standings.transform, "World").GetComponent<Image>();
-            standings.my4HillsButton = Button(standings.transform, "4Hills").GetComponent<Image>();
-            standings.mySkiFlyingButton = Button(standings.transform, "SkiFlying").GetComponent<Image>();
-            standings.myTeamTourButton = Button(standings.transform, "TeamTour").GetComponent<Image>();
-            x.myStandingTab = Fill(standings).gameObject;
-            x.myOnlineGoogleTab = Fill(UI<OnlineGooglePlay>(x.transform, "OnlineGoogle")).gameObject;
+            // the tab panels close as screens do; Start opens the standings
+            x.myStatsTab = Screen<StatsTab>(x.transform, "Stats").gameObject;
+            x.myTrophiesTab = Screen<Trophies>(x.transform, "Trophies").gameObject;
+            x.myStandingTab = Screen<StandingsLeaderboard>(x.transform, "Standings", standings =>
+            {
+                standings.gameObject.AddComponent<ScrollRect>();
+                standings.myStandingsComponentPrefab = Prefab<StandingsEntryComponent>("StandingsEntry", RowBackground).GetComponent<StandingsEntryComponent>();
+                standings.myContinentalCupButton = Button(standings.transform, "Continental").GetComponent<Image>();
+                standings.myWorldCupButton = Button(standings.transform, "World").GetComponent<Image>();
+                standings.my4HillsButton = Button(standings.transform, "4Hills").GetComponent<Image>();
+                standings.mySkiFlyingButton = Button(standings.transform, "SkiFlying").GetComponent<Image>();
+                standings.myTeamTourButton = Button(standings.transform, "TeamTour").GetComponent<Image>();
+            }).gameObject;
+            x.myOnlineGoogleTab = Screen<OnlineGooglePlay>(x.transform, "OnlineGoogle").gameObject;
         }).gameObject;
     }
 }

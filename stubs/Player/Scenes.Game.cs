@@ -68,7 +68,7 @@ public static partial class Scenes
         {
             p.gameObject.AddComponent<ScrollRect>();
             ResultsLeaderboard list = p.gameObject.AddComponent<ResultsLeaderboard>();
-            list.myResultsComponentPrefab = Prefab<ResultsEntryComponent>("ResultsEntry", e => e.gameObject.AddComponent<RectTransform>()).GetComponent<ResultsEntryComponent>();
+            list.myResultsComponentPrefab = Prefab<ResultsEntryComponent>("ResultsEntry", RowBackground).GetComponent<ResultsEntryComponent>();
             Fill(list);
         }).gameObject);
         ui.myScreens.Add(null); // OVERLAY_STATS: filled from myStatisticsPrefab at the podium

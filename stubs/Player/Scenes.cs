@@ -89,6 +89,13 @@ public static partial class Scenes
         return EngineHost.Prefab(go);
     }
 
+    /// <summary>A list row's root: a UI object whose Image is the row's background.</summary>
+    static void RowBackground(Component aRow)
+    {
+        aRow.gameObject.AddComponent<RectTransform>();
+        aRow.gameObject.AddComponent<Image>();
+    }
+
     /// <summary>A screen root under aCanvas: DeactivateOnTimer (UIManager only broadcasts the close), a CanvasGroup for input focus.</summary>
     public static GameObject Screen(Transform aCanvas, string aName, bool aActive = false)
     {
