@@ -87,6 +87,12 @@ public static partial class Scenes
         hud.myTutorialHud.myTutorialCentreMessage = Fill(UI<TutorialCentreMessage>(hud.myTutorialHud.transform, "CentreMessage"));
         hud.myTutorialHud.myProInstructionToBalance = Fill(UI<SlideBalanceText>(hud.myTutorialHud.transform, "ProInstructionToBalance")).gameObject;
         Fill(hud.myTutorialHud);
+        // the tutorial's title and panels are shown state by state
+        foreach (GameObject panel in new[] { hud.myTutorialHud.myTitle, hud.myTutorialHud.myTutorialTiltMarkers, hud.myTutorialHud.myBottomBackgroundPanel,
+            hud.myTutorialHud.myCasualInstructionPanel, hud.myTutorialHud.myProInstructionTapCharged, hud.myTutorialHud.myProInstructionToBalance })
+        {
+            panel.SetActive(false);
+        }
         hud.myPauseHud = UI<Pause>(hud.transform, "Pause");
         hud.myChallengeBanner = Fill(UI<Challenge>(hud.transform, "Challenge"));
         hud.myChallengeBanner.gameObject.SetActive(false);
