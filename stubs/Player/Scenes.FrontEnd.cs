@@ -12,11 +12,12 @@ public static partial class Scenes
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
 
+        // the character starts before UIFEManager, whose Start opens the cup screens that show or hide it
+        Fill(new GameObject("FECharacter").AddComponent<FECharacter>());
+
         Transform canvas = UI(null, "Canvas").transform;
         canvas.gameObject.AddComponent<Canvas>();
         UIFEManager manager = canvas.gameObject.AddComponent<UIFEManager>();
-
-        Fill(new GameObject("FECharacter").AddComponent<FECharacter>());
 
         List<GameObject> s = manager.myScreens;
         s.Add(Screen<MainMenu>(canvas, "MAIN_MENU", m =>

@@ -25,6 +25,100 @@ public class CareerTests
         PlayerHost.Wait(1f);
     }
 
+    /// <summary>What a played event leaves in the career (GameHandler.CalculateJumpResults): a win, its points, the cup points, the next event open.</summary>
+    static void Played(SkiCup.SkiCupType aCup, int aEvent)
+    {
+        SkiCup cup = SkiCareer.getSkiCup(aCup);
+        SkiEvent played = cup.getEvent(aEvent);
+        played.myBestPosition = 1;
+        played.myPoints = 250f;
+        cup.GetCompetitor(0).AddPoints(100);
+        cup.UnlockNextEvent(played);
+    }
+
+    /// <summary>The end of a hill: the game scene goes back to the front end (GameManager.FadeAndExit).</summary>
+    static void BackFromTheHill()
+    {
+        Loader.LoadNewScene(1);
+        PlayerHost.Wait(1f);
+    }
+
+    static bool Shown(UIFEManager.Screen aScreen)
+    {
+        return UIFEManager.Instance().myScreens[(int)aScreen].activeSelf;
+    }
+
+    [Fact]
+    public void FinishingCupsUnlocksTheNextAndTheSeasonEndsInANewOne()
+    {
+        string data = Boot();
+        CreateProfile("Ann");
+        PlayerHost.Tap("CareerMenu.onPlayPressed");
+        PlayerHost.Wait(1f);
+        for (int i = 0; i < 5; i++) Played(SkiCup.SkiCupType.CONTINENTAL_CUP, i);
+        int sp = SaveData.Instance().getSP();
+
+        BackFromTheHill();
+
+        Assert.True(Shown(UIFEManager.Screen.CAREER_MENU));
+        Assert.Contains("screen OVERLAY_CUP_FINISHED\n  myCupFinishedText: " + LocalizedTextManager.Instance().GetString("TEXT_CONTINENTAL_FINISHED") + "\n  mySPText: +50\n",
+            PlayerHost.Show().Replace("\r", ""));
+        Assert.Equal(sp + 50, SaveData.Instance().getSP());
+        Assert.True(SaveData.Instance().HasTrophyForCup(SkiCup.SkiCupType.CONTINENTAL_CUP));
+
+        PlayerHost.Tap("CareerMenu.OnCupFinishedOKPressed");
+        PlayerHost.Wait(1f); // the popup that opened as the other closed outlives the close timer (issue 10 item 1)
+
+        Assert.False(SkiCareer.getSkiCup(SkiCup.SkiCupType.WORLD_CUP).isLocked());
+        Assert.Contains("screen OVERLAY_CUP_UNLOCKED\n  myCupUnlockedText: " + LocalizedTextManager.Instance().GetString("TEXT_WORLD_UNLOCKED") + "\n",
+            PlayerHost.Show().Replace("\r", ""));
+        PlayerHost.Tap("CupUnlocked.onOkPressed");
+        PlayerHost.Wait(1f);
+        Assert.False(Shown(UIFEManager.Screen.OVERLAY_CUP_UNLOCKED));
+        // coming back to a cup already announced shows nothing again
+        PlayerHost.Tap("CareerMenu.onPlayPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CupLevelSelect.onBackPressed");
+        PlayerHost.Wait(1f);
+        Assert.False(UIFEManager.Instance().isOverlayScreenActive());
+        Assert.Equal(sp + 50, SaveData.Instance().getSP());
+
+        // the whole season played but the World Cup's last event, which the chain leaves for last
+        for (SkiCup.SkiCupType type = SkiCup.SkiCupType.WORLD_CUP; type < SkiCup.SkiCupType.SKI_CUP_INVALID; type++)
+        {
+            SkiCup cup = SkiCareer.getSkiCup(type);
+            cup.unlock();
+            for (int i = 0; i < cup.getNumEvents(); i++) Played(type, i);
+            if (type != SkiCup.SkiCupType.WORLD_CUP) cup.SetNotifiedAsComplete();
+        }
+        SkiCareer.getCupEvent(SkiCup.SkiCupType.WORLD_CUP, 20).myPoints = 0f;
+        UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.CAREER_MENU].GetComponent<CareerMenu>().myCups.SnapScrollToChild(1);
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CareerMenu.onPlayPressed");
+        PlayerHost.Wait(1f);
+        Played(SkiCup.SkiCupType.WORLD_CUP, 20);
+
+        BackFromTheHill();
+        Assert.True(Shown(UIFEManager.Screen.OVERLAY_CUP_FINISHED));
+        PlayerHost.Tap("CareerMenu.OnCupFinishedOKPressed");
+        PlayerHost.Wait(1f);
+
+        Assert.True(Shown(UIFEManager.Screen.OVERLAY_CAREER_FINISHED));
+        Assert.Equal(1, SaveData.Instance().getNumberOfCareersCompleted());
+        sp = SaveData.Instance().getSP();
+        PlayerHost.Tap("CareerFinished.onNewGamePressed");
+        PlayerHost.Wait(1f);
+
+        Assert.False(Shown(UIFEManager.Screen.OVERLAY_CAREER_FINISHED));
+        Assert.Equal(sp + 100, SaveData.Instance().getSP());
+        SkiCareer.Load(); // the new season, read back
+        Assert.False(SkiCareer.getSeason().hasCompletedCareer());
+        Assert.Equal(0f, SkiCareer.getCupEvent(SkiCup.SkiCupType.CONTINENTAL_CUP, 0).myPoints);
+        Assert.True(SkiCareer.getSkiCup(SkiCup.SkiCupType.WORLD_CUP).isLocked());
+        Assert.Equal(25, SkiCareer.getSkiCup(SkiCup.SkiCupType.CONTINENTAL_CUP).GetCompetitor(1).GetAIPlayerIndex()); // stronger rivals
+        Directory.Delete(data, true);
+    }
+
     [Fact]
     public void ResetNoKeepsEverythingYesResetsTheSaveAndTheCareerButKeepsThePurchases()
     {
