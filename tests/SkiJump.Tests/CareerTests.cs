@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -212,6 +214,124 @@ public class CareerTests
         Trophies trophies = UnityEngine.Object.FindObjectOfType<Trophies>();
         Assert.Same(trophies.myTrophyContinentalCupUnlocked, trophies.myTrophyContinentalCup.sprite);
         Assert.NotSame(trophies.myTrophyWorldCupUnlocked, trophies.myTrophyWorldCup.sprite);
+        Directory.Delete(data, true);
+    }
+
+    /// <summary>On to the next launch: the jump's summary and replay run their course.</summary>
+    static void NextJump()
+    {
+        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+    }
+
+    static void ToCupResults()
+    {
+        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_FINAL_RESULTS, 60f);
+        PlayerHost.Wait(1f);
+    }
+
+    static readonly int[] CupPoints = { 100, 80, 60, 50, 45, 40, 36, 32, 29, 26, 24, 22, 20, 18, 16, 15, 14, 13, 12, 11, 10, 9, 8, 7, 6, 5, 4, 3, 2, 1 };
+
+    [Fact]
+    public void ACupEventAgainstTheFieldPaysByPlaceGivesCupPointsToTheFirst30AndOpensTheNextEvent()
+    {
+        string data = Boot();
+        CreateProfile("Ann");
+        SaveData.Instance().SetHasBoughtDoubleCoins(); // bought in the store: cup cash is doubled
+        int cash = SaveData.Instance().getCash(), sp = SaveData.Instance().getSP();
+        PlayerHost.Tap("CareerMenu.onPlayPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
+        Jumps.PlayJump(140f);
+        NextJump();
+        Jumps.PlayJump(138f);
+        ToCupResults();
+        PlayerHost.Tap("GameManager.OnDisplayFullResults");
+        PlayerHost.Wait(1f);
+
+        List<CupEventPoints> field = GameHandler.Instance().GetSortedResultList();
+        Assert.Contains("screen CUP_RESULTS_LEADERBOARD\n  myPlace: 1\n  myName: Ann\n", PlayerHost.Show().Replace("\r", ""));
+        Assert.Equal(50, field.Count);
+        Assert.Equal(-1, field[0].myCompetitor.GetAIPlayerIndex());
+        for (int i = 0; i < field.Count; i++)
+        {
+            if (i > 0) Assert.True(field[i - 1].myJump1Points + field[i - 1].myJump2Points >= field[i].myJump1Points + field[i].myJump2Points);
+            Assert.Equal(i < 30 ? CupPoints[i] : 0, field[i].myCompetitor.GetPoints());
+        }
+        Assert.Equal(cash + 2 * SkiCareer.getCashForLevel(1), SaveData.Instance().getCash()); // a win pays the level's cash
+        Assert.Equal(sp + 1, SaveData.Instance().getSP()); // the podium
+        SkiEvent first = SkiCareer.getCupEvent(SkiCup.SkiCupType.CONTINENTAL_CUP, 0);
+        Assert.Equal(1, first.myBestPosition);
+        Assert.Equal(field[0].myJump1Points + field[0].myJump2Points, first.myPoints);
+        Assert.False(SkiCareer.getCupEvent(SkiCup.SkiCupType.CONTINENTAL_CUP, 1).isLocked());
+
+        // the next event: a fall far short leaves the player past 30th, with no second jump
+        PlayerHost.Tap("CupResultsLeaderboardPopup.onBackPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CupResults.OnResultsContinue");
+        PlayerHost.Wait(3f);
+        cash = SaveData.Instance().getCash();
+        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
+        Jumps.PlayJump(60f, Jumps.Late);
+        ToCupResults();
+
+        SkiEvent second = SkiCareer.getCupEvent(SkiCup.SkiCupType.CONTINENTAL_CUP, 1);
+        Assert.True(second.myBestPosition > 38);
+        Assert.Equal(cash + 2 * (int)(0.4f * SkiCareer.getCashForLevel(1)), SaveData.Instance().getCash());
+        Assert.Equal(sp + 1, SaveData.Instance().getSP());
+        Assert.Equal(100, SkiCareer.getSkiCup(SkiCup.SkiCupType.CONTINENTAL_CUP).GetPlayerPoints());
+        Assert.False(SkiCareer.getCupEvent(SkiCup.SkiCupType.CONTINENTAL_CUP, 2).isLocked());
+
+        SkiCup cup = SkiCareer.getSkiCup(SkiCup.SkiCupType.CONTINENTAL_CUP);
+        SkiCareer.Load(); // savedCareer.gd, read back
+        SkiCup saved = SkiCareer.getSkiCup(SkiCup.SkiCupType.CONTINENTAL_CUP);
+        for (int i = 0; i < cup.getNumEvents(); i++)
+        {
+            Assert.Equal(cup.getEvent(i).myBestPosition, saved.getEvent(i).myBestPosition);
+            Assert.Equal(cup.getEvent(i).myPoints, saved.getEvent(i).myPoints);
+            Assert.Equal(cup.getEvent(i).isLocked(), saved.getEvent(i).isLocked());
+        }
+        for (int i = 0; i < cup.GetCompetitorCount(); i++)
+        {
+            Assert.Equal(cup.GetCompetitor(i).GetPoints(), saved.GetCompetitor(i).GetPoints());
+            Assert.Equal(cup.GetCompetitor(i).GetLevel(), saved.GetCompetitor(i).GetLevel()); // the rivals' totals
+        }
+        Directory.Delete(data, true);
+    }
+
+    [Fact]
+    public void TheTutorialAfterACupEventRunsWithoutTheCupAndEndsOnTheMainMenu()
+    {
+        string data = Boot();
+        CreateProfile("Ann");
+        PlayerHost.Tap("CareerMenu.onPlayPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
+        Jumps.ToStart();
+        PlayerHost.Tap("Pause.onPauseButtonPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("PauseScreen.OnExit");
+        PlayerHost.Wait(3f);
+        PlayerHost.Tap("CupLevelSelect.onBackPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CareerMenu.onBackPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("MainMenu.onSettingsPressed");
+        PlayerHost.Wait(1f);
+
+        PlayerHost.Tap("Settings.OnTutorialPressed");
+        Jumps.ToStart();
+
+        Assert.True(TrackData.Instance().isTutorial());
+        Assert.Null(GameHandler.Instance().GetSkiCup());
+        Assert.Null(typeof(GameHandler).GetField("mySkiEvent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameHandler.Instance()));
+        Assert.Equal(GameHandler.GameMode.GAME_MODE_INVALID, GameHandler.Instance().GetGameMode());
+        Jumps.PlayJump(110f);
+        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_TUTORIAL_RESULTS);
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("TrainingResults.OnResultsExit");
+        PlayerHost.Wait(3f);
+        Assert.True(Shown(UIFEManager.Screen.MAIN_MENU));
+        Assert.False(Shown(UIFEManager.Screen.CUP_LEVEL_SELECT));
         Directory.Delete(data, true);
     }
 }
