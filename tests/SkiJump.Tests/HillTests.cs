@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine;
 using Xunit;
 
@@ -58,5 +61,54 @@ public class HillTests
             Assert.Equal(aHillIndices[i], cup.getEvent(i).trackIndex);
         }
         Assert.ThrowsAny<ArgumentOutOfRangeException>(() => cup.getEvent(aHillIndices.Length));
+    }
+
+    [Fact]
+    public void QuickJumpListsTheHillsWithOnlyTheFirstOpenAndPlaysIt()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "skijump-hills-" + Path.GetRandomFileName());
+        QuickJump.myLatestSelectedLevelIndex = -1;
+        PlayerHost.Boot(data, SystemLanguage.English);
+
+        // A new save's first quick jump asks for the game mode and saves at once that it has asked.
+        PlayerHost.Tap("MainMenu.onQuickJumpPressed");
+        Assert.True(UIFEManager.Instance().isOverlayScreenActive(UIFEManager.Screen.OVERLAY_GAME_MODE));
+        Assert.False(UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.QUICK_JUMP].activeSelf);
+        PlayerHost.Boot(data, SystemLanguage.English);
+        PlayerHost.Tap("MainMenu.onQuickJumpPressed");
+        PlayerHost.Wait(0.5f);
+
+        QuickJump quickJump = UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.QUICK_JUMP].GetComponent<QuickJump>();
+        Track[] hills = TrackData.Instance().GetTracks();
+        ComponentLevel[] items = quickJump.myLevelContainer.GetComponentsInChildren<ComponentLevel>();
+        Assert.Equal(19, items.Length);
+        Assert.Equal(hills, items.Select(i => i.myTrackReference));
+        Assert.Equal(Enumerable.Range(0, 19).Select(i => i > 0), items.Select(i => i.isLocked()));
+
+        // A swipe to the second hill: it is locked, and play does nothing.
+        Swipe(quickJump.myLevels, 20f);
+        Assert.Equal(1, quickJump.myLevels.GetItemSelectedIndex());
+        PlayerHost.Tap("QuickJump.onPlayPressed");
+        PlayerHost.Wait(1f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+
+        Swipe(quickJump.myLevels, -20f);
+        Assert.Equal(0, quickJump.myLevels.GetItemSelectedIndex());
+        PlayerHost.Tap("QuickJump.onPlayPressed");
+        PlayerHost.Wait(1f);
+        Assert.Equal(0, TrackData.Instance().GetCurrentTrackIndex());
+        Assert.Equal(hills[0].trackSceneID, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(GameHandler.GameMode.QUICK_JUMP, GameHandler.Instance().GetGameMode());
+        Directory.Delete(data, true);
+    }
+
+    /// <summary>What the event system sends a list the player drags by aDeltaY (up is positive), and the list's settling.</summary>
+    static void Swipe(CustomScrollRect2 aList, float aDeltaY)
+    {
+        PointerEventData drag = new PointerEventData(null) { delta = new Vector2(0f, aDeltaY) };
+        aList.OnBeginDrag(drag);
+        aList.OnDrag(drag);
+        aList.OnEndDrag(drag);
+        PlayerHost.Wait(1.5f);
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -29,5 +31,26 @@ public class TransitionTests
         }
 
         Assert.Empty(canvas.GetComponentsInChildren<Transition>());
+    }
+
+    [Fact]
+    public void AMenuButtonSwitchesScreensAndLeavesNoOverlay()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "skijump-transition-" + Path.GetRandomFileName());
+        PlayerHost.Boot(data, SystemLanguage.English);
+        List<GameObject> screens = UIFEManager.Instance().myScreens;
+
+        PlayerHost.Tap("MainMenu.onSettingsPressed");
+        PlayerHost.Wait(0.5f);
+        Assert.True(screens[(int)UIFEManager.Screen.SETTINGS].activeSelf);
+        Assert.False(screens[(int)UIFEManager.Screen.MAIN_MENU].activeSelf);
+        Assert.Empty(Object.FindObjectsOfType<Transition>());
+
+        PlayerHost.Tap("Settings.onBackPressed");
+        PlayerHost.Wait(0.5f);
+        Assert.True(screens[(int)UIFEManager.Screen.MAIN_MENU].activeSelf);
+        Assert.False(screens[(int)UIFEManager.Screen.SETTINGS].activeSelf);
+        Assert.Empty(Object.FindObjectsOfType<Transition>());
+        Directory.Delete(data, true);
     }
 }
