@@ -200,15 +200,17 @@ namespace UnityEngine
         public float time;
         [NoClone] bool m_playing;
         [NoClone] bool m_paused;
-        public bool isPlaying { get { return m_playing && !m_paused; } }
-        public void Play() { m_playing = true; m_paused = false; time = 0f; }
+        [NoClone] float m_endsAt;
+        /// <summary>A clip that doesn't loop ends after its length (unscaled time; paused time not counted).</summary>
+        public bool isPlaying { get { return m_playing && !m_paused && (loop || clip == null || Time.unscaledTime < m_endsAt); } }
+        public void Play() { m_playing = true; m_paused = false; time = 0f; m_endsAt = Time.unscaledTime + (clip != null ? clip.length : 0f); }
         public void Play(ulong aDelay) { Play(); }
         public void PlayDelayed(float aDelay) { Play(); }
         public void PlayOneShot(AudioClip aClip) { }
         public void PlayOneShot(AudioClip aClip, float aVolume) { }
         public void Stop() { m_playing = false; m_paused = false; }
-        public void Pause() { m_paused = true; }
-        public void UnPause() { m_paused = false; }
+        public void Pause() { if (!m_paused) m_endsAt -= Time.unscaledTime; m_paused = true; }
+        public void UnPause() { if (m_paused) m_endsAt += Time.unscaledTime; m_paused = false; }
     }
 
     //-----------------------------------------------------------
