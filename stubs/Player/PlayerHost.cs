@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,6 +17,7 @@ public static class PlayerHost
     public static void Boot(string aDataDir, SystemLanguage aLanguage)
     {
         EngineHost.Reset();
+        ResetGameStatics();
         EngineHost.SetPersistentDataPath(aDataDir);
         EngineHost.SetSystemLanguage(aLanguage);
         EngineHost.SetSceneBuilder(0, Scenes.Boot);
@@ -31,6 +33,25 @@ public static class PlayerHost
         for (int frame = 0; frame < 300 && !MenuUp(); frame++) EngineHost.Step(1f / 30f);
         if (!MenuUp()) throw new InvalidOperationException("The main menu did not come up.");
         Wait(1f); // the menu's fade in
+    }
+
+    /// <summary>The game's static fields as a new process has them: cleared, then their initializers run again.</summary>
+    static void ResetGameStatics()
+    {
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
+            {
+                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            }
+            if (type.TypeInitializer == null) continue;
+            // reflection won't run a type initializer twice; a call to it from IL does
+            DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+            ILGenerator il = rerun.GetILGenerator();
+            il.Emit(OpCodes.Call, type.TypeInitializer);
+            il.Emit(OpCodes.Ret);
+            rerun.Invoke(null, null);
+        }
     }
 
     /// <summary>The main menu and its menu bar are shown (UIFEManager has started).</summary>
