@@ -5,10 +5,20 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Career jobs through the front end the player stand-in builds: profile reset, season progression, statistics, and a
-// cup event against the AI field.
-public class CareerTests
+// Career jobs through the scenes the player stand-in builds (issue 11): a cup event against the AI field, season
+// progression, profile reset, statistics; and issue 10 items 1, 2 and 7. Jumps plays the physics engine's part.
+public class CareerTests : IDisposable
 {
+    public CareerTests()
+    {
+        EngineHost.ThrowExceptions = true;
+    }
+
+    public void Dispose()
+    {
+        EngineHost.ThrowExceptions = false;
+    }
+
     static string Boot()
     {
         string data = Path.Combine(Path.GetTempPath(), "skijump-career-" + Path.GetRandomFileName());
