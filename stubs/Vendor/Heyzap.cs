@@ -16,6 +16,8 @@ namespace Heyzap
             FAILED
         }
         public static TestShowResult testShowResult = TestShowResult.COMPLETE;
+        // Test hook: called with the ad's kind while it is on screen (between "show" and "hide").
+        public static Action<string> whileShowing;
 
         public static void Start(string aPublisherId, int aFlags)
         {
@@ -56,6 +58,7 @@ namespace Heyzap
             }
 
             aNotify("show", aTag);
+            whileShowing?.Invoke(aKind);
             aNotify("hide", aTag);
             if (anIncentivizedFlag)
             {

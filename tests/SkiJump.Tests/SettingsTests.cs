@@ -79,12 +79,8 @@ public class SettingsTests
     public void PausingAJumpStopsGameTimeResumeGoesOnAndExitReturnsToTheFrontEnd()
     {
         string data = ShopTests.Boot("pause");
-        SaveData.Instance().SetHasPlayedTutorial(); // the first run's mode choice made
-        PlayerHost.Tap("MainMenu.onQuickJumpPressed");
-        PlayerHost.Wait(1f);
-        PlayerHost.Tap("QuickJump.onPlayPressed");
-        // the hill's intro and preview, until the jumper waits at the top and the pause button shows
-        for (int i = 0; i < 60 && !(Hud.Instance() && Hud.Instance().myPauseHud.isActiveAndEnabled); i++) PlayerHost.Wait(0.5f);
+        ShopTests.PlayFirstHill();
+        Jumps.ToStart();
 
         PlayerHost.Tap("Pause.onPauseButtonPressed");
         PlayerHost.Wait(0.1f);
@@ -99,6 +95,9 @@ public class SettingsTests
         Assert.False(UIGameManager.Instance().isScreenEnabled(UIGameManager.Screen.PAUSE_SCREEN));
         Assert.Equal(1f / 30f, GameManager.deltaTime());
         Assert.True(AudioManager.Instance().isMusicPlaying());
+        Jumps.Launch();
+        PlayerHost.Wait(0.1f);
+        Assert.Equal(GameManager.GameState.STATE_SLIDING, Jumps.State());
 
         PlayerHost.Tap("Pause.onPauseButtonPressed");
         PlayerHost.Wait(1f);
@@ -112,10 +111,10 @@ public class SettingsTests
     /// <summary>A new run of the app: the dynamic quality starts unset and the screen at its native size.</summary>
     static void NewRun()
     {
-        FieldInfo current = typeof(Loader).GetField("s_currentQuality", BindingFlags.NonPublic | BindingFlags.Static);
-        current.SetValue(null, Loader.Quality.UNKOWN);
-        typeof(Loader).GetField("s_targetQuality", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Loader.Quality.FULL);
-        typeof(Loader).GetField("s_sampleList", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        const BindingFlags statics = BindingFlags.NonPublic | BindingFlags.Static;
+        typeof(Loader).GetField("s_currentQuality", statics).SetValue(null, Loader.Quality.UNKOWN);
+        typeof(Loader).GetField("s_targetQuality", statics).SetValue(null, Loader.Quality.FULL);
+        typeof(Loader).GetField("s_sampleList", statics).SetValue(null, null);
         EngineHost.SetScreenSize(1280, 720);
     }
 

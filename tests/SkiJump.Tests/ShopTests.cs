@@ -5,6 +5,7 @@ using Heyzap;
 using SimpleAndroidNotifications;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
 using Xunit;
 
 public class ShopTests
@@ -20,6 +21,15 @@ public class ShopTests
     internal static bool Overlay(UIFEManager.Screen aScreen)
     {
         return UIFEManager.Instance().myScreens[(int)aScreen].activeInHierarchy;
+    }
+
+    /// <summary>The quick-jump list (the first run's mode choice made: its own test) and a play of the first hill.</summary>
+    internal static void PlayFirstHill()
+    {
+        SaveData.Instance().SetHasPlayedTutorial();
+        PlayerHost.Tap("MainMenu.onQuickJumpPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("QuickJump.onPlayPressed");
     }
 
     /// <summary>The player flicks the list up, a little at a time, until the item snaps to the front.</summary>
@@ -133,6 +143,46 @@ public class ShopTests
     }
 
     [Fact]
+    public void TheInterstitialBeforeTheSecondJumpPausesTheAudioAndStopsOnceNoAdsIsBought()
+    {
+        string data = Boot("ads");
+        int shown = 0;
+        bool quiet = true;
+        HeyzapAds.whileShowing = aKind =>
+        {
+            shown++;
+            quiet &= aKind == "interstitial" && AudioManager.Instance().isMutedForAdverts() && !AudioManager.Instance().isMusicPlaying();
+        };
+        try
+        {
+            PlayFirstHill();
+            Jumps.PlayJump(120f);
+            Assert.Equal(0, shown);
+            Assert.True(AudioManager.Instance().isMusicPlaying());
+            Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f); // past the summary and replay
+            Assert.Equal(1, shown);
+            Assert.True(quiet);
+            Assert.False(AudioManager.Instance().isMutedForAdverts());
+            Assert.True(AudioManager.Instance().isMusicPlaying());
+
+            // no-ads bought (the store's payment gone through): the retry's second jump comes without one
+            UnityPurchasing.CompletePurchaseForTest(Purchaser.kProductIDNonConsumableRemoveAds);
+            Jumps.PlayJump(118f);
+            Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_FINAL_RESULTS, 60f);
+            PlayerHost.Wait(1f);
+            PlayerHost.Tap("QuickPlayResults.OnResultsRetry");
+            Jumps.PlayJump(120f);
+            Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+            Assert.Equal(1, shown);
+        }
+        finally
+        {
+            HeyzapAds.whileShowing = null;
+        }
+        Directory.Delete(data, true);
+    }
+
+    [Fact]
     public void LeavingSchedulesTheNotificationAndAStartAnHourLaterPaysTheReturnReward()
     {
         string data = Boot("return");
@@ -171,11 +221,24 @@ public class ShopTests
     {
         NewRun();
         string data = Boot("rate");
-        TrackData.myNumerOfDecentJumps = 2; // as the jumps leave it
+        // two decent jumps: back in the front end, no popup yet
+        PlayFirstHill();
+        Jumps.PlayJump(120f);
+        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+        Jumps.PlayJump(120f);
+        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_FINAL_RESULTS, 60f);
         PlayerHost.Wait(1f);
+        PlayerHost.Tap("QuickPlayResults.OnResultsExit");
+        PlayerHost.Wait(3f);
         Assert.False(Overlay(UIFEManager.Screen.OVERLAY_RATE_GAME));
-        TrackData.myNumerOfDecentJumps = 3;
+        // the third: the popup comes when the front end is back, and once only
+        PlayerHost.Tap("QuickJump.onPlayPressed");
+        Jumps.PlayJump(120f);
+        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+        PlayerHost.Tap("Pause.onPauseButtonPressed");
         PlayerHost.Wait(1f);
+        PlayerHost.Tap("PauseScreen.OnExit");
+        PlayerHost.Wait(3f);
         Assert.True(Overlay(UIFEManager.Screen.OVERLAY_RATE_GAME));
         PlayerHost.Tap("RateGamePopup.OnCancelClicked");
         PlayerHost.Wait(1f);
@@ -184,7 +247,7 @@ public class ShopTests
         // the next run asks again; OK pays 30 skill points once and marks the game rated
         NewRun();
         PlayerHost.Boot(data, SystemLanguage.English);
-        TrackData.myNumerOfDecentJumps = 3;
+        TrackData.myNumerOfDecentJumps = 3; // as three decent jumps leave it
         PlayerHost.Wait(1f);
         PlayerHost.Tap("RateGamePopup.OnOKClicked");
         Assert.Equal(55, SaveData.Instance().getSP());
