@@ -30,19 +30,23 @@ static class Jumps
         }
     }
 
-    /// <summary>From the hill's load (or the next jump) to the wait for the launch tap.</summary>
+    /// <summary>From the hill's load (or the last jump's results and replay) to the wait for the launch tap.</summary>
     public static void ToStart()
     {
-        Until(() => GameManager.Instance() && State() == GameManager.GameState.STATE_WAIT_START);
+        Until(() => GameManager.Instance() && State() == GameManager.GameState.STATE_WAIT_START, 60f);
     }
 
     /// <summary>The circle's timer at the perfect point; past 0.6 a tap is too late (a landing tapped then falls).</summary>
     public const float Best = 0.5f, Late = 0.9f;
 
-    /// <summary>The player's tap once the concentration circle's timer reaches aTimer (its delay run out).</summary>
+    /// <summary>
+    /// The player's tap once the concentration circle's timer reaches aTimer (its delay run out), or at once on a
+    /// circle the tutorial holds still.
+    /// </summary>
     public static void Tap(float aTimer = Best, Action aEachFrame = null)
     {
-        Until(() => Hud.Instance().isConcentrationHudActive() && !Jumper().hasConcentrationDelay() && Jumper().getConcentrationTimer() >= aTimer, 30f, aEachFrame);
+        Until(() => Hud.Instance().isConcentrationHudActive() && !Jumper().hasConcentrationDelay()
+            && (Jumper().getConcentrationTimer() >= aTimer || Jumper().IsConcentrationLocked()), 30f, aEachFrame);
         PlayerHost.Tap("Hud.OnScreenTapped");
     }
 
@@ -96,11 +100,17 @@ static class Jumps
     public static void PlayJump(float aDistance, float aLandingTap = Best)
     {
         Launch();
+        SlideAndLand(aDistance, aLandingTap);
+    }
+
+    /// <summary>PlayJump after the launch.</summary>
+    public static void SlideAndLand(float aDistance, float aLandingTap = Best)
+    {
         ToRampEnd(true);
         Tap(aLandingTap, Fly);
         Land(aDistance);
         Until(() => State() != GameManager.GameState.STATE_SLIDING && State() != GameManager.GameState.STATE_LANDED
-            && State() != GameManager.GameState.STATE_FALL && State() != GameManager.GameState.STATE_NOTHING, 30f);
+            && State() != GameManager.GameState.STATE_FALL && State() != GameManager.GameState.STATE_NOTHING);
     }
 
     /// <summary>The hill's collider tagged aTag.</summary>
