@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The job "launch and score a jump" (a tap through Hud.OnScreenTapped at STATE_WAIT_START, the
-// charge button with full flow, a tap during the concentration delay) needs the player's game
-// scene and is written once PlayerHost is on main.
+// The job "launch and score a jump" is JumpTests.LaunchTapAfterTheDelayOrFullFlowChargeButtonStartsTheSlide.
 public class HudTests
 {
     [Fact]
