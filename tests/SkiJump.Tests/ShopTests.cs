@@ -159,7 +159,7 @@ public class ShopTests
             Jumps.PlayJump(120f);
             Assert.Equal(0, shown);
             Assert.True(AudioManager.Instance().isMusicPlaying());
-            Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f); // past the summary and replay
+            Jumps.ToStart(); // past the summary and replay
             Assert.Equal(1, shown);
             Assert.True(quiet);
             Assert.False(AudioManager.Instance().isMutedForAdverts());
@@ -172,7 +172,7 @@ public class ShopTests
             PlayerHost.Wait(1f);
             PlayerHost.Tap("QuickPlayResults.OnResultsRetry");
             Jumps.PlayJump(120f);
-            Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+            Jumps.ToStart();
             Assert.Equal(1, shown);
         }
         finally
@@ -224,7 +224,7 @@ public class ShopTests
         // two decent jumps: back in the front end, no popup yet
         PlayFirstHill();
         Jumps.PlayJump(120f);
-        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+        Jumps.ToStart();
         Jumps.PlayJump(120f);
         Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_FINAL_RESULTS, 60f);
         PlayerHost.Wait(1f);
@@ -234,7 +234,7 @@ public class ShopTests
         // the third: the popup comes when the front end is back, and once only
         PlayerHost.Tap("QuickJump.onPlayPressed");
         Jumps.PlayJump(120f);
-        Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
+        Jumps.ToStart();
         PlayerHost.Tap("Pause.onPauseButtonPressed");
         PlayerHost.Wait(1f);
         PlayerHost.Tap("PauseScreen.OnExit");
