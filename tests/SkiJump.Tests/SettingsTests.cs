@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -108,20 +107,9 @@ public class SettingsTests
         Directory.Delete(data, true);
     }
 
-    /// <summary>A new run of the app: the dynamic quality starts unset and the screen at its native size.</summary>
-    static void NewRun()
-    {
-        const BindingFlags statics = BindingFlags.NonPublic | BindingFlags.Static;
-        typeof(Loader).GetField("s_currentQuality", statics).SetValue(null, Loader.Quality.UNKOWN);
-        typeof(Loader).GetField("s_targetQuality", statics).SetValue(null, Loader.Quality.FULL);
-        typeof(Loader).GetField("s_sampleList", statics).SetValue(null, null);
-        EngineHost.SetScreenSize(1280, 720);
-    }
-
     [Fact]
     public void TheGameKeepsFullQualityAtItsFrameRateAndLowersItOnSlowFrames()
     {
-        NewRun();
         string data = ShopTests.Boot("quality");
         try
         {
@@ -137,7 +125,7 @@ public class SettingsTests
         }
         finally
         {
-            NewRun();
+            EngineHost.SetScreenSize(1280, 720);
         }
         Directory.Delete(data, true);
     }

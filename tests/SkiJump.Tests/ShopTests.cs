@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Heyzap;
 using SimpleAndroidNotifications;
 using UnityEngine;
@@ -210,16 +209,9 @@ public class ShopTests
         Directory.Delete(data, true);
     }
 
-    /// <summary>A new run of the app: the rate popup has not been shown in it.</summary>
-    static void NewRun()
-    {
-        typeof(UIFEManager).GetField("myHasShownRateAppPopup", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-    }
-
     [Fact]
     public void TheRatePopupComesOnceARunAfterThreeDecentJumpsAndRewardsOnce()
     {
-        NewRun();
         string data = Boot("rate");
         // two decent jumps: back in the front end, no popup yet
         PlayFirstHill();
@@ -245,7 +237,6 @@ public class ShopTests
         Assert.False(Overlay(UIFEManager.Screen.OVERLAY_RATE_GAME));
 
         // the next run asks again; OK pays 30 skill points once and marks the game rated
-        NewRun();
         PlayerHost.Boot(data, SystemLanguage.English);
         TrackData.myNumerOfDecentJumps = 3; // as three decent jumps leave it
         PlayerHost.Wait(1f);
@@ -256,7 +247,6 @@ public class ShopTests
         PlayerHost.Tap("Store.onClickRateGame");
         Assert.Equal(55, SaveData.Instance().getSP());
 
-        NewRun();
         PlayerHost.Boot(data, SystemLanguage.English);
         TrackData.myNumerOfDecentJumps = 3;
         PlayerHost.Wait(1f);
