@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's core loop: the live objects, the MonoBehaviour life cycle called by method name
-// (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke, end-of-frame
+// (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), coroutines, end-of-frame
 // destruction and scene loading. EngineHost is what the host (the player stand-in or a test) drives it with.
 using System;
 using System.Collections;
@@ -18,17 +18,11 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float at)> s_destroyQueue = new List<(Object, float)>();
-        static readonly List<Invocation> s_invokes = new List<Invocation>();
         internal static int s_building;
         internal static int? s_pendingScene;
         internal static AsyncOperation s_pendingOperation;
         internal static readonly Dictionary<int, Action> s_builders = new Dictionary<int, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
-
-        class Invocation
-        {
-            public MonoBehaviour owner; public string method; public float at; public float repeat;
-        }
 
         internal static IEnumerable<GameObject> LiveObjects() { return s_objects.Where(g => !g.m_destroyed && !g.m_isAsset).ToList(); }
 
@@ -220,7 +214,6 @@ namespace UnityEngine
             {
                 s_behaviours.Remove(m);
                 StopCoroutines(m, null);
-                CancelInvoke(m, null);
             }
         }
 
@@ -273,7 +266,7 @@ namespace UnityEngine
             object wait = aCoroutine.m_routine.Current;
             aCoroutine.m_waitFor = wait;
             if (wait is WaitForSeconds w) aCoroutine.m_resumeAt = Time.time + w.m_seconds;
-            else if (wait is IEnumerator nested && !(wait is CustomYieldInstruction)) aCoroutine.m_waitFor = StartCoroutine(aCoroutine.m_owner, nested, aCoroutine);
+            else if (wait is IEnumerator nested) aCoroutine.m_waitFor = StartCoroutine(aCoroutine.m_owner, nested, aCoroutine);
         }
 
         static bool Ready(Coroutine aCoroutine, bool aEndOfFrame)
@@ -283,7 +276,6 @@ namespace UnityEngine
             if (aEndOfFrame) return false;
             if (wait is WaitForSeconds) return Time.time >= aCoroutine.m_resumeAt;
             if (wait is Coroutine child) return child.m_done || child.m_stopped;
-            if (wait is CustomYieldInstruction custom) return !custom.keepWaiting;
             if (wait is AsyncOperation op) return op.isDone;
             return true;
         }
@@ -297,31 +289,6 @@ namespace UnityEngine
                 if (Ready(c, aEndOfFrame)) Advance(c);
             }
             s_coroutines.RemoveAll(c => c.m_done || c.m_stopped || !c.m_owner);
-        }
-
-        //-----------------------------------------------------------
-        // Invoke
-        internal static void AddInvoke(MonoBehaviour aOwner, string aMethod, float aTime, float aRepeat)
-        {
-            s_invokes.Add(new Invocation { owner = aOwner, method = aMethod, at = Time.time + aTime, repeat = aRepeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour aOwner, string aMethod)
-        {
-            s_invokes.RemoveAll(i => ReferenceEquals(i.owner, aOwner) && (aMethod == null || i.method == aMethod));
-        }
-        internal static bool IsInvoking(MonoBehaviour aOwner, string aMethod)
-        {
-            return s_invokes.Any(i => ReferenceEquals(i.owner, aOwner) && i.method == aMethod);
-        }
-        static void RunInvokes()
-        {
-            foreach (Invocation i in s_invokes.Where(x => x.at <= Time.time).OrderBy(x => x.at).ToList())
-            {
-                if (i.repeat > 0) i.at += i.repeat;
-                else s_invokes.Remove(i);
-                if (i.owner && i.owner.gameObject.activeInHierarchy) Call(i.owner, i.method);
-            }
-            s_invokes.RemoveAll(i => !i.owner);
         }
 
         //-----------------------------------------------------------
@@ -371,7 +338,6 @@ namespace UnityEngine
                 Time.s_inFixed = false;
             }
             Each("Update");
-            RunInvokes();
             RunCoroutines(false);
             Each("LateUpdate");
             RunCoroutines(true);
@@ -436,7 +402,6 @@ namespace UnityEngine
 
         /// <summary>Registers the code that builds the objects of the scene with this build index.</summary>
         public static void SetSceneBuilder(int aBuildIndex, Action aBuilder) { Engine.s_builders[aBuildIndex] = aBuilder; }
-        public static int SceneCount { get { return Engine.s_builders.Count; } }
 
         /// <summary>Loads a scene at once, as the player does with the first scene in the build.</summary>
         public static void LoadScene(int aBuildIndex) { Engine.LoadSceneNow(aBuildIndex); }
@@ -511,7 +476,6 @@ namespace UnityEngine
             Input.s_mouseNext = aDown;
             Input.mousePosition = aPosition;
         }
-        public static void SetAcceleration(Vector3 aAcceleration) { Input.acceleration = aAcceleration; }
         public static void SetScreenSize(int aWidth, int aHeight) { Screen.SetResolution(aWidth, aHeight, true); }
         public static void SetSystemLanguage(SystemLanguage aLanguage) { Application.systemLanguage = aLanguage; }
         /// <summary>The app's data folder; the player makes it before the first scene, as a device has it.</summary>

@@ -15,7 +15,6 @@ namespace UnityEngine
         [NoClone] internal int m_scene = -2;
         [NoClone] internal bool m_isAsset;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string aName) : this(aName, false, true) { }
@@ -42,7 +41,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_transform; } }
-        public SceneManagement.Scene scene { get { return new SceneManagement.Scene(m_scene); } }
         public bool activeSelf { get { return m_activeSelf; } }
         public bool activeInHierarchy
         {
@@ -53,7 +51,6 @@ namespace UnityEngine
                 return p == null || p.gameObject.activeInHierarchy;
             }
         }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool aValue)
         {
@@ -63,8 +60,6 @@ namespace UnityEngine
             bool now = activeInHierarchy;
             if (was != now) Engine.ActivationChanged(this, now);
         }
-
-        public bool CompareTag(string aTag) { return tag == aTag; }
 
         //-----------------------------------------------------------
         // components
@@ -84,28 +79,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type aType) { return m_components.FirstOrDefault(c => aType.IsInstanceOfType(c) && !c.m_destroyed); }
-        public Component GetComponent(string aType) { return m_components.FirstOrDefault(c => c.GetType().Name == aType && !c.m_destroyed); }
         public T[] GetComponents<T>() { return m_components.Where(c => c is T && !c.m_destroyed).Cast<T>().ToArray(); }
-        public Component[] GetComponents(Type aType) { return m_components.Where(c => aType.IsInstanceOfType(c) && !c.m_destroyed).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool aIncludeInactive) { return GetComponentsInChildren<T>(aIncludeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type aType) { return Descendants(this, false).SelectMany(g => g.GetComponents(aType)).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool aIncludeInactive) { return Descendants(this, aIncludeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
-        public void GetComponentsInChildren<T>(List<T> aResult) { aResult.Clear(); aResult.AddRange(GetComponentsInChildren<T>(false)); }
-        public void GetComponentsInChildren<T>(bool aIncludeInactive, List<T> aResult) { aResult.Clear(); aResult.AddRange(GetComponentsInChildren<T>(aIncludeInactive)); }
-        public T GetComponentInParent<T>() { return GetComponentsInParent<T>(false).FirstOrDefault(); }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool aIncludeInactive)
-        {
-            var result = new List<T>();
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                if (aIncludeInactive || t.gameObject.activeInHierarchy) result.AddRange(t.gameObject.GetComponents<T>());
-            }
-            return result.ToArray();
-        }
 
         internal static IEnumerable<GameObject> Descendants(GameObject aRoot, bool aIncludeInactive)
         {
@@ -121,7 +100,6 @@ namespace UnityEngine
         // messages
         public void SendMessage(string aMethod) { SendMessage(aMethod, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string aMethod, object aValue) { SendMessage(aMethod, aValue, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string aMethod, SendMessageOptions aOptions) { SendMessage(aMethod, null, aOptions); }
         public void SendMessage(string aMethod, object aValue, SendMessageOptions aOptions)
         {
             bool received = false;
@@ -136,7 +114,6 @@ namespace UnityEngine
         }
         public void BroadcastMessage(string aMethod) { BroadcastMessage(aMethod, null, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string aMethod, object aValue) { BroadcastMessage(aMethod, aValue, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string aMethod, SendMessageOptions aOptions) { BroadcastMessage(aMethod, null, aOptions); }
         public void BroadcastMessage(string aMethod, object aValue, SendMessageOptions aOptions)
         {
             foreach (GameObject g in Descendants(this, false).ToList()) g.SendMessage(aMethod, aValue, SendMessageOptions.DontRequireReceiver);
@@ -155,7 +132,6 @@ namespace UnityEngine
             }
             return Engine.LiveObjects().FirstOrDefault(g => g.name == aName && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string aTag) { return FindGameObjectWithTag(aTag); }
         public static GameObject FindGameObjectWithTag(string aTag) { return Engine.LiveObjects().FirstOrDefault(g => g.tag == aTag && g.activeInHierarchy); }
         public static GameObject[] FindGameObjectsWithTag(string aTag) { return Engine.LiveObjects().Where(g => g.tag == aTag && g.activeInHierarchy).ToArray(); }
     }
@@ -167,27 +143,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.m_transform; } }
         public override string name { get { return m_gameObject != null ? m_gameObject.name : ""; } set { m_gameObject.name = value; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public bool CompareTag(string aTag) { return m_gameObject.tag == aTag; }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type aType) { return m_gameObject.GetComponent(aType); }
-        public Component GetComponent(string aType) { return m_gameObject.GetComponent(aType); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool aIncludeInactive) { return m_gameObject.GetComponentInChildren<T>(aIncludeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool aIncludeInactive) { return m_gameObject.GetComponentsInChildren<T>(aIncludeInactive); }
-        public void GetComponentsInChildren<T>(List<T> aResult) { m_gameObject.GetComponentsInChildren(aResult); }
-        public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>() { return m_gameObject.GetComponentsInParent<T>(); }
-
-        public void SendMessage(string aMethod) { m_gameObject.SendMessage(aMethod); }
-        public void SendMessage(string aMethod, object aValue) { m_gameObject.SendMessage(aMethod, aValue); }
-        public void SendMessage(string aMethod, object aValue, SendMessageOptions aOptions) { m_gameObject.SendMessage(aMethod, aValue, aOptions); }
-        public void BroadcastMessage(string aMethod) { m_gameObject.BroadcastMessage(aMethod); }
-        public void BroadcastMessage(string aMethod, object aValue) { m_gameObject.BroadcastMessage(aMethod, aValue); }
-        public void BroadcastMessage(string aMethod, object aValue, SendMessageOptions aOptions) { m_gameObject.BroadcastMessage(aMethod, aValue, aOptions); }
     }
 
     public class Behaviour : Component

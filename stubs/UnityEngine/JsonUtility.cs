@@ -69,11 +69,6 @@ namespace UnityEngine
             ReadObject(doc.RootElement, result);
             return result;
         }
-        public static void FromJsonOverwrite(string aJson, object aTarget)
-        {
-            using JsonDocument doc = JsonDocument.Parse(aJson);
-            ReadObject(doc.RootElement, aTarget);
-        }
 
         static void ReadObject(JsonElement aElement, object aTarget)
         {

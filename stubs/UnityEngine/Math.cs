@@ -14,10 +14,7 @@ namespace UnityEngine
 
 		public static float Min(float aA, float aB) => aA < aB ? aA : aB;
 		public static int Min(int aA, int aB) => aA < aB ? aA : aB;
-		public static float Min(params float[] aValues) { float m = aValues.Length > 0 ? aValues[0] : 0f; foreach (float v in aValues) m = v < m ? v : m; return m; }
 		public static float Max(float aA, float aB) => aA > aB ? aA : aB;
-		public static int Max(int aA, int aB) => aA > aB ? aA : aB;
-		public static float Max(params float[] aValues) { float m = aValues.Length > 0 ? aValues[0] : 0f; foreach (float v in aValues) m = v > m ? v : m; return m; }
 		public static float Abs(float aF) => MathF.Abs(aF);
 		public static int Abs(int aValue) => Math.Abs(aValue);
 		public static float Clamp(float aValue, float aMin, float aMax) => aValue < aMin ? aMin : (aValue > aMax ? aMax : aValue);
@@ -26,11 +23,9 @@ namespace UnityEngine
 		public static float Lerp(float aA, float aB, float aT) => aA + (aB - aA) * Clamp01(aT);
 		public static float Repeat(float aT, float aLength) => Clamp(aT - MathF.Floor(aT / aLength) * aLength, 0f, aLength);
 		public static float Ceil(float aF) => MathF.Ceiling(aF);
-		public static float Floor(float aF) => MathF.Floor(aF);
 		public static int CeilToInt(float aF) => (int)MathF.Ceiling(aF);
 		public static float Round(float aF) => MathF.Round(aF);
 		public static float Sin(float aF) => MathF.Sin(aF);
-		public static float Cos(float aF) => MathF.Cos(aF);
 		public static float Tan(float aF) => MathF.Tan(aF);
 		public static float Atan2(float aY, float aX) => MathF.Atan2(aY, aX);
 	}
@@ -47,13 +42,6 @@ namespace UnityEngine
 		public static Vector2 Lerp(Vector2 aA, Vector2 aB, float aT) { aT = Mathf.Clamp01(aT); return new Vector2(aA.x + (aB.x - aA.x) * aT, aA.y + (aB.y - aA.y) * aT); }
 
 		public static Vector2 operator +(Vector2 aA, Vector2 aB) => new Vector2(aA.x + aB.x, aA.y + aB.y);
-		public static Vector2 operator -(Vector2 aA, Vector2 aB) => new Vector2(aA.x - aB.x, aA.y - aB.y);
-		public static Vector2 operator -(Vector2 aA) => new Vector2(-aA.x, -aA.y);
-		public static Vector2 operator *(Vector2 aA, float aD) => new Vector2(aA.x * aD, aA.y * aD);
-		public static Vector2 operator *(float aD, Vector2 aA) => new Vector2(aA.x * aD, aA.y * aD);
-		public static Vector2 operator /(Vector2 aA, float aD) => new Vector2(aA.x / aD, aA.y / aD);
-		public static bool operator ==(Vector2 aA, Vector2 aB) { float dx = aA.x - aB.x, dy = aA.y - aB.y; return dx * dx + dy * dy < 9.99999944E-11f; }
-		public static bool operator !=(Vector2 aA, Vector2 aB) => !(aA == aB);
 		public static implicit operator Vector2(Vector3 aV) => new Vector2(aV.x, aV.y);
 		public static implicit operator Vector3(Vector2 aV) => new Vector3(aV.x, aV.y, 0f);
 
@@ -68,14 +56,11 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3(float aX, float aY, float aZ) { x = aX; y = aY; z = aZ; }
-		public Vector3(float aX, float aY) { x = aX; y = aY; z = 0f; }
 
 		public static Vector3 zero => new Vector3(0f, 0f, 0f);
 		public static Vector3 one => new Vector3(1f, 1f, 1f);
 		public static Vector3 up => new Vector3(0f, 1f, 0f);
-		public static Vector3 down => new Vector3(0f, -1f, 0f);
 		public static Vector3 forward => new Vector3(0f, 0f, 1f);
-		public static Vector3 back => new Vector3(0f, 0f, -1f);
 		public static Vector3 right => new Vector3(1f, 0f, 0f);
 		public static Vector3 left => new Vector3(-1f, 0f, 0f);
 
@@ -97,8 +82,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 aA, float aD) => new Vector3(aA.x * aD, aA.y * aD, aA.z * aD);
 		public static Vector3 operator *(float aD, Vector3 aA) => new Vector3(aA.x * aD, aA.y * aD, aA.z * aD);
 		public static Vector3 operator /(Vector3 aA, float aD) => new Vector3(aA.x / aD, aA.y / aD, aA.z / aD);
-		public static bool operator ==(Vector3 aA, Vector3 aB) => (aA - aB).sqrMagnitude < 9.99999944E-11f;
-		public static bool operator !=(Vector3 aA, Vector3 aB) => !(aA == aB);
 
 		public override bool Equals(object aOther) => aOther is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
@@ -264,9 +247,6 @@ namespace UnityEngine
 			return aPoint + aRotation.w * t + Vector3.Cross(u, t);
 		}
 
-		public static bool operator ==(Quaternion aA, Quaternion aB) => Dot(aA, aB) > 0.999999f;
-		public static bool operator !=(Quaternion aA, Quaternion aB) => !(aA == aB);
-
 		public override bool Equals(object aOther) => aOther is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
@@ -282,18 +262,6 @@ namespace UnityEngine
 
 		public static Color white => new Color(1f, 1f, 1f, 1f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
-
-		public static Color Lerp(Color aA, Color aB, float aT) { aT = Mathf.Clamp01(aT); return new Color(aA.r + (aB.r - aA.r) * aT, aA.g + (aB.g - aA.g) * aT, aA.b + (aB.b - aA.b) * aT, aA.a + (aB.a - aA.a) * aT); }
-
-		public static Color operator +(Color aA, Color aB) => new Color(aA.r + aB.r, aA.g + aB.g, aA.b + aB.b, aA.a + aB.a);
-		public static Color operator -(Color aA, Color aB) => new Color(aA.r - aB.r, aA.g - aB.g, aA.b - aB.b, aA.a - aB.a);
-		public static Color operator *(Color aA, Color aB) => new Color(aA.r * aB.r, aA.g * aB.g, aA.b * aB.b, aA.a * aB.a);
-		public static Color operator *(Color aC, float aF) => new Color(aC.r * aF, aC.g * aF, aC.b * aF, aC.a * aF);
-		public static Color operator *(float aF, Color aC) => aC * aF;
-		public static Color operator /(Color aC, float aF) => new Color(aC.r / aF, aC.g / aF, aC.b / aF, aC.a / aF);
-		public static bool operator ==(Color aA, Color aB) { Color d = aA - aB; return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f; }
-		public static bool operator !=(Color aA, Color aB) => !(aA == aB);
 
 		public override bool Equals(object aOther) => aOther is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
@@ -307,22 +275,13 @@ namespace UnityEngine
 
 		public Rect(float aX, float aY, float aWidth, float aHeight) { x = aX; y = aY; width = aWidth; height = aHeight; }
 
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
-		public Vector2 position => new Vector2(x, y);
 		public Vector2 size => new Vector2(width, height);
-		public Vector2 center => new Vector2(x + width * 0.5f, y + height * 0.5f);
 	}
 
 	//-----------------------------------------------------------
-	// Seedable so a run can be repeated: InitState(seed) replaces the generator.
 	public static class Random
 	{
 		static System.Random s_random = new System.Random();
-
-		public static void InitState(int aSeed) { s_random = new System.Random(aSeed); }
 
 		// 0..1 inclusive (Next() gives 0..int.MaxValue-1).
 		public static float value => (float)(s_random.Next() / (double)(int.MaxValue - 1));

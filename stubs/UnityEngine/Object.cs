@@ -18,10 +18,8 @@ namespace UnityEngine
         [NoClone] internal bool m_destroyed;
         [NoClone] internal int m_id = s_nextId++;
         [NoClone] string m_name = "";
-        public HideFlags hideFlags;
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
-        public int GetInstanceID() { return m_id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object aObj) { return ReferenceEquals(aObj, null) || aObj.m_destroyed; }
@@ -38,16 +36,10 @@ namespace UnityEngine
 
         //-----------------------------------------------------------
         // Instantiate
-        public static T Instantiate<T>(T aOriginal) where T : Object { return (T)Clone(aOriginal, null, false, null, null); }
-        public static T Instantiate<T>(T aOriginal, Transform aParent) where T : Object { return (T)Clone(aOriginal, aParent, false, null, null); }
-        public static T Instantiate<T>(T aOriginal, Transform aParent, bool aWorldPositionStays) where T : Object { return (T)Clone(aOriginal, aParent, aWorldPositionStays, null, null); }
-        public static T Instantiate<T>(T aOriginal, Vector3 aPosition, Quaternion aRotation) where T : Object { return (T)Clone(aOriginal, null, true, aPosition, aRotation); }
-        public static T Instantiate<T>(T aOriginal, Vector3 aPosition, Quaternion aRotation, Transform aParent) where T : Object { return (T)Clone(aOriginal, aParent, true, aPosition, aRotation); }
-        public static Object Instantiate(Object aOriginal) { return Clone(aOriginal, null, false, null, null); }
-        public static Object Instantiate(Object aOriginal, Transform aParent) { return Clone(aOriginal, aParent, false, null, null); }
-        public static Object Instantiate(Object aOriginal, Vector3 aPosition, Quaternion aRotation) { return Clone(aOriginal, null, true, aPosition, aRotation); }
+        public static T Instantiate<T>(T aOriginal) where T : Object { return (T)Clone(aOriginal, null); }
+        public static T Instantiate<T>(T aOriginal, Transform aParent) where T : Object { return (T)Clone(aOriginal, aParent); }
 
-        static Object Clone(Object aOriginal, Transform aParent, bool aWorldStays, Vector3? aPosition, Quaternion? aRotation)
+        static Object Clone(Object aOriginal, Transform aParent)
         {
             if (IsNull(aOriginal)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = aOriginal as GameObject ?? (aOriginal as Component)?.gameObject;
@@ -66,17 +58,7 @@ namespace UnityEngine
                 if (pair.Key is Component) Cloner.CopyFields(pair.Key, pair.Value, map);
             }
             clone.name = source.name + "(Clone)";
-            Transform t = clone.transform;
-            if (aPosition.HasValue)
-            {
-                if (aParent != null) t.SetParent(aParent, true);
-                t.position = aPosition.Value;
-                t.rotation = aRotation.Value;
-            }
-            else if (aParent != null)
-            {
-                t.SetParent(aParent, aWorldStays);
-            }
+            if (aParent != null) clone.transform.SetParent(aParent, false);
             Engine.Register(clone, aParent != null ? aParent.gameObject.m_scene : Engine.s_activeScene);
             Engine.Wake(clone);
             return aOriginal is GameObject ? clone : (Object)map[aOriginal];
@@ -91,7 +73,6 @@ namespace UnityEngine
             Engine.QueueDestroy(aObj, aDelay);
         }
         public static void DestroyImmediate(Object aObj) { if (!IsNull(aObj)) Engine.DestroyNow(aObj); }
-        public static void DestroyImmediate(Object aObj, bool aAllowAssets) { DestroyImmediate(aObj); }
 
         public static void DontDestroyOnLoad(Object aTarget)
         {
@@ -110,8 +91,6 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type aType) { return Engine.FindObjects(aType).ToArray(); }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
     //-----------------------------------------------------------
     // Instantiate's copy: serialized fields of scripts (public or [SerializeField]), all fields of engine types,
     // references into the cloned hierarchy pointed at the clone's parts.
@@ -125,7 +104,6 @@ namespace UnityEngine
             GameObject go = new GameObject(aSource.name, aSource.transform is RectTransform, false);
             go.m_activeSelf = aSource.m_activeSelf;
             go.tag = aSource.tag;
-            go.layer = aSource.layer;
             aMap[aSource] = go;
             Transform st = aSource.transform, dt = go.transform;
             aMap[st] = dt;

@@ -27,7 +27,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController aController, IExtensionProvider aExtensions);
-        void OnInitializeFailed(InitializationFailureReason aError);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs aArgs);
         void OnPurchaseFailed(Product aProduct, PurchaseFailureReason aReason);
     }
@@ -58,13 +57,11 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
 
-        internal ProductDefinition(string aId, ProductType aType)
+        internal ProductDefinition(string aId)
         {
             id = aId;
             storeSpecificId = aId;
-            type = aType;
         }
     }
 
@@ -148,7 +145,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string aId, ProductType aType)
         {
-            myProducts.Add(new ProductDefinition(aId, aType));
+            myProducts.Add(new ProductDefinition(aId));
             return this;
         }
     }

@@ -9,7 +9,6 @@ namespace UnityEngine.SocialPlatforms
     {
         bool authenticated { get; }
         string userName { get; }
-        string id { get; }
         void Authenticate(Action<bool> aCallback);
     }
 
@@ -108,7 +107,6 @@ namespace UnityEngine
         {
             public bool authenticated { get; set; }
             public string userName { get { return "Player"; } }
-            public string id { get { return "local"; } }
 
             public void Authenticate(Action<bool> aCallback)
             {

@@ -17,28 +17,22 @@ namespace UnityEngine
         static float s_deltaTime;
         internal static bool s_inFixed;
         public static float deltaTime { get { return s_inFixed ? fixedDeltaTime : s_deltaTime; } }
-        public static float unscaledDeltaTime { get; private set; }
         public static float smoothDeltaTime { get { return s_deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
 
         internal static void BeginFrame(float aUnscaled)
         {
-            unscaledDeltaTime = aUnscaled;
             s_deltaTime = aUnscaled * timeScale;
             time += s_deltaTime;
             unscaledTime += aUnscaled;
             realtimeSinceStartup += aUnscaled;
-            frameCount++;
         }
 
         internal static void Reset()
         {
-            time = unscaledTime = realtimeSinceStartup = s_deltaTime = unscaledDeltaTime = 0f;
+            time = unscaledTime = realtimeSinceStartup = s_deltaTime = 0f;
             timeScale = 1f;
-            frameCount = 0;
         }
     }
 
@@ -47,7 +41,6 @@ namespace UnityEngine
         internal static bool s_mouseNext, s_mouse, s_mouseWas;
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get; internal set; }
-        public static int touchCount { get { return s_mouse ? 1 : 0; } }
         public static bool GetMouseButton(int aButton) { return aButton == 0 && s_mouse; }
         public static bool GetMouseButtonDown(int aButton) { return aButton == 0 && s_mouse && !s_mouseWas; }
         public static bool GetMouseButtonUp(int aButton) { return aButton == 0 && !s_mouse && s_mouseWas; }
@@ -59,7 +52,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, LinuxPlayer = 13 }
     public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
 
     public static class Application
@@ -69,17 +62,12 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string identifier { get { return "com.skijump.game"; } }
-        public static string version { get { return "1.0"; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static void OpenURL(string aUrl) { Debug.Log("[Application] OpenURL " + aUrl); }
-        public static void Quit() { Debug.Log("[Application] Quit"); }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
@@ -87,13 +75,10 @@ namespace UnityEngine
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
         public static int sleepTimeout { get; set; }
-        public static float dpi { get { return 320f; } }
-        public static bool fullScreen { get; set; } = true;
         public static void SetResolution(int aWidth, int aHeight, bool aFullscreen)
         {
             width = aWidth;
             height = aHeight;
-            fullScreen = aFullscreen;
         }
     }
 
@@ -102,15 +87,12 @@ namespace UnityEngine
         static int s_level = 2;
         public static float shadowDistance { get; set; } = 50f;
         public static int GetQualityLevel() { return s_level; }
-        public static void SetQualityLevel(int aIndex) { s_level = aIndex; }
         public static void SetQualityLevel(int aIndex, bool aApplyExpensiveChanges) { s_level = aIndex; }
     }
 
     public static class RenderSettings
     {
         public static float fogDensity { get; set; }
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; }
     }
 
     //-----------------------------------------------------------
@@ -139,8 +121,6 @@ namespace UnityEngine
         internal static void Reload() { s_values = null; }
 
         public static bool HasKey(string aKey) { return Values.ContainsKey(aKey); }
-        public static void DeleteKey(string aKey) { Values.Remove(aKey); }
-        public static void DeleteAll() { Values.Clear(); }
         public static void SetInt(string aKey, int aValue) { Values[aKey] = JsonSerializer.SerializeToElement(aValue); }
         public static void SetFloat(string aKey, float aValue) { Values[aKey] = JsonSerializer.SerializeToElement(aValue); }
         public static void SetString(string aKey, string aValue) { Values[aKey] = JsonSerializer.SerializeToElement(aValue); }
@@ -170,7 +150,6 @@ namespace UnityEngine
         public TextAsset() { m_text = ""; }
         public TextAsset(string aText) { m_text = aText; }
         public string text { get { return m_text; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_text); } }
     }
 
     public static class Resources
@@ -181,7 +160,6 @@ namespace UnityEngine
         public static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         public static T Load<T>(string aPath) where T : Object { return (T)Load(aPath, typeof(T)); }
-        public static Object Load(string aPath) { return Load(aPath, typeof(Object)); }
         public static Object Load(string aPath, Type aType)
         {
             if (aType == typeof(TextAsset) || aType == typeof(Object))
@@ -201,67 +179,43 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object aMessage) { Console.WriteLine(aMessage); }
-        public static void Log(object aMessage, Object aContext) { Log(aMessage); }
-        public static void LogFormat(string aFormat, params object[] aArgs) { Log(string.Format(aFormat, aArgs)); }
-        public static void LogWarning(object aMessage) { Console.WriteLine("Warning: " + aMessage); }
-        public static void LogWarning(object aMessage, Object aContext) { LogWarning(aMessage); }
         public static void LogError(object aMessage) { Console.WriteLine("Error: " + aMessage); }
-        public static void LogError(object aMessage, Object aContext) { LogError(aMessage); }
         public static void LogException(Exception aException) { Console.WriteLine("Exception: " + aException); }
-        public static void DrawLine(Vector3 aStart, Vector3 aEnd) { }
-        public static void DrawLine(Vector3 aStart, Vector3 aEnd, Color aColor) { }
-        public static void DrawRay(Vector3 aStart, Vector3 aDir) { }
-        public static void DrawRay(Vector3 aStart, Vector3 aDir, Color aColor) { }
     }
 
     //-----------------------------------------------------------
     // inspector attributes
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float aMin, float aMax) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string aHeader) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string aTooltip) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type aType) { } }
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class ColorUsageAttribute : Attribute
     {
-        public ColorUsageAttribute(bool aShowAlpha) { }
-        public ColorUsageAttribute(bool aShowAlpha, bool aHdr) { }
         public ColorUsageAttribute(bool aShowAlpha, bool aHdr, float aMinBrightness, float aMaxBrightness, float aMinExposure, float aMaxExposure) { }
     }
 }
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         readonly int m_index;
         internal Scene(int aIndex) { m_index = aIndex; }
         public int buildIndex { get { return m_index; } }
-        public string name { get { return "Scene" + m_index; } }
-        public bool isLoaded { get { return m_index == Engine.s_activeScene || m_index == Engine.DontDestroyScene; } }
-        public int handle { get { return m_index; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            int index = m_index;
-            return Engine.LiveObjects().Where(g => g.transform.m_parent == null && g.m_scene == index).ToArray();
-        }
     }
 
     public static class SceneManager
     {
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCountInBuildSettings { get { return Engine.s_builders.Count; } }
 
         public static Scene GetActiveScene() { return new Scene(Engine.s_activeScene); }
 

@@ -14,9 +14,7 @@ namespace UnityEngine
         [NoClone] internal Vector3 m_localScale = Vector3.one;
 
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
-        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -42,13 +40,7 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(s.x != 0 ? local.x / s.x : 0, s.y != 0 ? local.y / s.y : 0, s.z != 0 ? local.z / s.z : 0);
         }
-        public Vector3 TransformDirection(Vector3 aDirection) { return rotation * aDirection; }
-        public Vector3 InverseTransformDirection(Vector3 aDirection) { return Quaternion.Inverse(rotation) * aDirection; }
 
-        public void Translate(Vector3 aTranslation) { position = position + rotation * aTranslation; }
-        public void Rotate(Vector3 aEulers) { m_localRotation = m_localRotation * Quaternion.Euler(aEulers); }
-        public void Rotate(float aX, float aY, float aZ) { Rotate(new Vector3(aX, aY, aZ)); }
-        public void LookAt(Transform aTarget) { LookAt(aTarget.position, Vector3.up); }
         public void LookAt(Vector3 aPoint) { LookAt(aPoint, Vector3.up); }
         public void LookAt(Vector3 aPoint, Vector3 aUp)
         {
@@ -60,12 +52,8 @@ namespace UnityEngine
         // hierarchy
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
         public Transform root { get { return m_parent == null ? this : m_parent.root; } }
-        public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int aIndex) { return m_children[aIndex]; }
         public IEnumerator GetEnumerator() { return new List<Transform>(m_children).GetEnumerator(); }
-        public bool IsChildOf(Transform aParent) { for (Transform t = this; t != null; t = t.m_parent) if (t == aParent) return true; return false; }
 
-        public void SetParent(Transform aParent) { SetParent(aParent, true); }
         public void SetParent(Transform aParent, bool aWorldPositionStays)
         {
             if (aParent == m_parent) return;
@@ -91,16 +79,6 @@ namespace UnityEngine
             if (wasActive != isActive) Engine.ActivationChanged(gameObject, isActive);
         }
 
-        public int GetSiblingIndex() { return m_parent != null ? m_parent.m_children.IndexOf(this) : 0; }
-        public void SetSiblingIndex(int aIndex)
-        {
-            if (m_parent == null) return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Insert(Mathf.Clamp(aIndex, 0, m_parent.m_children.Count), this);
-        }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
         /// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
         public Transform Find(string aName)
         {
@@ -117,7 +95,6 @@ namespace UnityEngine
             }
             return current;
         }
-        public Transform FindChild(string aName) { return Find(aName); }
 
         internal void BecomeRect()
         {

@@ -1,5 +1,5 @@
 // Stand-in for Unity UI (UnityEngine.UI) and the event system: the components keep their state (text, sprite,
-// fill, colour, toggles, sliders, input text, scroll position, canvas group); nothing is drawn. UnityEvents keep
+// fill, colour, sliders, input text, scroll position, canvas group); nothing is drawn. UnityEvents keep
 // their listeners and call them on Invoke.
 using System;
 using System.Collections.Generic;
@@ -26,7 +26,6 @@ namespace UnityEngine.Events
         {
             m_persistentCalls.Add(new PersistentCall { target = aTarget, method = aMethod, argument = aArgument });
         }
-        public int GetPersistentEventCount() { return m_persistentCalls.Count; }
 
         protected void InvokePersistent(object aArgument)
         {
@@ -40,15 +39,7 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        [NonSerialized] readonly List<UnityAction> m_calls = new List<UnityAction>();
-        public void AddListener(UnityAction aCall) { m_calls.Add(aCall); }
-        public void RemoveListener(UnityAction aCall) { m_calls.Remove(aCall); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
-        public void Invoke()
-        {
-            InvokePersistent(null);
-            foreach (UnityAction call in m_calls.ToArray()) call();
-        }
+        public void Invoke() { InvokePersistent(null); }
     }
 
     [Serializable]
@@ -56,8 +47,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] readonly List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> aCall) { m_calls.Add(aCall); }
-        public void RemoveListener(UnityAction<T0> aCall) { m_calls.Remove(aCall); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
         public void Invoke(T0 aArg)
         {
             InvokePersistent(aArg);
@@ -71,17 +60,11 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
         public Vector2 delta;
-        public Vector2 pressPosition;
-        public int pointerId;
-        public GameObject pointerPress;
         public PointerEventData(EventSystem aEventSystem) { }
     }
     public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData aEventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData aEventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData aEventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData aEventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData aEventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData aEventData); }
@@ -93,31 +76,25 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; set; }
         void OnEnable() { if (current == null) current = this; }
         void OnDisable() { if (current == this) current = null; }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject aSelected) { currentSelectedGameObject = aSelected; }
+        public void SetSelectedGameObject(GameObject aSelected) { }
     }
 }
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum RenderMode { ScreenSpaceCamera = 1 }
 
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode;
         public Camera worldCamera;
-        public int sortingOrder;
-        public bool overrideSorting;
         public float planeDistance = 100f;
     }
 
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
-        public bool ignoreParentGroups;
     }
 }
 
@@ -127,10 +104,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public Material material;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-        public void SetAllDirty() { }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -138,27 +111,14 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public TextAnchor alignment;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+        public enum Type { Filled = 3 }
         public Sprite sprite;
-        public Sprite overrideSprite;
         public float fillAmount = 1f;
         public Type type;
-        public FillMethod fillMethod;
-        public bool preserveAspect;
-        public void SetNativeSize() { }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-        public Rect uvRect = new Rect(0, 0, 1, 1);
     }
 
     public class Selectable : UIBehaviour
@@ -166,37 +126,13 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public Graphic targetGraphic;
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
-        public bool IsInteractable() { return interactable; }
-        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
+        public virtual void Select() { }
     }
 
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
-
-    public class Toggle : Selectable
-    {
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        public ToggleGroup group;
-        bool m_isOn;
-        public bool isOn
-        {
-            get { return m_isOn; }
-            set
-            {
-                if (m_isOn == value) return;
-                m_isOn = value;
-                onValueChanged.Invoke(value);
-            }
-        }
-    }
-
-    public class ToggleGroup : UIBehaviour
-    {
-        public bool allowSwitchOff;
     }
 
     public class Slider : Selectable
@@ -218,19 +154,12 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
-        public float normalizedValue
-        {
-            get { return maxValue == minValue ? 0f : (m_value - minValue) / (maxValue - minValue); }
-            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-        }
     }
 
     public class InputField : Selectable
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
         public int characterLimit;
         public Text textComponent;
         string m_text = "";
@@ -252,12 +181,6 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
-        public RectTransform content;
-        public RectTransform viewport;
-        public bool horizontal = true;
-        public bool vertical = true;
-        public bool inertia = true;
-        public Vector2 velocity;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
         Vector2 m_normalizedPosition;
         public Vector2 normalizedPosition
@@ -269,9 +192,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-        public float horizontalNormalizedPosition { get { return m_normalizedPosition.x; } set { normalizedPosition = new Vector2(value, m_normalizedPosition.y); } }
-        public float verticalNormalizedPosition { get { return m_normalizedPosition.y; } set { normalizedPosition = new Vector2(m_normalizedPosition.x, value); } }
-        public void StopMovement() { velocity = Vector2.zero; }
         public virtual void OnBeginDrag(PointerEventData aEventData) { }
         public virtual void OnDrag(PointerEventData aEventData) { }
         public virtual void OnEndDrag(PointerEventData aEventData) { }
@@ -279,9 +199,4 @@ namespace UnityEngine.UI
 
     public class Shadow : UIBehaviour { public Color effectColor = new Color(0f, 0f, 0f, 0.5f); }
     public class Outline : Shadow { }
-    public class LayoutGroup : UIBehaviour { }
-    public class HorizontalLayoutGroup : LayoutGroup { public float spacing; }
-    public class VerticalLayoutGroup : LayoutGroup { public float spacing; }
-    public class ContentSizeFitter : UIBehaviour { }
-    public class Mask : UIBehaviour { }
 }

@@ -13,18 +13,12 @@ namespace SimpleAndroidNotifications
     public class ScheduledNotification
     {
         public readonly DateTime time;
-        public readonly string title;
         public readonly string message;
-        public readonly Color smallIconColor;
-        public readonly NotificationIcon smallIcon;
 
-        internal ScheduledNotification(DateTime aTime, string aTitle, string aMessage, Color aColor, NotificationIcon aIcon)
+        internal ScheduledNotification(DateTime aTime, string aMessage)
         {
             time = aTime;
-            title = aTitle;
             message = aMessage;
-            smallIconColor = aColor;
-            smallIcon = aIcon;
         }
     }
 
@@ -37,7 +31,7 @@ namespace SimpleAndroidNotifications
 
         public static void SendWithAppIcon(TimeSpan aDelay, string aTitle, string aMessage, Color aSmallIconColor, NotificationIcon aSmallIcon)
         {
-            ScheduledNotification notification = new ScheduledNotification(DateTime.Now + aDelay, aTitle, aMessage, aSmallIconColor, aSmallIcon);
+            ScheduledNotification notification = new ScheduledNotification(DateTime.Now + aDelay, aMessage);
             s_scheduled.Add(notification);
             Debug.Log("Notification scheduled for " + notification.time + ": " + aTitle + " - " + aMessage);
         }
