@@ -64,7 +64,7 @@ public static partial class Parts
         if (aIndex == 0)
         {
             GameObject physics = new GameObject("SkiJumperPhysics");
-            physics.AddComponent<Rigidbody>();
+            physics.AddComponent<Rigidbody>().mass = 70.0f; // a jumper's weight, which the game's forces push
             physics.AddComponent<SkiJumperPhysics>();
 
             SkiJumper skiJumper = jumper.AddComponent<SkiJumper>();

@@ -1,8 +1,12 @@
-// Stand-in for Unity's rendering, audio, animation, video and physics components and assets. Nothing is drawn,
-// heard or simulated: each keeps what is set on it (AudioSource.isPlaying is true after Play until Stop), a Rigidbody
-// does not move, and Physics.Raycast finds no geometry (the hill meshes and PhysX are the engine's).
+// Stand-in for Unity's rendering, audio, animation, video and physics components and assets. Nothing is drawn or
+// heard: each keeps what is set on it (AudioSource.isPlaying is true after Play until Stop). Physics is a plain step
+// in place of PhysX: every fixed step a Rigidbody that isn't kinematic falls under gravity and moves by its velocity
+// as a point; inside a BoxCollider it is put back on the box's top face, loses the velocity into that face and gets
+// OnCollisionEnter/Stay/Exit. Physics.Raycast hits the top faces of the BoxColliders. There is no rotation, friction
+// or contact between bodies.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -226,10 +230,18 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
-        public bool isKinematic;
+        bool m_kinematic;
+        /// <summary>A kinematic body is left out of the physics step, and stops as it becomes one.</summary>
+        public bool isKinematic
+        {
+            get { return m_kinematic; }
+            set { m_kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; }
+        }
         public float mass = 1f;
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        /// <summary>Forces are kept as a velocity change; nothing integrates them (no physics engine here).</summary>
+        /// <summary>The colliders the body touched in the last step.</summary>
+        [NoClone] internal List<Collider> m_contacts = new List<Collider>();
+        /// <summary>A force changes the velocity at once, as one physics step would.</summary>
         public void AddForce(Vector3 aForce) { AddForce(aForce, ForceMode.Force); }
         public void AddForce(Vector3 aForce, ForceMode aMode)
         {
@@ -249,7 +261,6 @@ namespace UnityEngine
         public Collider otherCollider;
     }
 
-    /// <summary>A collision report; the host or a test builds one when it plays the physics engine's part.</summary>
     public class Collision
     {
         public Collider collider;
@@ -266,7 +277,62 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public static bool Raycast(Vector3 aOrigin, Vector3 aDirection, out RaycastHit aHit, float aMaxDistance) { aHit = default; return false; }
+
+        /// <summary>The nearest point within aMaxDistance where the ray crosses a BoxCollider's top face from above.</summary>
+        public static bool Raycast(Vector3 aOrigin, Vector3 aDirection, out RaycastHit aHit, float aMaxDistance)
+        {
+            aHit = default;
+            Vector3 direction = aDirection.normalized;
+            float nearest = aMaxDistance;
+            foreach (BoxCollider box in Boxes())
+            {
+                Vector3 up = box.transform.up;
+                float across = Vector3.Dot(direction, up);
+                if (across >= 0f) continue;
+                float distance = Vector3.Dot(box.transform.TransformPoint(new Vector3(0f, box.size.y * 0.5f, 0f)) - aOrigin, up) / across;
+                Vector3 point = aOrigin + direction * distance;
+                if (distance < 0f || distance > nearest || !Within(box, box.transform.InverseTransformPoint(point))) continue;
+                nearest = distance;
+                aHit = new RaycastHit { point = point, collider = box };
+            }
+            return aHit.collider != null;
+        }
+
+        static List<BoxCollider> Boxes() { return Engine.FindObjects(typeof(BoxCollider)).Cast<BoxCollider>().ToList(); }
+
+        static bool Within(BoxCollider aBox, Vector3 aLocal)
+        {
+            return Mathf.Abs(aLocal.x) <= aBox.size.x * 0.5f && Mathf.Abs(aLocal.z) <= aBox.size.z * 0.5f;
+        }
+
+        /// <summary>One fixed step for every moving body: gravity, motion, the boxes' top faces and the contact messages.</summary>
+        internal static void Step(float aDeltaTime)
+        {
+            List<BoxCollider> boxes = Boxes();
+            foreach (Rigidbody body in Engine.FindObjects(typeof(Rigidbody)).Cast<Rigidbody>().Where(b => !b.isKinematic).ToList())
+            {
+                body.velocity += gravity * aDeltaTime;
+                body.position += body.velocity * aDeltaTime;
+                List<Collider> touching = new List<Collider>();
+                foreach (BoxCollider box in boxes)
+                {
+                    Vector3 local = box.transform.InverseTransformPoint(body.position);
+                    if (!Within(box, local) || Mathf.Abs(local.y) > box.size.y * 0.5f) continue;
+                    Vector3 up = box.transform.up;
+                    body.position = box.transform.TransformPoint(new Vector3(local.x, box.size.y * 0.5f, local.z));
+                    body.velocity -= up * Mathf.Min(Vector3.Dot(body.velocity, up), 0f);
+                    touching.Add(box);
+                }
+                List<Collider> before = body.m_contacts;
+                body.m_contacts = touching;
+                foreach (Collider gone in before.Except(touching)) body.gameObject.SendMessage("OnCollisionExit", new Collision { collider = gone }, SendMessageOptions.DontRequireReceiver);
+                foreach (Collider box in touching)
+                {
+                    Collision contact = new Collision { collider = box, contacts = new[] { new ContactPoint { point = body.position, normal = box.transform.up, otherCollider = box } } };
+                    body.gameObject.SendMessage(before.Contains(box) ? "OnCollisionStay" : "OnCollisionEnter", contact, SendMessageOptions.DontRequireReceiver);
+                }
+            }
+        }
     }
 
     public static class LayerMask

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player's core loop: the live objects, the MonoBehaviour life cycle called by method name
-// (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), coroutines, end-of-frame
-// destruction and scene loading. EngineHost is what the host (the player stand-in or a test) drives it with.
+// (Awake, OnEnable, Start, FixedUpdate and the physics step, Update, LateUpdate, OnDisable, OnDestroy), coroutines,
+// end-of-frame destruction and scene loading. EngineHost is what the host (the player stand-in or a test) drives it with.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -335,6 +335,7 @@ namespace UnityEngine
                 s_fixedAccumulator -= Time.fixedDeltaTime;
                 Time.s_inFixed = true;
                 Each("FixedUpdate");
+                Physics.Step(Time.fixedDeltaTime);
                 Time.s_inFixed = false;
             }
             Each("Update");

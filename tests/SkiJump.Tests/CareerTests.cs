@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // Career jobs through the scenes the player stand-in builds (issue 11): a cup event against the AI field, season
-// progression, profile reset, statistics; and issue 10 items 1, 2 and 7. Jumps plays the physics engine's part.
+// progression, profile reset, statistics; and issue 10 items 1, 2 and 7. Jumps plays the player's taps.
 public class CareerTests : IDisposable
 {
     public CareerTests()

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // The jobs of a jump on a hill (issues 7, 11 and 10 items 3-4), played through the game's scenes; Jumps plays the
-// physics engine's part.
+// player's taps.
 public class JumpTests : IDisposable
 {
     readonly string myData = Path.Combine(Path.GetTempPath(), "skijump-jump-" + Path.GetRandomFileName());
@@ -150,8 +150,8 @@ public class JumpTests : IDisposable
 
         Assert.Equal("136.5m / 128.0m", Shown("myDistancesText"));
         Assert.Equal((points1 + points2).ToString(), Shown("myPointsText"));
-        Assert.Equal(136.5f, SavedFirstHill().myHillRecord);
-        Assert.Equal(136.5f, SavedFirstHill().myPersonalBest);
+        Assert.Equal(136.5f, SavedFirstHill().myHillRecord, 0.01f);
+        Assert.Equal(136.5f, SavedFirstHill().myPersonalBest, 0.01f);
         int paid = cash + (int)(0.2f * SkiCareer.getCashForLevel(1));
         Assert.Equal(paid, SaveData.Instance().getCash());
 
@@ -221,7 +221,7 @@ public class JumpTests : IDisposable
         ToFinalResults();
         Assert.Equal("130.0m / 126.0m", Shown("myDistancesText"));
         Assert.Equal(GameManager.Instance().GetPlayerJumpTotalScore().ToString(), Shown("myPointsText"));
-        Assert.Equal(130f, SavedFirstHill().myPersonalBest);
+        Assert.Equal(130f, SavedFirstHill().myPersonalBest, 0.01f);
     }
 
     [Fact]

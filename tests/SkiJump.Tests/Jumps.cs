@@ -1,6 +1,6 @@
-// Plays the physics engine's part in one jump on the hill the game has loaded (there is no physics engine here):
-// it moves the jumper's Rigidbody by its velocity and sends the collision messages Unity would with the hill's
-// tagged colliders. The taps are the player's, through Hud.OnScreenTapped; everything else runs as the game runs it.
+// Plays the player's part in one jump on the hill the game has loaded: the taps, through Hud.OnScreenTapped, and, for a
+// given distance, a steer of the body in the air onto the landing hill. The slide, the flight and the contacts are
+// the engine's physics step; everything else runs as the game runs it.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -19,13 +19,12 @@ static class Jumps
 
     static Rigidbody Body() { return Jumper().GetPhysicsObject().GetComponent<Rigidbody>(); }
 
-    /// <summary>Runs frames until aDone holds, aEachFrame before each frame; fails after aSeconds.</summary>
-    public static void Until(Func<bool> aDone, float aSeconds = 30f, Action aEachFrame = null)
+    /// <summary>Runs frames until aDone holds; fails after aSeconds.</summary>
+    public static void Until(Func<bool> aDone, float aSeconds = 30f)
     {
         for (float t = 0f; !aDone(); t += Frame)
         {
             if (t > aSeconds) throw new TimeoutException("The game did not get there in " + aSeconds + " s (state " + (GameManager.Instance() ? State().ToString() : "none") + ").");
-            aEachFrame?.Invoke();
             PlayerHost.Wait(Frame);
         }
     }
@@ -43,10 +42,10 @@ static class Jumps
     /// The player's tap once the concentration circle's timer reaches aTimer (its delay run out), or at once on a
     /// circle the tutorial holds still.
     /// </summary>
-    public static void Tap(float aTimer = Best, Action aEachFrame = null)
+    static void Tap(float aTimer = Best)
     {
         Until(() => Hud.Instance().isConcentrationHudActive() && !Jumper().hasConcentrationDelay()
-            && (Jumper().getConcentrationTimer() >= aTimer || Jumper().IsConcentrationLocked()), 30f, aEachFrame);
+            && (Jumper().getConcentrationTimer() >= aTimer || Jumper().IsConcentrationLocked()));
         PlayerHost.Tap("Hud.OnScreenTapped");
     }
 
@@ -58,39 +57,18 @@ static class Jumps
     }
 
     /// <summary>
-    /// The inrun: the body touches the ramp and moves with its velocity along it, frame by frame, until the game takes
-    /// it off at the ramp end. With aTakeOffTap the player taps the take-off circle at its best on the way.
+    /// The landing at aDistance: the body, in the air, steered onto the landing hill's face where the game measures
+    /// aDistance from the take-off, moving into it; the engine's step makes the contact. Then the frames up to it.
     /// </summary>
-    public static void ToRampEnd(bool aTakeOffTap = false)
+    static void Land(float aDistance)
     {
-        Collider ramp = Hill("RampCollideMesh");
-        Touch(ramp);
-        // the game pushes the body along the ramp's surface
-        Action slide = () => Body().position += Body().velocity * Frame;
-        if (aTakeOffTap) Tap(Best, slide);
-        Until(() => Jumper().isJumping(), 30f, slide);
-    }
-
-    /// <summary>The flight: the body moves with its velocity under gravity (until it lands).</summary>
-    static void Fly()
-    {
-        Body().velocity += Physics.gravity * Frame;
-        Body().position += Body().velocity * Frame;
-    }
-
-    /// <summary>
-    /// The landing: the body on the landing hill where the game measures aDistance from the take-off, and its contact
-    /// with the landing collider; then the frame that sees it.
-    /// </summary>
-    public static void Land(float aDistance)
-    {
-        Collider landing = Hill("LandingCollideMesh");
+        Transform landing = GameObject.Find("Landing").transform;
         TrackData track = TrackData.Instance();
         float z = track.GetRampEndPos().z + aDistance / track.GetCurentTrackKDistanceMultiplier() - 1.5f;
-        Transform slope = landing.transform;
-        Body().position = slope.position + slope.forward * ((z - slope.position.z) / slope.forward.z);
-        Touch(landing);
-        PlayerHost.Wait(Frame);
+        Vector3 top = landing.TransformPoint(new Vector3(0f, landing.GetComponent<BoxCollider>().size.y * 0.5f, 0f));
+        Body().position = top + landing.forward * ((z - top.z) / landing.forward.z);
+        Body().velocity = -landing.up;
+        Until(() => !Jumper().isJumping(), 1f);
     }
 
     /// <summary>
@@ -106,23 +84,11 @@ static class Jumps
     /// <summary>PlayJump after the launch.</summary>
     public static void SlideAndLand(float aDistance, float aLandingTap = Best)
     {
-        ToRampEnd(true);
-        Tap(aLandingTap, Fly);
+        Tap(Best);
+        Until(() => Jumper().isJumping());
+        Tap(aLandingTap);
         Land(aDistance);
         Until(() => State() != GameManager.GameState.STATE_SLIDING && State() != GameManager.GameState.STATE_LANDED
             && State() != GameManager.GameState.STATE_FALL && State() != GameManager.GameState.STATE_NOTHING);
-    }
-
-    /// <summary>The hill's collider tagged aTag.</summary>
-    static Collider Hill(string aTag)
-    {
-        return GameObject.FindGameObjectWithTag(aTag).GetComponent<Collider>();
-    }
-
-    /// <summary>The contact with aCollider, its normal the collider's up, reported as the engine reports it.</summary>
-    static void Touch(Collider aCollider)
-    {
-        Collision contact = new Collision { collider = aCollider, contacts = new[] { new ContactPoint { point = Body().position, normal = aCollider.transform.up, otherCollider = aCollider } } };
-        Body().gameObject.SendMessage("OnCollisionEnter", contact);
     }
 }
