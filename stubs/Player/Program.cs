@@ -55,6 +55,8 @@ public static class Program
                 return Usage("unknown command " + command);
             }
         }
+        // the player leaves the app: it goes to the background, then closes
+        EngineHost.Pause(true);
         EngineHost.Quit();
         return 0;
     }

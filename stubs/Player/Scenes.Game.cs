@@ -58,7 +58,16 @@ public static partial class Scenes
         }).gameObject);
         ui.myScreens.Add(Screen<TrainingResults>(c, "TUTORIAL_RESULTS").gameObject);
         ui.myScreens.Add(Screen<TrackPreview>(c, "TRACK_INTRO").gameObject);
-        ui.myScreens.Add(Screen<PodiumScreen>(c, "PODIUM", p => p.myTopStandings = Fill(p.gameObject.AddComponent<TopStandings>())).gameObject);
+        ui.myScreens.Add(Screen<PodiumScreen>(c, "PODIUM", p =>
+        {
+            // the standings on their panel; the stats box in its place, hidden until the first continue
+            p.myTopStandings = Fill(UI<TopStandings>(p.transform, "TopStandings"));
+            p.myStatsBox = UI(p.transform, "StatsBox");
+            p.myPlaceStat = UI<Text>(p.myStatsBox.transform, "myPlaceStat");
+            p.myPointsToFirstStat = UI<Text>(p.myStatsBox.transform, "myPointsToFirstStat");
+            p.myRewardStat = UI<Text>(p.myStatsBox.transform, "myRewardStat");
+            p.myStatsBox.SetActive(false);
+        }).gameObject);
         ui.myScreens.Add(Screen<CupResults>(c, "CUP_RESULTS", r =>
         {
             Fill(r.gameObject.AddComponent<ResultsAndRecords>());

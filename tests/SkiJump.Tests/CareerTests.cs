@@ -65,12 +65,23 @@ public class CareerTests : IDisposable
     {
         string data = Boot();
         CreateProfile("Ann");
+        for (int i = 0; i < 4; i++) Played(SkiCup.SkiCupType.CONTINENTAL_CUP, i);
+        // the cup's last event, on to its podium: the first continue shows the stats, the second goes on
         PlayerHost.Tap("CareerMenu.onPlayPressed");
         PlayerHost.Wait(1f);
-        for (int i = 0; i < 5; i++) Played(SkiCup.SkiCupType.CONTINENTAL_CUP, i);
+        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
+        Jumps.PlayJump(140f);
+        NextJump();
+        Jumps.PlayJump(138f);
+        ToCupResults();
         int sp = SaveData.Instance().getSP();
-
-        BackFromTheHill();
+        PlayerHost.Tap("CupResults.OnResultsContinue");
+        PlayerHost.Wait(1f);
+        Assert.Contains("screen PODIUM\n", PlayerHost.Show().Replace("\r", ""));
+        PlayerHost.Tap("PodiumScreen.onContinuePressed");
+        Assert.Contains("screen PODIUM\n  myPlaceStat: 1\n  myPointsToFirstStat: 0\n  myRewardStat: 50★\n", PlayerHost.Show().Replace("\r", ""));
+        PlayerHost.Tap("PodiumScreen.onContinuePressed");
+        PlayerHost.Wait(3f);
 
         Assert.True(Shown(UIFEManager.Screen.CAREER_MENU));
         Assert.Contains("screen OVERLAY_CUP_FINISHED\n  myCupFinishedText: " + LocalizedTextManager.Instance().GetString("TEXT_CONTINENTAL_FINISHED") + "\n  mySPText: +50\n",
