@@ -67,13 +67,7 @@ public class CareerTests : IDisposable
         CreateProfile("Ann");
         for (int i = 0; i < 4; i++) Played(SkiCup.SkiCupType.CONTINENTAL_CUP, i);
         // the cup's last event, on to its podium: the first continue shows the stats, the second goes on
-        PlayerHost.Tap("CareerMenu.onPlayPressed");
-        PlayerHost.Wait(1f);
-        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
-        Jumps.PlayJump(140f);
-        NextJump();
-        Jumps.PlayJump(138f);
-        ToCupResults();
+        PlayTheNextCupEvent();
         int sp = SaveData.Instance().getSP();
         PlayerHost.Tap("CupResults.OnResultsContinue");
         PlayerHost.Wait(1f);
@@ -244,6 +238,18 @@ public class CareerTests : IDisposable
         Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_WAIT_START, 60f);
     }
 
+    /// <summary>From the career menu, the cup's next event: two jumps of 140 m and 138 m, on to its results.</summary>
+    static void PlayTheNextCupEvent()
+    {
+        PlayerHost.Tap("CareerMenu.onPlayPressed");
+        PlayerHost.Wait(1f);
+        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
+        Jumps.PlayJump(140f);
+        NextJump();
+        Jumps.PlayJump(138f);
+        ToCupResults();
+    }
+
     static void ToCupResults()
     {
         Jumps.Until(() => Jumps.State() == GameManager.GameState.STATE_FINAL_RESULTS, 60f);
@@ -259,13 +265,7 @@ public class CareerTests : IDisposable
         CreateProfile("Ann");
         SaveData.Instance().SetHasBoughtDoubleCoins(); // bought in the store: cup cash is doubled
         int cash = SaveData.Instance().getCash(), sp = SaveData.Instance().getSP();
-        PlayerHost.Tap("CareerMenu.onPlayPressed");
-        PlayerHost.Wait(1f);
-        PlayerHost.Tap("CupLevelSelect.onPlayPressed");
-        Jumps.PlayJump(140f);
-        NextJump();
-        Jumps.PlayJump(138f);
-        ToCupResults();
+        PlayTheNextCupEvent();
         PlayerHost.Tap("GameManager.OnDisplayFullResults");
         PlayerHost.Wait(1f);
 

@@ -62,12 +62,11 @@ static class Jumps
     /// </summary>
     static void Land(float aDistance)
     {
-        Transform landing = GameObject.Find("Landing").transform;
         TrackData track = TrackData.Instance();
         float z = track.GetRampEndPos().z + aDistance / track.GetCurentTrackKDistanceMultiplier() - 1.5f;
-        Vector3 top = landing.TransformPoint(new Vector3(0f, landing.GetComponent<BoxCollider>().size.y * 0.5f, 0f));
-        Body().position = top + landing.forward * ((z - top.z) / landing.forward.z);
-        Body().velocity = -landing.up;
+        Physics.Raycast(new Vector3(0f, 1000f, z), -Vector3.up, out RaycastHit landing, 5000f);
+        Body().position = landing.point;
+        Body().velocity = -landing.collider.transform.up;
         Until(() => !Jumper().isJumping(), 1f);
     }
 
