@@ -11,7 +11,7 @@ public class EffectRush : MonoBehaviour
 	private ParticleSystem vEffect;
 	private ParticleSystem.MainModule vMain;
 	private ParticleSystem.EmissionModule vEmit;
-	private float vSpeed;
+	private float vSpeed = -1; // none yet, so the first Update applies Speed
 	private float vBaseSpeed;
 	private float vBaseRate;
 	private Color vBaseColor;

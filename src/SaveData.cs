@@ -1241,11 +1241,30 @@ public class SaveData : MonoBehaviour
 		{
 			myLoadSaveData.myNumberOfCareersCompleted = PlayerPrefs.GetInt("myNumberOfCareersCompleted");
 		}
+		if(PlayerPrefs.HasKey("myTrophyContinetalCup"))
+		{
+			myLoadSaveData.myTrophyContinetalCup = PlayerPrefs.GetInt("myTrophyContinetalCup");
+		}
+		if(PlayerPrefs.HasKey("myTrophyWorldCup"))
+		{
+			myLoadSaveData.myTrophyWorldCup = PlayerPrefs.GetInt("myTrophyWorldCup");
+		}
+		if(PlayerPrefs.HasKey("myTrophyFourHillsCup"))
+		{
+			myLoadSaveData.myTrophyFourHillsCup = PlayerPrefs.GetInt("myTrophyFourHillsCup");
+		}
+		if(PlayerPrefs.HasKey("myTrophyTeamTourCup"))
+		{
+			myLoadSaveData.myTrophyTeamTourCup = PlayerPrefs.GetInt("myTrophyTeamTourCup");
+		}
+		if(PlayerPrefs.HasKey("myTrophySkiFlyingCup"))
+		{
+			myLoadSaveData.myTrophySkiFlyingCup = PlayerPrefs.GetInt("myTrophySkiFlyingCup");
+		}
 	}
 
 	/// <summary>
-	/// Writes every field and then flushes with PlayerPrefs.Save. The trophy fields are neither
-	/// written here nor read in LoadGameData, so they last only for the session.
+	/// Writes every field and then flushes with PlayerPrefs.Save.
 	/// </summary>
 	private void SavegameData()
 	{		
@@ -1303,6 +1322,11 @@ public class SaveData : MonoBehaviour
 		PlayerPrefs.SetFloat("myMinutesPlayed",myLoadSaveData.myMinutesPlayed);
 		
 		PlayerPrefs.SetInt("myNumberOfCareersCompleted",myLoadSaveData.myNumberOfCareersCompleted);
+		PlayerPrefs.SetInt("myTrophyContinetalCup",myLoadSaveData.myTrophyContinetalCup);
+		PlayerPrefs.SetInt("myTrophyWorldCup",myLoadSaveData.myTrophyWorldCup);
+		PlayerPrefs.SetInt("myTrophyFourHillsCup",myLoadSaveData.myTrophyFourHillsCup);
+		PlayerPrefs.SetInt("myTrophyTeamTourCup",myLoadSaveData.myTrophyTeamTourCup);
+		PlayerPrefs.SetInt("myTrophySkiFlyingCup",myLoadSaveData.myTrophySkiFlyingCup);
 
 		PlayerPrefs.Save();
 	}

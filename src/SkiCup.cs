@@ -307,7 +307,7 @@ public class SkiCup
 
         int index = findEventIndex(aEvent);
 
-        if (index < myEvents.Count)
+        if (index + 1 < myEvents.Count)
         {
             return myEvents[index + 1];
         }

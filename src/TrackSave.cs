@@ -73,11 +73,16 @@ public static class TrackSaveData
                 loaded = null;
             }
 
-            // An unreadable or empty file falls back to the defaults. A loaded list shorter than
-            // the track array is kept, and indexing it throws later.
+            // An unreadable or empty file falls back to the defaults. Tracks added since the file
+            // was written get their defaults.
             if (loaded != null && loaded.items != null)
             {
                 data = loaded.items;
+                Track[] tracks = TrackData.Instance().GetTracks();
+                for (int i = data.Count; i < tracks.Length; i++)
+                {
+                    data.Add(new TrackSave(tracks[i].hillRecord, tracks[i].personalBest, tracks[i].locked));
+                }
             }
             else
             {

@@ -133,6 +133,8 @@ public class CareerTests : IDisposable
         Assert.Equal(0f, SkiCareer.getCupEvent(SkiCup.SkiCupType.CONTINENTAL_CUP, 0).myPoints);
         Assert.True(SkiCareer.getSkiCup(SkiCup.SkiCupType.WORLD_CUP).isLocked());
         Assert.Equal(25, SkiCareer.getSkiCup(SkiCup.SkiCupType.CONTINENTAL_CUP).GetCompetitor(1).GetAIPlayerIndex()); // stronger rivals
+        PlayerHost.Boot(data, SystemLanguage.English); // the cups' trophies outlive a restart (issue 19 item 4)
+        Assert.True(SaveData.Instance().HasTrophyForCup(SkiCup.SkiCupType.CONTINENTAL_CUP));
         Directory.Delete(data, true);
     }
 

@@ -99,6 +99,14 @@ public class HillTests
         Assert.Equal(0, TrackData.Instance().GetCurrentTrackIndex());
         Assert.Equal(hills[0].trackSceneID, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(GameHandler.GameMode.QUICK_JUMP, GameHandler.Instance().GetGameMode());
+
+        // a save written when there was one hill: the others come back locked (issue 19 item 13)
+        File.WriteAllText(Path.Combine(data, "savedTrackData.gd"), "{\"items\":[{\"myHillRecord\":131.0,\"myPersonalBest\":0.0,\"myIsLocked\":false}]}");
+        PlayerHost.Boot(data, SystemLanguage.English);
+        PlayerHost.Tap("MainMenu.onQuickJumpPressed");
+        PlayerHost.Wait(0.5f);
+        quickJump = UIFEManager.Instance().myScreens[(int)UIFEManager.Screen.QUICK_JUMP].GetComponent<QuickJump>();
+        Assert.Equal(Enumerable.Range(0, 19).Select(i => i > 0), quickJump.myLevelContainer.GetComponentsInChildren<ComponentLevel>().Select(i => i.isLocked()));
         Directory.Delete(data, true);
     }
 

@@ -60,6 +60,8 @@ public class JumpTests : IDisposable
         QuickJumpOnTheFirstHill();
         Jumps.ToStart();
         SkiJumper jumper = GameManager.Instance().GetCurrentJumper();
+        // the snow dust stays off while the jumper waits (issue 19 item 2)
+        Assert.All(UnityEngine.Object.FindObjectsOfType<EffectRush>(), e => Assert.Equal(0f, e.GetComponent<ParticleSystem>().emission.rateOverTimeMultiplier));
 
         PlayerHost.Tap("Hud.OnScreenTapped"); // while the circle's delay runs
         PlayerHost.Wait(0.1f);
