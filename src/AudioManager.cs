@@ -260,6 +260,8 @@ public class AudioManager : MonoBehaviour
 
     public void StopEffectSource(int aSourceIndex)
     {
+        if (aSourceIndex == -1)
+            return;
         AudioSource source = mySfxSources[aSourceIndex];
         if (source.isPlaying)
             source.Stop();
@@ -284,7 +286,7 @@ public class AudioManager : MonoBehaviour
     public int PlayEffectLooped(AudioSfxClips aIndex)
     {
         if (SaveData.Instance().GetSfxSwitch() == global::Settings.SettingsSwitchState.SWITCH_OFF)
-            return 0;
+            return -1;
 
         AudioClip clip = mySfxClips[(int)aIndex];
         AudioSource source = FindFreeSfxAudioSource();

@@ -52,9 +52,8 @@ public class Crowd : MonoBehaviour
 
 		size = new Vector2(1.0f / Columns, 1.0f / Rows);
 
-		// The int Range excludes its upper bound, so with the default 2x2 sheet offset is 0 to 2
-		// and the last cell is never picked.
-		int offset = Random.Range(0, Rows * Columns - 1);
+		// The int Range excludes its upper bound, so with the default 2x2 sheet offset is 0 to 3.
+		int offset = Random.Range(0, Rows * Columns);
 		// Rows count down from the top of the texture; with 2x2, offset 1 gives (0.5, 0.5).
 		mat.SetTextureOffset("_MainTex", new Vector2(offset % Columns * size.x, 1.0f - (1 + offset / Columns) * size.y));
 

@@ -57,6 +57,13 @@ public class DrawOrder : MonoBehaviour
 		SetDrawOrder();
 	}
 
+	// the copies made in Start go with this renderer
+	void OnDestroy()
+	{
+		for (int i = 0; vMats != null && i < vMats.Length; i++)
+			DestroyImmediate(vMats[i]);
+	}
+
 	private void SetDrawOrder()
 	{
 		for (int i = 0; i < vMats.Length; i++)

@@ -282,6 +282,9 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void OnApplicationPause(bool pauseState)
     {
+        // nothing to pause while the track scene is still loading
+        if (myActiveJumper == null)
+            return;
         if (pauseState)
         {
             if (UIGameManager.Instance().isScreenEnabled(UIGameManager.Screen.PAUSE_SCREEN))

@@ -94,14 +94,13 @@ public class JumpResult {
 
             float lFinalScore = 0f;
             for (int i = 0; i < 5; i++) {
-                // Marks are cut to whole points here, so a half point never reaches the score.
-                lFinalScore += (int)myJumpJudgesScores1[i];
+                lFinalScore += myJumpJudgesScores1[i];
             }
 
             // Drops one lowest and one highest mark; with all five equal the scans pick different
             // indices, so three marks still count.
-            lFinalScore -= (int) myJumpJudgesScores1[getLowestJudgeScoreIndex(1)];
-            lFinalScore -= (int)myJumpJudgesScores1[getHighestJudgeScoreIndex(1)];
+            lFinalScore -= myJumpJudgesScores1[getLowestJudgeScoreIndex(1)];
+            lFinalScore -= myJumpJudgesScores1[getHighestJudgeScoreIndex(1)];
 
             lFinalScore += GetPointsForDistance(aKPointForReference, myJumpDistance1);
 
@@ -116,12 +115,12 @@ public class JumpResult {
 
             float lFinalScore = 0f;
             for (int i = 0; i < 5; i++) {
-                lFinalScore += (int) myJumpJudgesScores2[i];
+                lFinalScore += myJumpJudgesScores2[i];
             }
 
-            lFinalScore -= (int)myJumpJudgesScores2[getLowestJudgeScoreIndex(2)];
+            lFinalScore -= myJumpJudgesScores2[getLowestJudgeScoreIndex(2)];
 
-            lFinalScore -= (int)myJumpJudgesScores2[getHighestJudgeScoreIndex(2)];
+            lFinalScore -= myJumpJudgesScores2[getHighestJudgeScoreIndex(2)];
 
             lFinalScore += GetPointsForDistance(aKPointForReference, myJumpDistance2);
             myJumpScore2 = (int)lFinalScore;

@@ -281,7 +281,7 @@ public class Loader : MonoBehaviour
 				deltaTime = 0.005f;
 			else
 			if (deltaTime > 0.1f)
-				deltaTime = 0.2f;
+				deltaTime = 0.1f;
 			
 			total += deltaTime;
 						

@@ -94,7 +94,7 @@ public class LocalNotifications : MonoBehaviour {
 	{
 		TimeSpan span = TimeSpan.FromSeconds(aNumberOfSecondsInTheFuture);
 
-		NotificationManager.SendWithAppIcon(span, "Ski Jumping PRO", aMessageString,  new Color(0, 0.6f, 1), NotificationIcon.Star);
+		NotificationManager.SendWithAppIcon(span, aTitleString, aMessageString,  new Color(0, 0.6f, 1), NotificationIcon.Star);
 
 	}
 

@@ -22,15 +22,17 @@ public static class SkiCareer
         if (File.Exists(Application.persistentDataPath + "/savedCareer.gd"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/savedCareer.gd", FileMode.Open);
+            // closed even when the file can't be read
+            using (FileStream file = File.Open(Application.persistentDataPath + "/savedCareer.gd", FileMode.Open))
+            {
+                seasons = (List<SkiSeason>)bf.Deserialize(file);
+                myItems = (int[])bf.Deserialize(file);
+                myTraining = (int[])bf.Deserialize(file);
+                mySkills = (int[])bf.Deserialize(file);
+                myAiPlayersTotalPoints = (int[])bf.Deserialize(file);
 
-            seasons = (List<SkiSeason>)bf.Deserialize(file);
-            myItems = (int[])bf.Deserialize(file);
-            myTraining = (int[])bf.Deserialize(file);
-            mySkills = (int[])bf.Deserialize(file);
-            myAiPlayersTotalPoints = (int[])bf.Deserialize(file);
-
-            file.Close();
+                file.Close();
+            }
         }
         else
             CreateNew();

@@ -232,8 +232,9 @@ public class SkiJumper : MonoBehaviour
 		
 		for (int i=0; i<myMaterials.Count; i++) 
 		{	
-			myMaterials[i].renderQueue = 4000;
-			myMaterials[i].SetInt("_ZTest",(int)UnityEngine.Rendering.CompareFunction.Always);
+			// off restores the shader's own queue and the default depth test
+			myMaterials[i].renderQueue = aState ? 4000 : -1;
+			myMaterials[i].SetInt("_ZTest",(int)(aState ? UnityEngine.Rendering.CompareFunction.Always : UnityEngine.Rendering.CompareFunction.LessEqual));
 		}
 	}
 	

@@ -355,5 +355,5 @@ namespace UnityEngine.Video
 namespace UnityEngine.Rendering
 {
     public enum RenderQueue { Transparent = 3000 }
-    public enum CompareFunction { Always = 8 }
+    public enum CompareFunction { LessEqual = 4, Always = 8 }
 }

@@ -171,18 +171,18 @@ public class JumpTests : IDisposable
         Assert.True(GameManager.Instance().GetCurrentJumper().HasFallen());
         float[] marks = Enumerable.Range(0, 5).Select(GameManager.Instance().GetPlayerJumpJudgeResult).ToArray();
         Assert.All(marks, m => Assert.InRange(m, 11.5f, 13f)); // 12.8 less up to 1.5, to the half point
-        Assert.Equal(Middle(marks) + 50, GameManager.Instance().GetPlayerJumpScore());
+        Assert.Equal((int)(Middle(marks) + 50), GameManager.Instance().GetPlayerJumpScore());
 
         Jumps.PlayJump(130f); // landed with perfect taps
         marks = Enumerable.Range(1, 5).Select(i => float.Parse(Shown("myJudgeScore" + i), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         Assert.All(marks, m => Assert.InRange(m, 19f, 20f));
-        Assert.Equal(Middle(marks) + 78, int.Parse(Shown("myJumpScoreText")));
+        Assert.Equal((int)(Middle(marks) + 78), int.Parse(Shown("myJumpScoreText")));
     }
 
-    /// <summary>The whole points of the marks less the lowest and the highest.</summary>
-    static int Middle(float[] aMarks)
+    /// <summary>The marks less the lowest and the highest.</summary>
+    static float Middle(float[] aMarks)
     {
-        return aMarks.Select(m => (int)m).OrderBy(m => m).Skip(1).Take(3).Sum();
+        return aMarks.OrderBy(m => m).Skip(1).Take(3).Sum();
     }
 
     [Fact]
