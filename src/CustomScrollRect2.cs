@@ -44,9 +44,9 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
         }
         if (myChildObjects.Count == 0)
             return;
-        // Offset step between neighbouring children, e.g. 5 children give 0.25. With exactly one
-        // child this divides by zero and yields infinity.
-        myObjectSplitDist = 1.0f / (myChildObjects.Count-1);
+        // Offset step between neighbouring children, e.g. 5 children give 0.25; a single child
+        // gets a step of 1.
+        myObjectSplitDist = 1.0f / Mathf.Max(1, myChildObjects.Count-1);
         PositionChildren(0.0f);
 	}
 
@@ -89,14 +89,14 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
     }
     public int findIndex(CustomScrollRect2 aItem)
     {
-        // Compares RectTransforms with a CustomScrollRect2, so this finds a match only if that
-        // same object is in the list.
-        return myChildObjects.FindIndex(d => d == aItem);
+        // the child whose transform carries aItem
+        return myChildObjects.FindIndex(d => d == aItem.transform);
     }
 	private float myScrollOffset;
 	private float myDragDelta;
 	private float myScrollDragSpeed;
 	private float myDragOffTime;
+	private int myDragFrame;
     private float myObjectSplitDist;
 
     private float mySnapTargetScrollStart;
@@ -127,6 +127,10 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
                 mySnapTargetScrollTime = Mathf.Min(mySnapTargetScrollTime + 4.0f * Time.deltaTime, 1.0f);
             }
 		}
+
+		// A finger held still sends no drag, so the last drag's delta stops here.
+		if (myBeingDragged && Time.frameCount - myDragFrame > 1)
+			myDragDelta = 0.0f;
 
 		// Drag speed fades out along with myDragOffTime; at 1 it adds nothing, so a snap is not
 		// disturbed.
@@ -162,6 +166,7 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
         mySnapToTarget = false;
         myBeingDragged = true;
         myDragOffTime = 0.0f;
+        myDragFrame = Time.frameCount;
 
 		// Inverse item count, so longer lists move more slowly for the same finger movement.
 		float numberOfItems = 1.0f / myChildObjects.Count;

@@ -14,10 +14,11 @@ public class GameCanvas : MonoBehaviour
 
     void Awake()
     {
-        // A second GameCanvas (e.g. one reloaded with a scene) returns here without registering,
+        // A second GameCanvas (e.g. one reloaded with a scene) is destroyed without registering,
         // so only the first instance is kept alive and returned by GetCamera.
         if (s_instance)
         {
+            Destroy(gameObject);
             return;
         }
         else

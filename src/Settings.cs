@@ -77,6 +77,9 @@ public class Settings : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        // Sets the slider to the saved value.
+        mySensitivitySlider.value = SaveData.Instance().GetControlSensitivity();
+
         if (SaveData.Instance().hasCreatedProfile())
         {
             myEditProfileObject.GetComponent<Button>().interactable = true;
@@ -259,12 +262,13 @@ public class Settings : MonoBehaviour
             {
                 SaveData.Instance().SetWatchAdsSwitch(SettingsSwitchState.SWITCH_OFF);
             }
+            Refresh();
         }
     }
 
     /// <summary>
-    /// Redraws every control from the save data. It also sets the slider, so a slider change that
-    /// has not been saved yet is undone.
+    /// Redraws every control from the save data. The slider is set from it as the page opens, so a
+    /// slider change that has not been saved yet stays.
     /// </summary>
     public void Refresh()
     {
@@ -352,9 +356,6 @@ public class Settings : MonoBehaviour
             myWatchAdsText.text = "On";
         }
         
-
-        // Sets the slider back to the saved value.
-        mySensitivitySlider.value = SaveData.Instance().GetControlSensitivity();
     }
 
     /// <summary>

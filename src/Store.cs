@@ -290,6 +290,8 @@ public class Store : MonoBehaviour
         SaveData.Instance().addCash(totalCashBonus);
         SaveData.Instance().removeSP(exchangeAmountFixed);
         SaveData.Instance().Save();
+        // the texts are rebuilt from the new totals
+        myLastExchangeSliderValue = -1.0f;
     }
 
     // -------------------------------------------------------------

@@ -42,7 +42,7 @@ public class UIEffectVerticalSlide : ComponentSet
 
         myState = State.SLIDE_IN;
         mySlide = 0;
-        SetHorizonalPos(mySlide);
+        SetVerticalPos(mySlide, aSlideDown);
 
     }
 
@@ -52,7 +52,7 @@ public class UIEffectVerticalSlide : ComponentSet
 
         myState = State.SLIDE_OUT;
         mySlide = 1;
-        SetHorizonalPos(mySlide);
+        SetVerticalPos(mySlide, aSlideDown);
     }
     
     // Update is called once per frame

@@ -20,6 +20,7 @@ namespace UnityEngine
         public static float smoothDeltaTime { get { return s_deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float aUnscaled)
         {
@@ -27,12 +28,14 @@ namespace UnityEngine
             time += s_deltaTime;
             unscaledTime += aUnscaled;
             realtimeSinceStartup += aUnscaled;
+            frameCount++;
         }
 
         internal static void Reset()
         {
             time = unscaledTime = realtimeSinceStartup = s_deltaTime = 0f;
             timeScale = 1f;
+            frameCount = 0;
         }
     }
 

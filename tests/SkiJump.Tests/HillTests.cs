@@ -85,6 +85,17 @@ public class HillTests
         Assert.Equal(hills, items.Select(i => i.myTrackReference));
         Assert.Equal(Enumerable.Range(0, 19).Select(i => i > 0), items.Select(i => i.isLocked()));
 
+        // A finger held still after a drag holds the list still (issue 20 item 10).
+        PointerEventData held = new PointerEventData(null) { delta = new Vector2(0f, 20f) };
+        quickJump.myLevels.OnBeginDrag(held);
+        quickJump.myLevels.OnDrag(held);
+        PlayerHost.Wait(0.2f);
+        float y = quickJump.myLevels.GetItemIndex(0).localPosition.y;
+        PlayerHost.Wait(1f);
+        Assert.Equal(y, quickJump.myLevels.GetItemIndex(0).localPosition.y);
+        quickJump.myLevels.OnEndDrag(held);
+        PlayerHost.Wait(1.5f);
+
         // A swipe to the second hill: it is locked, and play does nothing.
         Swipe(quickJump.myLevels, 20f);
         Assert.Equal(1, quickJump.myLevels.GetItemSelectedIndex());

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 public class SettingsTests
@@ -35,6 +36,12 @@ public class SettingsTests
         Assert.Equal(0.8f, save.GetControlSensitivity());
         // the front end's music stays silent
         Assert.False(AudioManager.Instance().isMusicPlaying());
+
+        // no-ads bought: the watch-ads button turns the adverts off and shows it (issue 20 item 5)
+        UnityPurchasing.CompletePurchaseForTest(Purchaser.kProductIDNonConsumableRemoveAds);
+        PlayerHost.Tap("MainMenu.onSettingsPressed");
+        PlayerHost.Tap("Settings.OnWatchAdsChange");
+        Assert.Contains("myWatchAdsText: Off", PlayerHost.Show());
         Directory.Delete(data, true);
     }
 

@@ -123,6 +123,9 @@ public class ShopTests
         Assert.Equal(13, SaveData.Instance().getSP());
         Assert.Equal(1000, SaveData.Instance().getCash());
         Assert.Equal(13, PlayerPrefs.GetInt("mySP"));
+        PlayerHost.Wait(0.1f); // the exchange shows the new totals (issue 20 item 7)
+        Assert.Equal("6★", store.myExchangeSpAmountText.text);
+        Assert.Equal("1300$", store.myExchangeResultText.text);
 
         // a watched ad pays 5 skill points; a skipped one pays nothing
         PlayerHost.Tap("Store.OnStoreClickFreeButton");
