@@ -84,7 +84,6 @@ public class CareerMenu : MonoBehaviour
     public void onBackPressed()
     {
         AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_MENU_CLICK);
-        AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_MENU_CLICK);
         UIFEManager.Instance().SetActiveScreen(UIFEManager.Screen.MAIN_MENU);
     }
 

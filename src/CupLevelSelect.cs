@@ -304,9 +304,8 @@ public class CupLevelSelect : MonoBehaviour
             GameHandler.Instance().SetSkiEvent(evo);
 
             TrackData td = TrackData.Instance();
-            // The K-point distance comes from TrackData's current track, not from the track of the
-            // component passed in.
-            float kPointDist = td.GetCurrentTrackRealReferenceKDist();
+            // The K-point distance of the simulated event's hill.
+            float kPointDist = track.realReferenceKDistance;
 
 
             // Gives the fraction of the pro level, 60. Level 30 gives 0.5, so lengths fall between

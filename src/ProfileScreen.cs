@@ -239,10 +239,7 @@ public class ProfileScreen : MonoBehaviour {
     int listIndex = (int) myActiveList;
     int itemIndex = myItemsList[listIndex].GetItemSelectedIndex();
 
-    // The item passed here comes from the last-selected index, not from itemIndex; the training
-    // branch of SetMarkerStats reads its mods from it, so a new selection is previewed one frame
-    // late.
-    SetMarkerStats(ItemsData.Instance().GetItem(myActiveList, myItemListLastSelectedIndex[(int) listIndex]), itemIndex);
+    SetMarkerStats(ItemsData.Instance().GetItem(myActiveList, itemIndex), itemIndex);
 
     // Reset the button text
     if (myActiveList == ItemsData.Type.TRAINING) {

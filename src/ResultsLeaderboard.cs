@@ -45,8 +45,9 @@ public class ResultsLeaderboard : MonoBehaviour {
         }
 
         // Maps the player's row to a scroll fraction, assuming about seven rows above and below
-        // the viewport; e.g. 50 competitors and row 20 give 12 / 35 ≈ 0.34.
-        float normalizedPosition = (1.0f / ((float)aCompetitorCount - 1 - 7 - 7)) * aPlayerPosition;
+        // the viewport; e.g. 50 competitors and row 20 give 12 / 35 ≈ 0.34. The last rows stop at
+        // the end of the list.
+        float normalizedPosition = Mathf.Min(1.0f, (1.0f / ((float)aCompetitorCount - 1 - 7 - 7)) * aPlayerPosition);
 
         // Vertical scroll position 1 is the top, so the fraction is subtracted from 1.
         gameObject.GetComponent<ScrollRect>().normalizedPosition = new Vector2(0, 1.0f - normalizedPosition);

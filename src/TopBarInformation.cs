@@ -57,7 +57,7 @@ public class TopBarInformation : MonoBehaviour
         }
         SetCashAmmount((int)myCashDisplayValue);
         SetSPAmmount((int)mySPDisplayValue);
-        SetFlow(SaveData.Instance().getFlow());
+        SetFlow(myFlowDisplayValue);
 
         // Level is taken straight from the career, so a new bar never animates level progress.
         myLevelDisplayValue = SkiCareer.getLevel();
