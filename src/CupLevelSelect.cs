@@ -303,7 +303,6 @@ public class CupLevelSelect : MonoBehaviour
 
             GameHandler.Instance().SetSkiEvent(evo);
 
-            TrackData td = TrackData.Instance();
             // The K-point distance of the simulated event's hill.
             float kPointDist = track.realReferenceKDistance;
 

@@ -30,8 +30,6 @@ public static class SkiCareer
                 myTraining = (int[])bf.Deserialize(file);
                 mySkills = (int[])bf.Deserialize(file);
                 myAiPlayersTotalPoints = (int[])bf.Deserialize(file);
-
-                file.Close();
             }
         }
         else
