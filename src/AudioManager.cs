@@ -202,23 +202,21 @@ public class AudioManager : MonoBehaviour
             myMusicSource.Stop();
         }
 
-        AudioClip clip = myMusicClips[(int)aIndex];
-        myMusicSource.clip = clip;
+        myMusicSource.clip = myMusicClips[(int)aIndex];
         myMusicSource.volume = MusicVolumes[(int)aIndex];
         myMusicSource.loop = aLoop;
-        if (SaveData.Instance().GetMusicSwitch() == global::Settings.SettingsSwitchState.SWITCH_OFF)
+        if (SaveData.Instance().GetMusicSwitch() == Settings.SettingsSwitchState.SWITCH_OFF)
             return;
         myMusicSource.Play();
     }
 
     public void PlayEffect(AudioSfxClips aIndex, int aMaxInstances)
     {
-        if (SaveData.Instance().GetSfxSwitch() == global::Settings.SettingsSwitchState.SWITCH_OFF)
+        if (SaveData.Instance().GetSfxSwitch() == Settings.SettingsSwitchState.SWITCH_OFF)
             return;
 
         //Is played enough?
-        int num = FindNumPlayingEffects(aIndex);
-        if (num >= aMaxInstances)
+        if (FindNumPlayingEffects(aIndex) >= aMaxInstances)
         {
             //try to find the instance nearest in time and replace it
             int index = FindEffectNearestInTime(aIndex);
@@ -227,8 +225,7 @@ public class AudioManager : MonoBehaviour
                 AudioSource source = mySfxSources[index];
                 if (source)
                 {
-                    AudioClip clip = mySfxClips[(int)aIndex];
-                    source.clip = clip;
+                    source.clip = mySfxClips[(int)aIndex];
                     source.volume = GetSfxVolume(aIndex);
                     source.Play();
                 }
@@ -242,15 +239,13 @@ public class AudioManager : MonoBehaviour
 
     public void PlayEffect(AudioSfxClips aIndex, float aMinimumTimeSinceLastEffect)
     {
-        if (SaveData.Instance().GetSfxSwitch() == global::Settings.SettingsSwitchState.SWITCH_OFF)
+        if (SaveData.Instance().GetSfxSwitch() == Settings.SettingsSwitchState.SWITCH_OFF)
             return;
 
         //Is played enough?
-        int num = FindNumPlayingEffects(aIndex);
-        if (num > 0)
+        if (FindNumPlayingEffects(aIndex) > 0)
         {
-            float time = FindNearestInTimePlayingEffect(aIndex);
-            if (time > aMinimumTimeSinceLastEffect)
+            if (FindNearestInTimePlayingEffect(aIndex) > aMinimumTimeSinceLastEffect)
                 PlayEffect(aIndex);
         }
         else//just play it
@@ -269,7 +264,7 @@ public class AudioManager : MonoBehaviour
 
     public void PlayEffect(AudioSfxClips aIndex)
     {
-        if (SaveData.Instance().GetSfxSwitch() == global::Settings.SettingsSwitchState.SWITCH_OFF)
+        if (SaveData.Instance().GetSfxSwitch() == Settings.SettingsSwitchState.SWITCH_OFF)
             return;
 
         AudioClip clip = mySfxClips[(int)aIndex];
@@ -285,7 +280,7 @@ public class AudioManager : MonoBehaviour
 
     public int PlayEffectLooped(AudioSfxClips aIndex)
     {
-        if (SaveData.Instance().GetSfxSwitch() == global::Settings.SettingsSwitchState.SWITCH_OFF)
+        if (SaveData.Instance().GetSfxSwitch() == Settings.SettingsSwitchState.SWITCH_OFF)
             return -1;
 
         AudioClip clip = mySfxClips[(int)aIndex];
@@ -371,16 +366,16 @@ public class AudioManager : MonoBehaviour
     {
         AudioClip clip = mySfxClips[(int)aIndex];
         int foundIndex = -1;
-        float biggestTime = 100000.0f;
+        float smallestTime = 100000.0f;
         for (int i = 0; i < mySfxSources.Count; ++i)
         {
             AudioSource source = mySfxSources[i];
             if (source)
             {
                 if (source.isPlaying && source.clip == clip)
-                    if (source.time < biggestTime)
+                    if (source.time < smallestTime)
                     {
-                        biggestTime = source.time;
+                        smallestTime = source.time;
                         foundIndex = i;
                     }
             }
@@ -393,21 +388,21 @@ public class AudioManager : MonoBehaviour
     {
         AudioClip clip = mySfxClips[(int)aIndex];
         int foundIndex = -1;
-        float biggestTime = 100000.0f;
+        float smallestTime = 100000.0f;
         for (int i = 0; i < mySfxSources.Count; ++i)
         {
             AudioSource source = mySfxSources[i];
             if (source)
             {
                 if (source.isPlaying && source.clip == clip)
-                    if (source.time < biggestTime)
+                    if (source.time < smallestTime)
                     {
-                        biggestTime = source.time;
+                        smallestTime = source.time;
                         foundIndex = i;
                     }
             }
         }
-        return biggestTime;
+        return smallestTime;
     }
 
     private float GetSfxVolume(AudioSfxClips aIndex)
