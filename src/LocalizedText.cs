@@ -17,8 +17,7 @@ public class LocalizedText : MonoBehaviour {
             Debug.Log("LocalizedText:Could not find a text object");
             return;
         }
-        string myString = LocalizedTextManager.Instance().GetString(myKey);
-        myText.text = myString;
+        myText.text = LocalizedTextManager.Instance().GetString(myKey);
         mySetLanguage = LocalizedTextManager.Instance().getLanguage();
 
 	}
@@ -38,8 +37,7 @@ public class LocalizedText : MonoBehaviour {
 	void Update () {
         if (myText && (LocalizedTextManager.Instance().getLanguage() != mySetLanguage))
         {
-            string myString = LocalizedTextManager.Instance().GetString(myKey);
-            myText.text = myString;
+            myText.text = LocalizedTextManager.Instance().GetString(myKey);
             mySetLanguage = LocalizedTextManager.Instance().getLanguage();
 
         }

@@ -99,7 +99,7 @@ public class LocalizedTextManager : MonoBehaviour
 		LoadSerializedDatabase();
 	}
 
-	private static readonly string[] s_values = {
+	private static readonly string[] s_languageNames = {
 		"English",
 		"German",
 		"French",
@@ -115,14 +115,14 @@ public class LocalizedTextManager : MonoBehaviour
 		{
 			for (int i = 0; i < 7; ++i)
 			{
-				if( File.Exists( Application.persistentDataPath + "/" + s_values[i] + ".lang" ) )
+				if( File.Exists( Application.persistentDataPath + "/" + s_languageNames[i] + ".lang" ) )
 				{
-					File.Delete(Application.persistentDataPath + "/" + s_values[i] + ".lang");
+					File.Delete(Application.persistentDataPath + "/" + s_languageNames[i] + ".lang");
 				}
 			}
 		}
 
-		data.ParseCsv("TextDatabase/" + s_values[(int)s_instance.myLanguageIndex] );
+		data.ParseCsv("TextDatabase/" + s_languageNames[(int)s_instance.myLanguageIndex] );
 	}
 
 	/// <summary>
