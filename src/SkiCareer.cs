@@ -60,8 +60,7 @@ public static class SkiCareer
         }
 
         seasons.Clear();
-        SkiSeason season = new SkiSeason();
-        seasons.Add(season);
+        seasons.Add(new SkiSeason());
 
         Save();//Always save after creating a new Career!
     }
@@ -97,9 +96,9 @@ public static class SkiCareer
     public static bool hasItem(ItemsData.Type aType, int aIndex)
     {
         int itemValue = myItems[(int)aType];
-        int index = 1 << aIndex;
+        int itemBit = 1 << aIndex;
 
-        return (itemValue & index) != 0 ? true : false;
+        return (itemValue & itemBit) != 0 ? true : false;
     }
 
     public static bool setItem(ItemsData.Type aType, int aIndex)
@@ -267,14 +266,12 @@ public static class SkiCareer
 
     public static int getSkill(ItemsData.Skill aSkill)
     {
-        int index = (int)aSkill;
-        return mySkills[index];
+        return mySkills[(int)aSkill];
     }
 
     public static int getSkillTotal(ItemsData.Skill aSkill)
     {
-        int index = (int)aSkill;
-        return mySkills[index] + SaveData.Instance().getSkillMod(aSkill);
+        return mySkills[(int)aSkill] + SaveData.Instance().getSkillMod(aSkill);
     }
 
     //This is used by the progress bar to let the player know the points thats been earned in the Season
@@ -289,26 +286,23 @@ public static class SkiCareer
 
     public static void increaseSkills(ItemsData.ItemData aItem)
     {
-        mySkills[0] += aItem.myLandingMod;
-        mySkills[1] += aItem.myTakeOffMod;
-        mySkills[2] += aItem.myInRunMod;
-        mySkills[3] += aItem.myFocusMod;
-        mySkills[4] += aItem.myFlightMod;
+        mySkills[(int)ItemsData.Skill.LANDING] += aItem.myLandingMod;
+        mySkills[(int)ItemsData.Skill.TAKEOFF] += aItem.myTakeOffMod;
+        mySkills[(int)ItemsData.Skill.INRUN] += aItem.myInRunMod;
+        mySkills[(int)ItemsData.Skill.FOCUS] += aItem.myFocusMod;
+        mySkills[(int)ItemsData.Skill.FLIGHT] += aItem.myFlightMod;
     }
 
     public static int getSkillsCombinedBaseScore()
     {
-        int combinedBaseScore = mySkills[0] + mySkills[1] + mySkills[2] + mySkills[3] + mySkills[4];
-        return combinedBaseScore;
+        return mySkills[0] + mySkills[1] + mySkills[2] + mySkills[3] + mySkills[4];
     }
 
     public static float getLevel()
     {
         float combinedBaseScoreWithMods = getSkillsCombinedBaseScore() + SaveData.Instance().getSkillModCombinedTotal();
 
-        float lvl = combinedBaseScoreWithMods / 5;
-
-        return lvl;
+        return combinedBaseScoreWithMods / 5;
     }
 
     public static int getCashForLevel(int lvl)
@@ -345,7 +339,7 @@ public static class SkiCareer
 
 
     private static List<SkiSeason> seasons = new List<SkiSeason>();
-    private static int[] myItems = new int[6];
+    private static int[] myItems = new int[(int)ItemsData.Type.MAX];
     private static int[] myTraining = new int[8];
     private static int[] mySkills = new int[5];
 
