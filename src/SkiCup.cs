@@ -427,7 +427,6 @@ public class SkiCup
 
     public int GetNumEventsComplete()
     {
-        int total = myEvents.Count;
         int numCompleted = 0;
 
         for (int k = 0; k < myEvents.Count; k++)

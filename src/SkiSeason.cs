@@ -119,19 +119,19 @@ public class SkiSeason
     /// </summary>
     public int GetNumPlaces(int aPlace)
     {
-        int num = 0;
+        int placeCount = 0;
         for (int j = 0; j < myCups.Count; j++)
         {
             for (int k = 0; k < myCups[j].getNumEvents(); k++)
             {
                 if (myCups[j].getEvent(k).myBestPosition == aPlace)
                 {
-                    num++;
+                    placeCount++;
                 }
             }   
         }
 
-        return num;
+        return placeCount;
     }
 
     public SkiCup GetCup(SkiCup.SkiCupType aCupType)
@@ -238,19 +238,19 @@ public class SkiSeason
 
         // The else-if chain opens at most one cup per call. The Tournament Cup opens once World
         // Cup event 8 has points, which matches the link from that event into the Tournament Cup.
-        if (myCups[0].haveFinished() && myCups[1].isLocked())
+        if (myCups[(int)SkiCup.SkiCupType.CONTINENTAL_CUP].haveFinished() && myCups[(int)SkiCup.SkiCupType.WORLD_CUP].isLocked())
         {
             unlockCup = SkiCup.SkiCupType.WORLD_CUP;
         }
-        else if (myCups[1].getEvent(8).myPoints > 0 && myCups[2].isLocked())
+        else if (myCups[(int)SkiCup.SkiCupType.WORLD_CUP].getEvent(8).myPoints > 0 && myCups[(int)SkiCup.SkiCupType.TOURNAMENT_CUP].isLocked())
         {
             unlockCup = SkiCup.SkiCupType.TOURNAMENT_CUP;
         }
-        else if (myCups[2].haveFinished() && myCups[3].isLocked())
+        else if (myCups[(int)SkiCup.SkiCupType.TOURNAMENT_CUP].haveFinished() && myCups[(int)SkiCup.SkiCupType.SKI_FLYING_CUP].isLocked())
         {
             unlockCup = SkiCup.SkiCupType.SKI_FLYING_CUP;
         }
-        else if (myCups[3].haveFinished() && myCups[4].isLocked())
+        else if (myCups[(int)SkiCup.SkiCupType.SKI_FLYING_CUP].haveFinished() && myCups[(int)SkiCup.SkiCupType.TEAM_TOUR_CUP].isLocked())
         {
             unlockCup = SkiCup.SkiCupType.TEAM_TOUR_CUP;
         }
@@ -263,7 +263,7 @@ public class SkiSeason
             CupUnlocked.SetCupUnlocked(unlockCup);
             UIFEManager.Instance().SetActiveOverlayScreen(UIFEManager.Screen.OVERLAY_CUP_UNLOCKED);
         }
-        else if (myCups[1].haveFinished() && SkiCareer.getSeason().hasCompletedCareer() == false)
+        else if (myCups[(int)SkiCup.SkiCupType.WORLD_CUP].haveFinished() && SkiCareer.getSeason().hasCompletedCareer() == false)
         {
             SkiCareer.getSeason().setHasCompletedCareer();
             SaveData.Instance().increaseNumberOfCareersCompleted();
