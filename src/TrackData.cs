@@ -68,8 +68,7 @@ public class TrackData : MonoBehaviour
 
     public int GetTrackIndex(Track aTrack)
     {
-        int index = System.Array.IndexOf(myTracks, aTrack);
-        return index;
+        return System.Array.IndexOf(myTracks, aTrack);
     }
 
     public string GetTrackName()
@@ -137,7 +136,7 @@ public class TrackData : MonoBehaviour
         for (int i = 0; i < myTracks.Length; i++)
         {
             // go through all names and find out which one has been locked
-            if( TrackSaveData.isTrackLocked(i) == true)
+            if( TrackSaveData.isTrackLocked(i))
             {
                 // Always true inside this loop, since i is below the array length.
                 if ( i+1 <= myTracks.Length)
@@ -163,7 +162,7 @@ public class TrackData : MonoBehaviour
         for (int i = 0; i < myTracks.Length; i++)
         {
             // go through all names and find out which one has been locked
-            if (TrackSaveData.isTrackLocked(i) == true)
+            if (TrackSaveData.isTrackLocked(i))
             {
                 // fouond the latest track unlocked
                 if ( i == 0)
@@ -498,11 +497,9 @@ public class TrackData : MonoBehaviour
     /// </summary>
     public float GetPercentToKPoint(Vector3 aPosition)
     {
-        float kPointDist = myKDist;
-
         float curDist = (myHillKpos - aPosition).magnitude;
 
-        float curKpointPercent = Mathf.Clamp((curDist / kPointDist), 0, 1);
+        float curKpointPercent = Mathf.Clamp((curDist / myKDist), 0, 1);
 
         return 1.0f - curKpointPercent;
 

@@ -106,8 +106,7 @@ public static class TrackSaveData
 
         for ( int i = 0; i < tracks.Length; i++)
         {
-            TrackSave ts = new TrackSave(tracks[i].hillRecord, tracks[i].personalBest, tracks[i].locked);
-            data.Add(ts);
+            data.Add(new TrackSave(tracks[i].hillRecord, tracks[i].personalBest, tracks[i].locked));
         }
 
         Save();
@@ -150,9 +149,8 @@ public static class TrackSaveData
     {
         for(int i = 0; i < TrackData.Instance().myTracks.Length; i++)
         {
-            float curRecord = data[i].myHillRecord;
             // The legend achievement needs every saved record to beat the track's default record.
-            if(curRecord <= TrackData.Instance().myTracks[i].hillRecord)
+            if(data[i].myHillRecord <= TrackData.Instance().myTracks[i].hillRecord)
             {
                 return;
             }
