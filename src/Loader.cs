@@ -75,15 +75,13 @@ public class Loader : MonoBehaviour
 		Instantiate( itemData, this.transform );
 
 
-		GameObject canvas2 = GameObject.Find( "Canvas" );
-		if( canvas2 )
+		GameObject canvasObject = GameObject.Find( "Canvas" );
+		if( canvasObject )
 		{
-			TransitionManager.Instance().canvasObject = canvas2;
+			TransitionManager.Instance().canvasObject = canvasObject;
 		}
 
-		Scene scene = SceneManager.GetActiveScene(); 
-		int index = scene.buildIndex;
-		if(index==0)
+		if(SceneManager.GetActiveScene().buildIndex==(int)Globals.Scene.BOOT_LOADER)
 		{
 			LoadFrontend();	
 		}
@@ -139,7 +137,7 @@ public class Loader : MonoBehaviour
 
 		m_isFrontendAvailable = true;
 
-		SceneManager.LoadScene( 1 );
+		SceneManager.LoadScene( (int)Globals.Scene.FE );
 	}
 
 	private bool AndroidHasDownloadedOBB()
