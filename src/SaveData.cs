@@ -1312,13 +1312,13 @@ public class SaveData : MonoBehaviour
 		// Play time is measured from the session clock at the last save, so each save folds in
 		// only the time since the previous one. Resetting the mark here keeps the next save from
 		// counting the same span twice.
-		Single currentTime = Globals.sessionTimeMinutes();
-		Single elapsedSeconds = currentTime - s_lastSaveTime;
+		float currentTime = Globals.sessionTimeMinutes();
+		float elapsedMinutes = currentTime - s_lastSaveTime;
 		s_lastSaveTime = Globals.sessionTimeMinutes();
 
-		// Globals.sessionTimeMinutes feeds both ends, so this difference is in minutes despite the
-		// variable name; 3.5 minutes since the last save adds 3.5 to the total.
-		myLoadSaveData.myMinutesPlayed += elapsedSeconds;
+		// Globals.sessionTimeMinutes feeds both ends, so this difference is in minutes; 3.5
+		// minutes since the last save adds 3.5 to the total.
+		myLoadSaveData.myMinutesPlayed += elapsedMinutes;
 		PlayerPrefs.SetFloat("myMinutesPlayed",myLoadSaveData.myMinutesPlayed);
 		
 		PlayerPrefs.SetInt("myNumberOfCareersCompleted",myLoadSaveData.myNumberOfCareersCompleted);
@@ -1333,9 +1333,8 @@ public class SaveData : MonoBehaviour
 
 	public float timeSinceSave()
 	{
-		Single currentTime = Globals.sessionTimeMinutes();
-		Single elapsedTime = currentTime - s_lastSaveTime;
-		return elapsedTime;
+		float currentTime = Globals.sessionTimeMinutes();
+		return currentTime - s_lastSaveTime;
 	}
 
 	public void Save()
