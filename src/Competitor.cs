@@ -63,8 +63,7 @@ public class Competitor
         int totalPoints = SkiCareer.GetAIPlayerTotalPointsScored(myAIPlayerIndex);
         if (totalPoints > 0)
         {
-            int calculatedLevel = (totalPoints / 120);
-            level += calculatedLevel;
+            level += totalPoints / 120;
         }
 
         return level;

@@ -11,16 +11,16 @@ public class OnlineGooglePlay : MonoBehaviour {
     public GameObject m_leaderboardsButton;
 
     private bool m_isLoggedIn = false;
-    private float m_isLoggedInTime = 0.0f;
+    private float m_loginPollTime = 0.0f;
 
     private void Update()
     {
-        m_isLoggedInTime += Time.deltaTime;
+        m_loginPollTime += Time.deltaTime;
         // Polls the login state every three seconds and only touches the buttons when it has
         // changed.
-        if (m_isLoggedInTime > 3.0f)
+        if (m_loginPollTime > 3.0f)
         {
-            m_isLoggedInTime = 0;
+            m_loginPollTime = 0;
             if(m_isLoggedIn != SkiSocial.isLoggedIn)
             {
                 UpdateButtonDisplay();
@@ -55,7 +55,7 @@ public class OnlineGooglePlay : MonoBehaviour {
     {
         m_isLoggedIn = SkiSocial.isLoggedIn;
         // Restarts the poll interval after any refresh, including the one from OnEnable.
-        m_isLoggedInTime = 0;
+        m_loginPollTime = 0;
 
         if(m_signInButton)
         {
