@@ -36,13 +36,12 @@ public class GameHandler : MonoBehaviour {
 
 	public void StartTutorial()
 	{
-		int aTrackNumber = 0;
 		SetSkiCup(null);
 		SetSkiEvent(null);
 		SetGameMode(GameMode.GAME_MODE_INVALID);
 		TrackData.Instance().SetTutorial(true);
-		TrackData.Instance().SetTrack(aTrackNumber);
-		UIFEManager.Instance().FadeAndLoadScene(2);
+		TrackData.Instance().SetTrack(0);
+		UIFEManager.Instance().FadeAndLoadScene((int)Globals.Scene.GAME);
 	}
 
 	public void SetGameMode(GameMode aMode)
@@ -130,7 +129,7 @@ public class GameHandler : MonoBehaviour {
 	public void CalculateJumpResults(JumpResult jumpResults, int aJumpNumber)
 	{
 		// Tutorial jumps change no scores, cash or cup state.
-		if(TrackData.Instance().isTutorial() == true)
+		if(TrackData.Instance().isTutorial())
 		{
 			return;
 		}
@@ -158,8 +157,8 @@ public class GameHandler : MonoBehaviour {
 			if(mySkiCup != null)
 			{
 				// Prepare base list
-				int aCompetitorCount = mySkiCup.GetCompetitorCount();
-				for(int i = 0; i < aCompetitorCount; ++i)
+				int competitorCount = mySkiCup.GetCompetitorCount();
+				for(int i = 0; i < competitorCount; ++i)
 				{
 					CupEventPoints eventPoints = new CupEventPoints(mySkiCup.GetCompetitor(i), 0.0f, 0.0f);
 					myEventJumpPoints.Add(eventPoints);
@@ -182,7 +181,7 @@ public class GameHandler : MonoBehaviour {
 		// Index 0 is the player, so only rivals from index 1 on get simulated scores.
 		for(int i = 1; i < myEventJumpPoints.Count; ++i)
 		{
-		float level = (float)myEventJumpPoints[i].myCompetitor.GetLevel();
+		float level = myEventJumpPoints[i].myCompetitor.GetLevel();
 		// Rival skill is scaled by 60, so a level-30 rival gets 0.5 and adds 0.23 to both distance
 		// bounds below.
 		float level_frac = level / 60.0f;
@@ -194,11 +193,11 @@ public class GameHandler : MonoBehaviour {
 
 		bool isPlayerClose = false;
 		bool isPlayerDefendingCurrentWorldCup = false;
-		int playerPoints = (int)mySkiCup.GetCompetitor(0).GetPoints();
+		int playerPoints = mySkiCup.GetCompetitor(0).GetPoints();
 		// Standings only shape rival distances once the player has at least 200 cup points.
 		if(playerPoints >= 200)
 		{
-			int aiPoints = (int)mySkiCup.GetCompetitor(i).GetPoints();
+			int aiPoints = mySkiCup.GetCompetitor(i).GetPoints();
 			// Rivals within 75 points of the player get a raised lower bound, which narrows their
 			// spread toward the top.
 			if(Mathf.Abs(playerPoints - aiPoints) <= 75)
@@ -226,9 +225,9 @@ public class GameHandler : MonoBehaviour {
 		JumpResult aiResult = new JumpResult();
 		// Each part roll is capped at 1.0 before the second random amount is taken off, so a high
 		// level cannot push the final roll above 1.0.
-		float part1Roll = Mathf.Min(0.84f + 0.35f * (float)level_frac - UnityEngine.Random.Range(0.00f, 0.05f), 1.0f) - UnityEngine.Random.Range(0.0f, 0.07f);
-		float part2Roll = Mathf.Min(0.84f + 0.35f * (float)level_frac - UnityEngine.Random.Range(0.00f, 0.05f), 1.0f) - UnityEngine.Random.Range(0.0f, 0.07f);
-		float part3Roll = Mathf.Min(0.84f + 0.35f * (float)level_frac - UnityEngine.Random.Range(0.00f, 0.05f), 1.0f) - UnityEngine.Random.Range(0.0f, 0.07f);
+		float part1Roll = Mathf.Min(0.84f + 0.35f * level_frac - UnityEngine.Random.Range(0.00f, 0.05f), 1.0f) - UnityEngine.Random.Range(0.0f, 0.07f);
+		float part2Roll = Mathf.Min(0.84f + 0.35f * level_frac - UnityEngine.Random.Range(0.00f, 0.05f), 1.0f) - UnityEngine.Random.Range(0.0f, 0.07f);
+		float part3Roll = Mathf.Min(0.84f + 0.35f * level_frac - UnityEngine.Random.Range(0.00f, 0.05f), 1.0f) - UnityEngine.Random.Range(0.0f, 0.07f);
 
 
 		// A rival close in the standings only gets a back jump when also flagged as far ahead.
@@ -337,14 +336,14 @@ public class GameHandler : MonoBehaviour {
 		sortedList.Sort(CupEventPoints.SortByHighest);
 
 		// find player
-		int i2 = 0;
+		int playerIndex = 0;
 		// The player is the one competitor whose AI index is -1. If none is found, the result is
 		// the count plus one.
-		while(i2 < sortedList.Count && sortedList[i2].myCompetitor.GetAIPlayerIndex() != -1)
+		while(playerIndex < sortedList.Count && sortedList[playerIndex].myCompetitor.GetAIPlayerIndex() != -1)
 		{
-			++i2;
+			++playerIndex;
 		}
-		return i2 + 1;
+		return playerIndex + 1;
 	}
 
 	public float 	CupResultsGetPlayerTotalPoints()
