@@ -26,8 +26,8 @@ public class CareerMenu : MonoBehaviour
         SkiCup.SkiCupType cup = (SkiCup.SkiCupType)myCups.GetItemSelectedIndex();
 
         // The value holds isLocked(), so true means the cup is locked.
-        bool unlocked = SkiCareer.getSkiCup(cup).isLocked();
-        if (unlocked)
+        bool locked = SkiCareer.getSkiCup(cup).isLocked();
+        if (locked)
         {
             // A locked cup disables Play; returning skips the play-state branch this frame.
             SetPlayState(CupLevelSelect.PlayState.STATE_LOCKED);

@@ -85,14 +85,13 @@ public class CupLevelSelect : MonoBehaviour
             ComponentLevel level = go.GetComponent<ComponentLevel>();
 
             //set place
-            SkiEvent evo = SkiCareer.getCupEvent(level.GetCupType(), level.GetEventIndex());
-            int place = evo.myBestPosition;
+            SkiEvent skiEvent = SkiCareer.getCupEvent(level.GetCupType(), level.GetEventIndex());
+            int place = skiEvent.myBestPosition;
             level.SetPlace(place);
 
             // is locked?
-            bool unlocked = evo.isLocked();
-            // The value holds isLocked(), despite its name.
-            level.SetLocked(unlocked);
+            bool locked = skiEvent.isLocked();
+            level.SetLocked(locked);
 
             level.SetUnlockLevelBuyObject(false);
         }
@@ -299,9 +298,9 @@ public class CupLevelSelect : MonoBehaviour
 
             GameHandler.Instance().SetSkiCup(cup);
 
-            SkiEvent evo = cup.getEvent(eventIndex);
+            SkiEvent skiEvent = cup.getEvent(eventIndex);
 
-            GameHandler.Instance().SetSkiEvent(evo);
+            GameHandler.Instance().SetSkiEvent(skiEvent);
 
             // The K-point distance of the simulated event's hill.
             float kPointDist = track.realReferenceKDistance;
@@ -400,8 +399,8 @@ public class CupLevelSelect : MonoBehaviour
             myTopStandings.Refresh(SkiCareer.getSkiCup(mySelectedScreenCup));
         }
 
-        bool unlocked = level.isLocked();
-        if (unlocked)
+        bool locked = level.isLocked();
+        if (locked)
         {
             SetPlayState(PlayState.STATE_LOCKED);
             return;
@@ -411,15 +410,15 @@ public class CupLevelSelect : MonoBehaviour
             
             SkiCup cup = SkiCareer.getSkiCup(level.GetCupType());
             int eventIndex = level.GetEventIndex();
-            SkiEvent evo = cup.getEvent(eventIndex);
+            SkiEvent skiEvent = cup.getEvent(eventIndex);
 
             //Button should read "Retry?" Any event where they have any points and the cup has been won before is set to retry
             // this is if the player doesn't save their points from the end of a cup, they can replay it to get more points and finish the cup
-            if (cup.hasNotifiedAsComplete() && evo.myPoints > 0.0f )
+            if (cup.hasNotifiedAsComplete() && skiEvent.myPoints > 0.0f )
             {
                 SetPlayState(PlayState.STATE_RETRY);
             }
-            else if(!cup.hasNotifiedAsComplete() && evo.myPoints > 0.0f)
+            else if(!cup.hasNotifiedAsComplete() && skiEvent.myPoints > 0.0f)
             {
                 SetPlayState(PlayState.STATE_FINISHED);
             }
@@ -461,9 +460,9 @@ public class CupLevelSelect : MonoBehaviour
 
             GameHandler.Instance().SetSkiCup(cup);
 
-            SkiEvent evo = cup.getEvent(eventIndex);
+            SkiEvent skiEvent = cup.getEvent(eventIndex);
 
-            GameHandler.Instance().SetSkiEvent(evo);
+            GameHandler.Instance().SetSkiEvent(skiEvent);
 
             TrackData.Instance().SetTrackFromSceneIndex(levelBuildindex);
 
