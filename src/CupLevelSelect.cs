@@ -63,7 +63,7 @@ public class CupLevelSelect : MonoBehaviour
     {
         for (int i = aStartIndex; i < aEndIndex; i++)
         {
-            GameObject go = Instantiate(myLevelPrefab, myLevelContainer.transform) as GameObject;
+            GameObject go = Instantiate(myLevelPrefab, myLevelContainer.transform);
             myLevelObjectList.Add(go);
             go.name = aListOfTracks[i].name;
             ComponentLevel level = go.GetComponent<ComponentLevel>();
@@ -308,9 +308,9 @@ public class CupLevelSelect : MonoBehaviour
 
             // Gives the fraction of the pro level, 60. Level 30 gives 0.5, so lengths fall between
             // 0.9 and 0.91 times the K-point.
-            float levelScalerNoised = SkiCareer.getLevel() / 60;  //based off 60 as pro level
-            float minScaler = 0.8f + levelScalerNoised * 0.2f;
-            float maxScaler = 0.81f + levelScalerNoised * 0.2f;
+            float levelFraction = SkiCareer.getLevel() / 60;  //based off 60 as pro level
+            float minScaler = 0.8f + levelFraction * 0.2f;
+            float maxScaler = 0.81f + levelFraction * 0.2f;
 
             float scaleOut = 1.0f;
             float scaleIn = 1.0f;
@@ -448,8 +448,7 @@ public class CupLevelSelect : MonoBehaviour
         bool locked = level.isLocked();
         if (!locked)
         {
-            TrackData trackData = TrackData.Instance();
-            trackData.SetTutorial(false);
+            TrackData.Instance().SetTutorial(false);
             SkiCup cup = SkiCareer.getSkiCup(level.GetCupType());
             int eventIndex = level.GetEventIndex();
 

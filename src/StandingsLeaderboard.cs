@@ -203,7 +203,7 @@ public class StandingsLeaderboard : MonoBehaviour
 	{
 		for(int i=0; i<myCompetitorList.Count; i++)
 		{
-			StandingsEntryComponent newEntry = Instantiate(myStandingsComponentPrefab, myContent.transform) as StandingsEntryComponent;
+			StandingsEntryComponent newEntry = Instantiate(myStandingsComponentPrefab, myContent.transform);
 			newEntry.InitCompetitor(i, myCompetitorList[i], aHasStartedFlag);
 			myListObjects.Add(newEntry);
 		}
