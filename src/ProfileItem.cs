@@ -49,10 +49,10 @@ public class ProfileItem : CustomScrollRectComponent
     /// </summary>
     public void Init(Sprite aSprite, ItemsData.ItemData itemData)
     {
-        string currentSkill = LocalizedTextManager.Instance().GetString(itemData.myLocalizedName);
+        string itemName = LocalizedTextManager.Instance().GetString(itemData.myLocalizedName);
         
         myImage.sprite = aSprite;
-        myNameText.text = currentSkill;
+        myNameText.text = itemName;
         mySkill1Image.gameObject.SetActive(false);
         SetProModeOnly(false);
         SetUseageBar(0.0f);
@@ -65,7 +65,7 @@ public class ProfileItem : CustomScrollRectComponent
                 SetUseageBar(0.1f * left);
             }
         }
-        else if(itemData.myID == 0)
+        else if(itemData.myID == ItemsData.ItemID.TRAINING_FLOW)
         {
             if(SaveData.Instance().GetGamePlayMode() == Settings.SettingsGameMode.MODE_PRO && SaveData.Instance().getFlowCounter() > 0)
             {
@@ -118,7 +118,7 @@ public class ProfileItem : CustomScrollRectComponent
         {
             mySkill1NameText.gameObject.SetActive(true);
             mySkill1CircleObj.gameObject.SetActive(true);
-            mySkill1NameText.text = ItemsData.Instance().GetSkillText(6);
+            mySkill1NameText.text = ItemsData.Instance().GetSkillText((int)ItemsData.Skill.ALL);
             mySkill1ModText.text = "+" + mySkill1Mod.ToString();
             mySkill2NameText.gameObject.SetActive(false);
             mySkill2CircleObj.gameObject.SetActive(false);

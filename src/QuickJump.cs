@@ -63,11 +63,11 @@ public class QuickJump : MonoBehaviour
     {
         for (int i = 0; i<aListOfTracks.Length; ++i)
         {
-            GameObject myLevel = Instantiate(myLevelPrefab, myLevelContainer.transform);
-            myLevelObjectList.Add(myLevel);
-            myLevel.name = aListOfTracks[i].name;
+            GameObject level = Instantiate(myLevelPrefab, myLevelContainer.transform);
+            myLevelObjectList.Add(level);
+            level.name = aListOfTracks[i].name;
 
-            ComponentLevel cLevel = myLevel.GetComponent<ComponentLevel>();
+            ComponentLevel cLevel = level.GetComponent<ComponentLevel>();
             cLevel.SetTrackReference(aListOfTracks[i]);
         }
     }
@@ -80,16 +80,16 @@ public class QuickJump : MonoBehaviour
     {
         for (int i = 0; i<myLevelObjectList.Count; ++i)
         {
-            GameObject aTrackObject = myLevelObjectList[i];
-            ComponentLevel cLevel = aTrackObject.GetComponent<ComponentLevel>();
+            GameObject trackObject = myLevelObjectList[i];
+            ComponentLevel cLevel = trackObject.GetComponent<ComponentLevel>();
 
             // Locks are looked up by the track's own index, not by the item's position in the
             // list.
             int index = cLevel.myTrackReference.GetTrackIndex();
-            bool aIsLocked = TrackSaveData.isTrackLocked(index);
+            bool isLocked = TrackSaveData.isTrackLocked(index);
 
-            cLevel.SetUnlockLevelBuyObject(aIsLocked);
-            cLevel.SetLocked(aIsLocked);
+            cLevel.SetUnlockLevelBuyObject(isLocked);
+            cLevel.SetLocked(isLocked);
             cLevel.SetPlace(0);
         }
 
@@ -113,8 +113,7 @@ public class QuickJump : MonoBehaviour
 
         // Copies the centred item into the static index every frame, so the last centred hill is
         // kept even when the screen closes without pressing play.
-        int latestSelectedIndex = myLevels.GetItemSelectedIndex();
-        myLatestSelectedLevelIndex = latestSelectedIndex;
+        myLatestSelectedLevelIndex = myLevels.GetItemSelectedIndex();
     }
 
     /// <summary>
@@ -141,12 +140,12 @@ public class QuickJump : MonoBehaviour
         GameHandler.Instance().SetQuickPlayLevelIndex(latestSelectedIndex);
 
         GameObject item = myLevels.GetItemSelected();
-        ComponentLevel myComponentTrack = item.GetComponent<ComponentLevel>();
-        Track myTrackReference = myComponentTrack.myTrackReference;
-        int myTrackSceneIndexID = myTrackReference.trackSceneID;
-        bool myIsLocked = myComponentTrack.isLocked();
+        ComponentLevel componentTrack = item.GetComponent<ComponentLevel>();
+        Track track = componentTrack.myTrackReference;
+        int trackSceneIndexID = track.trackSceneID;
+        bool isLocked = componentTrack.isLocked();
 
-        if (!myIsLocked)
+        if (!isLocked)
         {
             GameHandler.Instance().SetGameMode(GameHandler.GameMode.QUICK_JUMP);
             // Clearing the event and cup marks this as a standalone jump rather than part of a
@@ -157,7 +156,7 @@ public class QuickJump : MonoBehaviour
             TrackData.Instance().SetTutorial(false);
             // The track has to be set before the scene load starts, because the loaded scene reads
             // it.
-            TrackData.Instance().SetTrackFromSceneIndex(myTrackSceneIndexID);
+            TrackData.Instance().SetTrackFromSceneIndex(trackSceneIndexID);
             UIFEManager.Instance().FadeAndLoadScene(2);
         }
     }

@@ -36,7 +36,7 @@ public class ResultsEntryComponent : MonoBehaviour
         else
         {
             // Alternates AI row backgrounds by display index; the player's row ignores the stripe.
-            bool isEven = (aDisplayIndex & 1) == 0 ? true : false;
+            bool isEven = (aDisplayIndex & 1) == 0;
             Color bgcolor = isEven ? myOddColor : myEvenColor;
             GetComponent<Image>().color = bgcolor;
 

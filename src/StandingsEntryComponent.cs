@@ -36,8 +36,8 @@ public class StandingsEntryComponent : MonoBehaviour
 		else
 		{
 			// Index 0, 2, 4 take myOddColor; 1, 3, 5 take myEvenColor.
-			bool odd = ((aDisplayIndex & 1) == 0 ? true : false);
-			Color theColor = (odd ? myOddColor : myEvenColor);
+			bool isEven = (aDisplayIndex & 1) == 0;
+			Color theColor = (isEven ? myOddColor : myEvenColor);
 			GetComponent<Image>().color = theColor;
 			myPlace.color = myAItextColor;
 			myName.color = myAItextColor;
