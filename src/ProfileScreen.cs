@@ -283,10 +283,10 @@ public class ProfileScreen : MonoBehaviour {
 
     // Shifts current to last and stores the new selection; comparing the two detects a change in
     // the selected item since the previous frame.
-    myItemListLastSelectedIndex[(int) listIndex] = myItemListSelectedIndex[(int) listIndex];
-    myItemListSelectedIndex[(int) listIndex] = itemIndex;
+    myItemListLastSelectedIndex[listIndex] = myItemListSelectedIndex[listIndex];
+    myItemListSelectedIndex[listIndex] = itemIndex;
 
-    if (myItemListLastSelectedIndex[(int) listIndex] != myItemListSelectedIndex[(int) listIndex])
+    if (myItemListLastSelectedIndex[listIndex] != myItemListSelectedIndex[listIndex])
     {
       // Restores the saved costume first so that only the slot of the active list is overridden by
       // the previewed item below.
@@ -294,19 +294,19 @@ public class ProfileScreen : MonoBehaviour {
 
       switch(myActiveList) {
         case ItemsData.Type.BOOTS:
-          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.BOOTS, myItemListSelectedIndex[(int) listIndex]);
+          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.BOOTS, myItemListSelectedIndex[listIndex]);
           break;
         case ItemsData.Type.SUITS:
-          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.SUIT, myItemListSelectedIndex[(int) listIndex]);
+          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.SUIT, myItemListSelectedIndex[listIndex]);
           break;
         case ItemsData.Type.GLOVES:
-          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.GLOVES, myItemListSelectedIndex[(int) listIndex]);
+          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.GLOVES, myItemListSelectedIndex[listIndex]);
           break;
         case ItemsData.Type.HELMETS:
-          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.HELMET, myItemListSelectedIndex[(int) listIndex]);
+          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.HELMET, myItemListSelectedIndex[listIndex]);
           break;
         case ItemsData.Type.SKIS:
-          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.SKIS, myItemListSelectedIndex[(int) listIndex]);
+          SkiJumperData.Instance().SetItem(SkiJumperData.ItemMaterial.SKIS, myItemListSelectedIndex[listIndex]);
           break;
         case ItemsData.Type.TRAINING:
           // Nothing more to do here, we just wanted to be as exhaustive as possible
@@ -324,7 +324,7 @@ public class ProfileScreen : MonoBehaviour {
   /// </summary>
   private void SetItemsStatus() {
     // Don't allow more than the supported number of costume items
-		int numItems = ((int) myActiveList == (int) ItemsData.Type.TRAINING) ? 8 : myNumberOfSupportedCostumeItems;
+		int numItems = (myActiveList == ItemsData.Type.TRAINING) ? 8 : myNumberOfSupportedCostumeItems;
     for (int itemIndex = 0; itemIndex < numItems; ++itemIndex)
     {
       // The list index is the numeric value of the enum, so ItemsData.Type must keep the order in
@@ -384,7 +384,7 @@ public class ProfileScreen : MonoBehaviour {
     // total.
     CalcBaseProgressPercent();
 
-    bool trainingActive = (myActiveList == ItemsData.Type.TRAINING) ? true : false;
+    bool trainingActive = myActiveList == ItemsData.Type.TRAINING;
     int index = SaveData.Instance().getItemIndexForType(myActiveList);
 
     // We might be in the training menu where base stat will be 0
@@ -435,9 +435,8 @@ public class ProfileScreen : MonoBehaviour {
     // clamped to 0..400, e.g. a skills total of 105 gives 100, which displays as 25%.
     int baseCalc = SkiCareer.getSkillsTotal() - baseSkillCount;     // Subtract the base anount to normalize the bar
     int MAX_TOTAL_PERCENT = 100 * 4;        // The total of all the stat boosts in the game.  Changes based on game balancing - so there is no "Safe" way to calc max
-    int clampedAmount = Mathf.Clamp(baseCalc, 0, MAX_TOTAL_PERCENT);
 
-    myProgressPercent = clampedAmount;
+    myProgressPercent = Mathf.Clamp(baseCalc, 0, MAX_TOTAL_PERCENT);
     myProgressWillIncreaseFlag = false;
   }
 
@@ -446,13 +445,13 @@ public class ProfileScreen : MonoBehaviour {
     int MAX_TOTAL_PERCENT = 100 * 4;        // The total of all the stat boosts in the game.  Changes based on game balancing - so there is no "Safe" way to calc max
     int baseSkillCount = 5;
     int baseCalc = SkiCareer.getSkillsTotal() - baseSkillCount + aAddExtra;     // Subtract the base anount to normalize the bar
-    int newCalcFlowBar = Mathf.Clamp(baseCalc, 0, MAX_TOTAL_PERCENT);
+    int updatedPercent = Mathf.Clamp(baseCalc, 0, MAX_TOTAL_PERCENT);
 
     // Only a strictly higher value is kept and flagged, which turns the progress text green; equal
     // or lower previews leave the base value and white text.
-    if (newCalcFlowBar > myProgressPercent) {
+    if (updatedPercent > myProgressPercent) {
       myProgressWillIncreaseFlag = true;
-      myProgressPercent = newCalcFlowBar;
+      myProgressPercent = updatedPercent;
     }
   }
 
@@ -460,7 +459,7 @@ public class ProfileScreen : MonoBehaviour {
   {
     // The stored value runs 0..400, so 0.0025 maps it to a 0..1 fill, e.g. 200 * 0.0025 = 0.5 of
     // the bar.
-    myProgressBar.fillAmount = (float)myProgressPercent * 0.0025f;
+    myProgressBar.fillAmount = myProgressPercent * 0.0025f;
     if (myProgressWillIncreaseFlag) {
       myProgressText.color = new Color(0.0f, 1.0f, 0.0f, 1.0f);
     } else {
