@@ -107,22 +107,22 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
 
 	void Update () {
 
-		if (myBeingDragged == false)
+		if (!myBeingDragged)
 		{
 			// After release the drag effect fades over about two thirds of a second before the
 			// snap starts.
 			myDragOffTime = Mathf.Min(myDragOffTime + Time.deltaTime*1.5f,1f);
-			if (myDragOffTime >= 1.0f && mySnapToTarget == false)
+			if (myDragOffTime >= 1.0f && !mySnapToTarget)
 			{
 				// The snap is chosen only once, when the fade is complete and no snap is already
 				// running.
 				int index = FindClosestChildWithDirection();
 				SnapScrollToChild(index);
 			}
-            else if(mySnapToTarget == true)
+            else if(mySnapToTarget)
             {
-                float rt = Maths.QuadraticOut(mySnapTargetScrollTime);
-                myScrollOffset = Mathf.Lerp(mySnapTargetScrollStart, mySnapTargetScrollEnd, rt);
+                float snapProgress = Maths.QuadraticOut(mySnapTargetScrollTime);
+                myScrollOffset = Mathf.Lerp(mySnapTargetScrollStart, mySnapTargetScrollEnd, snapProgress);
                 // The snap lasts about a quarter of a second.
                 mySnapTargetScrollTime = Mathf.Min(mySnapTargetScrollTime + 4.0f * Time.deltaTime, 1.0f);
             }
@@ -169,7 +169,7 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
         myDragFrame = Time.frameCount;
 
 		// Inverse item count, so longer lists move more slowly for the same finger movement.
-		float numberOfItems = 1.0f / myChildObjects.Count;
+		float inverseItemCount = 1.0f / myChildObjects.Count;
 
         AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_MENU_ROULETTE);
 
@@ -178,12 +178,12 @@ public class CustomScrollRect2 : MonoBehaviour, IEndDragHandler, IDragHandler, I
 		float uiScreenRatio = 1024.0f;
 		float screenToUIRatio = uiScreenRatio / Screen.height;
 		
-		float d = (data.delta.y * screenToUIRatio);
-		myDragDelta =  d* (Time.deltaTime * (numberOfItems * 0.1f));
+		float uiDelta = (data.delta.y * screenToUIRatio);
+		myDragDelta =  uiDelta* (Time.deltaTime * (inverseItemCount * 0.1f));
 		   
 		  
         // A zero delta counts as DOWN.
-        if(d > 0)
+        if(uiDelta > 0)
         {
             myLastDragDirection = DragDirection.UP;
         }

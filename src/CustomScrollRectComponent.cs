@@ -86,8 +86,8 @@ public class CustomScrollRectComponent : MonoBehaviour {
     /// </summary>
     protected void SetObjectOutlinesAlphas(GameObject aObject, float aAlpha)
     {
-        Outline[] texts = aObject.GetComponentsInChildren<Outline>();
-        foreach (Outline t in texts)
+        Outline[] outlines = aObject.GetComponentsInChildren<Outline>();
+        foreach (Outline t in outlines)
         {
             {
                 Color c = t.effectColor;

@@ -14,7 +14,7 @@ public class EditProfileScreen : MonoBehaviour
 
     // flag objects
     public CustomScrollRect2 myFlagObjects;
-    private int cursorEnableCount;
+    private int myUpdatesSinceEnable;
 
     private void Start()
     {
@@ -24,7 +24,7 @@ public class EditProfileScreen : MonoBehaviour
     private void Update()
     {
         // The first frame after enabling, once the flag list has collected its flags, it shows the saved nation.
-        if (cursorEnableCount++ == 0)
+        if (myUpdatesSinceEnable++ == 0)
             myFlagObjects.SnapScrollToChild((int)SaveData.Instance().getProfileNation());
     }
 
@@ -46,7 +46,7 @@ public class EditProfileScreen : MonoBehaviour
 
     private void OnEnable()
     {
-        cursorEnableCount = 0;
+        myUpdatesSinceEnable = 0;
         myPlayerNameInputField.text = SaveData.Instance().getProfileUsername();
     }
 
@@ -69,7 +69,7 @@ public class EditProfileScreen : MonoBehaviour
 
 
         // A blank or space-only name is rejected and the field goes back to the saved name.
-        if ((myPlayerNameInputField.text != string.Empty) && ConsistsOfWhiteSpace(myPlayerNameInputField.text) == false )
+        if ((myPlayerNameInputField.text != string.Empty) && !ConsistsOfWhiteSpace(myPlayerNameInputField.text) )
         {
             SaveData.Instance().SetProfileUsername(myPlayerNameInputField.text);
         }

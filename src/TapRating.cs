@@ -78,11 +78,11 @@ public class TapRating : MonoBehaviour
 			if (myTapRatingTextTimer < 0.05f)
 			{
 				// Scale grows from 0 to full over the first 0.05 of the timer, about 0.08 s.
-				float releasedAlpha=myTapRatingTextTimer*20.0f;
+				float scale=myTapRatingTextTimer*20.0f;
 				
-				releasedAlpha = Maths.QuadraticIn(releasedAlpha);
+				scale = Maths.QuadraticIn(scale);
 				
-				myText.gameObject.transform.localScale = new Vector3(releasedAlpha*reScale,releasedAlpha*reScale,1.0f);
+				myText.gameObject.transform.localScale = new Vector3(scale*reScale,scale*reScale,1.0f);
 			}
 			else if (myTapRatingTextTimer < 0.75f)
 			{

@@ -23,7 +23,7 @@ public class Transition : MonoBehaviour
     public void ReleaseHeldTransitions()
     {
         // destroy all ins after new scene loads
-        if (myIsIn == true)
+        if (myIsIn)
         {
             Destroy(gameObject);
         }
@@ -39,24 +39,24 @@ public class Transition : MonoBehaviour
     {
         myIsIn = aIsIn;
         m_data = data;
-        RectTransform aTransform = GetComponent<RectTransform>();
-        aTransform.anchorMin = data.m_bl_from;
-        aTransform.anchorMax = data.m_tr_from;
+        RectTransform rectTransform = GetComponent<RectTransform>();
+        rectTransform.anchorMin = data.m_bl_from;
+        rectTransform.anchorMax = data.m_tr_from;
         gameObject.SetActive(true);
         bool end = false;
-        float aTime = 0;
+        float elapsed = 0;
         aColor.a = 1;
         gameObject.GetComponent<Image>().color = aColor;
-        // aTime is clamped to aEffectTime, so the last frame lands exactly at t equal to 1. An in
+        // elapsed is clamped to aEffectTime, so the last frame lands exactly at t equal to 1. An in
         // transition then keeps looping at the end value until it is destroyed. An effect time of
         // zero divides by zero.
-        while (aTime <= aEffectTime)
+        while (elapsed <= aEffectTime)
         {
-            aTime = Mathf.Min(aTime + Time.deltaTime, aEffectTime);
+            elapsed = Mathf.Min(elapsed + Time.deltaTime, aEffectTime);
 
-            float t = TransitionManager.Instance().ApplyTransitionFormula(aTime / aEffectTime);
+            float t = TransitionManager.Instance().ApplyTransitionFormula(elapsed / aEffectTime);
 
-            if ( aIsIn == false)
+            if (!aIsIn)
             {
                 // Out transitions play the same curve in reverse.
                 t = 1.0f - t;
@@ -68,16 +68,16 @@ public class Transition : MonoBehaviour
 
             gameObject.GetComponent<Image>().color = aColor;
             
-            aTransform.anchorMin = Vector2.Lerp(data.m_bl_from, data.m_bl_to, t);
-            aTransform.anchorMax = Vector2.Lerp(data.m_tr_from, data.m_tr_to, t);
+            rectTransform.anchorMin = Vector2.Lerp(data.m_bl_from, data.m_bl_to, t);
+            rectTransform.anchorMax = Vector2.Lerp(data.m_tr_from, data.m_tr_to, t);
 
             // The end flag makes the held or finished notice fire once, even though an in
             // transition keeps looping.
-            if (aTime >= aEffectTime - Mathf.Epsilon && end == false)
+            if (elapsed >= aEffectTime - Mathf.Epsilon && !end)
             {
                 end = true;
 
-                if (aIsIn == true)
+                if (aIsIn)
                 {
                     TransitionManager.Instance().SetTransitionInHeld();
                 }
