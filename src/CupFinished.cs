@@ -54,7 +54,6 @@ public class CupFinished : MonoBehaviour
                 myCupFinishedText.text = LocalizedTextManager.Instance().GetString("TEXT_CONTINENTAL_FINISHED");
                 myTrophyImage.sprite = myTrophyImageContinentalCup;
 
-                string cup = "Continental Cup Finished";
                 var data = new Dictionary<string, object>()
                 {
                     {"User", name},
@@ -62,7 +61,7 @@ public class CupFinished : MonoBehaviour
                     {"Total Cash", cash },
                     {"Level", level }
                 };
-                Analytics.CustomEvent(cup, data);
+                Analytics.CustomEvent("Continental Cup Finished", data);
 
 
                 break;
@@ -71,7 +70,6 @@ public class CupFinished : MonoBehaviour
                 myCupFinishedText.text = LocalizedTextManager.Instance().GetString("TEXT_WORLD_FINISHED");
                 myTrophyImage.sprite = myTrophyImageWorldCup;
 
-                string world = "World Cup Finished";
                 data = new Dictionary<string, object>()
                 {
                     {"User", name},
@@ -79,7 +77,7 @@ public class CupFinished : MonoBehaviour
                     {"Total Cash", cash },
                     {"Level", level }
                 };
-                Analytics.CustomEvent(world, data);
+                Analytics.CustomEvent("World Cup Finished", data);
 
 
                 break;
@@ -88,7 +86,6 @@ public class CupFinished : MonoBehaviour
                 myCupFinishedText.text = LocalizedTextManager.Instance().GetString("TEXT_TOURNAMENT_FINISHED");
                 myTrophyImage.sprite = myTrophyImageTournamentCup;
 
-                string tourn = "4 Hills Tournament Finished";
                 data = new Dictionary<string, object>()
                 {
                     {"User", name},
@@ -96,7 +93,7 @@ public class CupFinished : MonoBehaviour
                     {"Total Cash", cash },
                     {"Level", level }
                 };
-                Analytics.CustomEvent(tourn, data);
+                Analytics.CustomEvent("4 Hills Tournament Finished", data);
 
 
                 break;
@@ -105,7 +102,6 @@ public class CupFinished : MonoBehaviour
                 myCupFinishedText.text = LocalizedTextManager.Instance().GetString("TEXT_TEAM_FINISHED");
                 myTrophyImage.sprite = myTrophyImageTeaamTourCup;
 
-                string team = "Team Tour Finished";
                 data = new Dictionary<string, object>()
                 {
                     {"User", name},
@@ -113,7 +109,7 @@ public class CupFinished : MonoBehaviour
                     {"Total Cash", cash },
                     {"Level", level }
                 };
-                Analytics.CustomEvent(team, data);
+                Analytics.CustomEvent("Team Tour Finished", data);
 
 
                 break;
@@ -122,7 +118,6 @@ public class CupFinished : MonoBehaviour
                 myCupFinishedText.text = LocalizedTextManager.Instance().GetString("TEXT_SKI_FLYING_FINISHED");
                 myTrophyImage.sprite = myTrophyImageSkiFlyingCup;
 
-                string sky = "Ski Flying Cup Finished";
                 data = new Dictionary<string, object>()
                 {
                     {"User", name},
@@ -130,7 +125,7 @@ public class CupFinished : MonoBehaviour
                     {"Total Cash", cash },
                     {"Level", level }
                 };
-                Analytics.CustomEvent(sky, data);
+                Analytics.CustomEvent("Ski Flying Cup Finished", data);
 
 
                 break;

@@ -125,8 +125,7 @@ public class Settings : MonoBehaviour
     /// </summary>
     public void onGamePlayModeChange()
     {
-        SettingsGameMode myGamePlayMode = SaveData.Instance().GetGamePlayMode();
-        if (myGamePlayMode == SettingsGameMode.MODE_CASUAL)
+        if (SaveData.Instance().GetGamePlayMode() == SettingsGameMode.MODE_CASUAL)
         {
             SaveData.Instance().SetGamePlayMode(SettingsGameMode.MODE_PRO);
         }
@@ -151,8 +150,7 @@ public class Settings : MonoBehaviour
         }
 
         // Any value other than TOUCH, NONE included, switches to TOUCH.
-        SettingsControlSystem myControlSystem = SaveData.Instance().GetControlSystem();
-        if (myControlSystem == SettingsControlSystem.TOUCH)
+        if (SaveData.Instance().GetControlSystem() == SettingsControlSystem.TOUCH)
         {
             SaveData.Instance().SetControlSystem(SettingsControlSystem.TILT);
         }
@@ -410,8 +408,8 @@ public class Settings : MonoBehaviour
         mySensitivityText.color = new Color(0.3f, 0.3f, 0.3f, 1.0f);
 
         // Colours every Image under the slider, including its background, fill and handle.
-        Image [] myComponentsList = mySensitivitySlider.GetComponentsInChildren<Image>();
-        foreach( Image x in myComponentsList )
+        Image [] sliderImages = mySensitivitySlider.GetComponentsInChildren<Image>();
+        foreach( Image x in sliderImages )
         {
             x.color = new Color(0.3f, 0.3f, 0.3f, 1.0f);
         }
@@ -429,8 +427,8 @@ public class Settings : MonoBehaviour
         mySensitivityText.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 
 
-        Image[] myComponentsList = mySensitivitySlider.GetComponentsInChildren<Image>();
-        foreach (Image x in myComponentsList)
+        Image[] sliderImages = mySensitivitySlider.GetComponentsInChildren<Image>();
+        foreach (Image x in sliderImages)
         {
             x.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
         }

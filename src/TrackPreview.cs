@@ -10,7 +10,6 @@ public class TrackPreview : MonoBehaviour {
 
     void OnEnable()
     {
-        string trackName = TrackData.Instance().GetTrackName();
-        myTrackNameText.text = trackName;
+        myTrackNameText.text = TrackData.Instance().GetTrackName();
     }
 }

@@ -60,8 +60,7 @@ public class UIEffectFade : MonoBehaviour {
             // Linear progress is clamped at 1 and eased before being applied; the state ends once
             // it reaches 1.
             myAlpha = Mathf.Min(myAlpha + (Globals.deltaTime() * mySpeed), 1.0f);
-            float val = Maths.QuadraticOut(myAlpha);
-            GetComponent<CanvasGroup>().alpha = val;
+            GetComponent<CanvasGroup>().alpha = Maths.QuadraticOut(myAlpha);
             if(myAlpha >= 1.0f)
             {
                 myState = State.NONE;
@@ -71,8 +70,7 @@ public class UIEffectFade : MonoBehaviour {
         {
             // Fading off counts down to 0 and reuses the same ease on the remaining value.
             myAlpha = Mathf.Max(myAlpha - (Globals.deltaTime() * mySpeed), 0.0f);
-            float val = Maths.QuadraticOut(myAlpha);
-            GetComponent<CanvasGroup>().alpha = val;
+            GetComponent<CanvasGroup>().alpha = Maths.QuadraticOut(myAlpha);
             if(myAlpha <= 0.0f)
             {
                 myState = State.NONE;

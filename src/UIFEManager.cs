@@ -111,8 +111,7 @@ public class UIFEManager : UIManager
 		myActiveOverlayScreenIndex = -1;
 		myActiveMenuBar = -1;
 
-		AudioManager.AudioMusicClips theClip = AudioManager.AudioMusicClips.MUSIC_FE;
-		AudioManager.Instance().PlayMusic( theClip , true );
+		AudioManager.Instance().PlayMusic( AudioManager.AudioMusicClips.MUSIC_FE , true );
 
 		GameHandler.GameMode mode = GameHandler.Instance().GetGameMode();
 		if( SkiCareer.getSeason() != null && SkiCareer.getSeason().HaveGoldsInWholeSeason() )

@@ -87,6 +87,6 @@ public class UIManager : MonoBehaviour
 		{
 			LoadingScreen.Show();
 		}
-		UnityEngine.SceneManagement.SceneManager.LoadScene(aSceneIndex);
+		SceneManager.LoadScene(aSceneIndex);
 	}
 }
