@@ -55,12 +55,10 @@ public class ComponentSet : MonoBehaviour
 				myRectTransformObjectList.Add( rt );
 				
 				// Remember anchor.min
-				Vector2 tmpAnchorMin = new Vector2(rt.anchorMin.x, rt.anchorMin.y);
-				myRectTransformAnchorPosMin.Add(tmpAnchorMin);
+				myRectTransformAnchorPosMin.Add(new Vector2(rt.anchorMin.x, rt.anchorMin.y));
 				
 				// Remember anchor.max
-				Vector2 tmpAnchorMax = new Vector2(rt.anchorMax.x, rt.anchorMax.y);
-				myRectTransformAnchorPosMax.Add(tmpAnchorMax);
+				myRectTransformAnchorPosMax.Add(new Vector2(rt.anchorMax.x, rt.anchorMax.y));
 			}
 		}
 	}
@@ -73,26 +71,26 @@ public class ComponentSet : MonoBehaviour
 		// reset all object positions
 		for (int i=0; i<myRectTransformObjectList.Count; i++)
 		{
-			Vector2 tmpPos = myRectTransformAnchorPosMin[i];
+			Vector2 initialPos = myRectTransformAnchorPosMin[i];
 			// Elements left of center move left by their anchorMax.x, which is just enough to
 			// clear the left edge; elements right of center move right by one full screen width.
 			float direction = -myRectTransformAnchorPosMax[i].x;
-			if( tmpPos.x > 0.5f )
+			if( initialPos.x > 0.5f )
 			{
 				direction = 1.0f;
 			}
 			// Using the same offset for min and max keeps the element's size during the slide.
-			Vector2 targetPos = tmpPos + new Vector2(direction, 0f);
+			Vector2 targetPos = initialPos + new Vector2(direction, 0f);
 			
 			// Update anchorMin of rectTransform
-			Vector2 newAnchorMin = Vector2.Lerp(targetPos, tmpPos, aValue);
+			Vector2 newAnchorMin = Vector2.Lerp(targetPos, initialPos, aValue);
 			myRectTransformObjectList[i].anchorMin = newAnchorMin;
 			
-			tmpPos = myRectTransformAnchorPosMax[i];
-			targetPos = tmpPos + new Vector2(direction, 0f);
+			initialPos = myRectTransformAnchorPosMax[i];
+			targetPos = initialPos + new Vector2(direction, 0f);
 			
 			// Update anchorMax of rectTransform
-			Vector2 newAnchorMax = Vector2.Lerp(targetPos, tmpPos, aValue);
+			Vector2 newAnchorMax = Vector2.Lerp(targetPos, initialPos, aValue);
 			myRectTransformObjectList[i].anchorMax = newAnchorMax;
 		}
 	}
@@ -105,7 +103,7 @@ public class ComponentSet : MonoBehaviour
 		// reset all object positions
 		for (int i=0; i<myRectTransformObjectList.Count; i++)
 		{
-			Vector2 tmpPos = myRectTransformAnchorPosMin[i];
+			Vector2 initialPos = myRectTransformAnchorPosMin[i];
 			// Moves down by anchorMax.y to clear the bottom edge, or up by one screen height when
 			// aSlideDown is set.
 			float direction = -myRectTransformAnchorPosMax[i].y;
@@ -114,17 +112,17 @@ public class ComponentSet : MonoBehaviour
 				direction = 1.0f;
 			}
 
-			Vector2 targetPos = tmpPos + new Vector2(0f, direction);
+			Vector2 targetPos = initialPos + new Vector2(0f, direction);
 			
 			// Update anchorMin of rectTransform
-			Vector2 newAnchorMin = Vector2.Lerp(targetPos, tmpPos, aValue);
+			Vector2 newAnchorMin = Vector2.Lerp(targetPos, initialPos, aValue);
 			myRectTransformObjectList[i].anchorMin = newAnchorMin;
 			
 			// Update anchorMax of rectTransform
-			tmpPos = myRectTransformAnchorPosMax[i];
-			targetPos = tmpPos + new Vector2(0f, direction);
+			initialPos = myRectTransformAnchorPosMax[i];
+			targetPos = initialPos + new Vector2(0f, direction);
 
-			Vector2 newAnchorMax = Vector2.Lerp(targetPos, tmpPos, aValue);
+			Vector2 newAnchorMax = Vector2.Lerp(targetPos, initialPos, aValue);
 			myRectTransformObjectList[i].anchorMax = newAnchorMax;
 
 		}

@@ -36,11 +36,11 @@ public class ConponentButtonAdd : MonoBehaviour {
             }
             // Maps 0..1 to a tent 0 -> 1 -> 0, so the scale peaks at 1.25 halfway and returns to
             // exactly 1.
-            float s1 = Mathf.Abs(myScaleTime - 0.5f);
-            s1 *= 2.0f;
-            s1 = 1.0f - s1;
-            s1 = Maths.Quadratic(s1);
-            transform.localScale = new Vector3(1.0f + (0.25f * s1), 1.0f + (0.25f * s1), 1.0f);
+            float pulse = Mathf.Abs(myScaleTime - 0.5f);
+            pulse *= 2.0f;
+            pulse = 1.0f - pulse;
+            pulse = Maths.Quadratic(pulse);
+            transform.localScale = new Vector3(1.0f + (0.25f * pulse), 1.0f + (0.25f * pulse), 1.0f);
 
             if (myScaleTime >= 1.0f)
             {

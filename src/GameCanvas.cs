@@ -79,9 +79,9 @@ public class GameCanvas : MonoBehaviour
         // Parented to the main camera so the UI camera follows it.
         myUICamera = Instantiate(myUICameraPrefab, Camera.main.transform);
         myUICamera.cullingMask = mask;
-        Canvas myCanvas = GetComponent<Canvas>();
-        myCanvas.worldCamera = myUICamera;
-        myCanvas.renderMode = RenderMode.ScreenSpaceCamera;
-        myCanvas.planeDistance = 1.0f;
+        Canvas canvas = GetComponent<Canvas>();
+        canvas.worldCamera = myUICamera;
+        canvas.renderMode = RenderMode.ScreenSpaceCamera;
+        canvas.planeDistance = 1.0f;
     }
 }

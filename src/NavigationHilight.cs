@@ -21,19 +21,19 @@ public class NavigationHilight : MonoBehaviour {
     {
         myCurrentObject = aObject;
         RectTransform t = myCurrentObject.GetComponent<RectTransform>();
-        Vector2 pos1 = new Vector2(t.anchorMin.x, t.anchorMin.y);
-        Vector2 pos2 = new Vector2(t.anchorMax.x, t.anchorMax.y);
+        Vector2 rectMin = new Vector2(t.anchorMin.x, t.anchorMin.y);
+        Vector2 rectMax = new Vector2(t.anchorMax.x, t.anchorMax.y);
         float w = myTransform.rect.width;
         float h = myTransform.rect.height;
 
         float wp = 1.0f / Screen.width;
         float hp = 1.0f / Screen.height;
-        pos1.x -= wp * 4;
-        pos1.y -= hp * 4;
-        pos2.x += wp * 4;
-        pos2.y += hp * 4;
-        myRectMin = pos1;
-        myRectMax = pos2;
+        rectMin.x -= wp * 4;
+        rectMin.y -= hp * 4;
+        rectMax.x += wp * 4;
+        rectMax.y += hp * 4;
+        myRectMin = rectMin;
+        myRectMax = rectMax;
         myTransform.anchorMin = myRectMin;
         myTransform.anchorMax = myRectMax;
 
