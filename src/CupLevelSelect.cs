@@ -466,7 +466,7 @@ public class CupLevelSelect : MonoBehaviour
             TrackData.Instance().SetTrackFromSceneIndex(levelBuildindex);
 
             // Loads the gameplay scene by build index 2.
-            UIFEManager.Instance().FadeAndLoadScene(2);
+            UIFEManager.Instance().FadeAndLoadScene((int)Globals.Scene.GAME);
         }
 
     }

@@ -157,7 +157,7 @@ public class QuickJump : MonoBehaviour
             // The track has to be set before the scene load starts, because the loaded scene reads
             // it.
             TrackData.Instance().SetTrackFromSceneIndex(trackSceneIndexID);
-            UIFEManager.Instance().FadeAndLoadScene(2);
+            UIFEManager.Instance().FadeAndLoadScene((int)Globals.Scene.GAME);
         }
     }
 
