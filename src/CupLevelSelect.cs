@@ -63,7 +63,7 @@ public class CupLevelSelect : MonoBehaviour
     {
         for (int i = aStartIndex; i < aEndIndex; i++)
         {
-            GameObject go = Instantiate(myLevelPrefab, myLevelContainer.transform) as GameObject;
+            GameObject go = Instantiate(myLevelPrefab, myLevelContainer.transform);
             myLevelObjectList.Add(go);
             go.name = aListOfTracks[i].name;
             ComponentLevel level = go.GetComponent<ComponentLevel>();
@@ -85,14 +85,13 @@ public class CupLevelSelect : MonoBehaviour
             ComponentLevel level = go.GetComponent<ComponentLevel>();
 
             //set place
-            SkiEvent evo = SkiCareer.getCupEvent(level.GetCupType(), level.GetEventIndex());
-            int place = evo.myBestPosition;
+            SkiEvent skiEvent = SkiCareer.getCupEvent(level.GetCupType(), level.GetEventIndex());
+            int place = skiEvent.myBestPosition;
             level.SetPlace(place);
 
             // is locked?
-            bool unlocked = evo.isLocked();
-            // The value holds isLocked(), despite its name.
-            level.SetLocked(unlocked);
+            bool locked = skiEvent.isLocked();
+            level.SetLocked(locked);
 
             level.SetUnlockLevelBuyObject(false);
         }
@@ -299,9 +298,9 @@ public class CupLevelSelect : MonoBehaviour
 
             GameHandler.Instance().SetSkiCup(cup);
 
-            SkiEvent evo = cup.getEvent(eventIndex);
+            SkiEvent skiEvent = cup.getEvent(eventIndex);
 
-            GameHandler.Instance().SetSkiEvent(evo);
+            GameHandler.Instance().SetSkiEvent(skiEvent);
 
             // The K-point distance of the simulated event's hill.
             float kPointDist = track.realReferenceKDistance;
@@ -309,9 +308,9 @@ public class CupLevelSelect : MonoBehaviour
 
             // Gives the fraction of the pro level, 60. Level 30 gives 0.5, so lengths fall between
             // 0.9 and 0.91 times the K-point.
-            float levelScalerNoised = SkiCareer.getLevel() / 60;  //based off 60 as pro level
-            float minScaler = 0.8f + levelScalerNoised * 0.2f;
-            float maxScaler = 0.81f + levelScalerNoised * 0.2f;
+            float levelFraction = SkiCareer.getLevel() / 60;  //based off 60 as pro level
+            float minScaler = 0.8f + levelFraction * 0.2f;
+            float maxScaler = 0.81f + levelFraction * 0.2f;
 
             float scaleOut = 1.0f;
             float scaleIn = 1.0f;
@@ -400,8 +399,8 @@ public class CupLevelSelect : MonoBehaviour
             myTopStandings.Refresh(SkiCareer.getSkiCup(mySelectedScreenCup));
         }
 
-        bool unlocked = level.isLocked();
-        if (unlocked)
+        bool locked = level.isLocked();
+        if (locked)
         {
             SetPlayState(PlayState.STATE_LOCKED);
             return;
@@ -411,15 +410,15 @@ public class CupLevelSelect : MonoBehaviour
             
             SkiCup cup = SkiCareer.getSkiCup(level.GetCupType());
             int eventIndex = level.GetEventIndex();
-            SkiEvent evo = cup.getEvent(eventIndex);
+            SkiEvent skiEvent = cup.getEvent(eventIndex);
 
             //Button should read "Retry?" Any event where they have any points and the cup has been won before is set to retry
             // this is if the player doesn't save their points from the end of a cup, they can replay it to get more points and finish the cup
-            if (cup.hasNotifiedAsComplete() && evo.myPoints > 0.0f )
+            if (cup.hasNotifiedAsComplete() && skiEvent.myPoints > 0.0f )
             {
                 SetPlayState(PlayState.STATE_RETRY);
             }
-            else if(!cup.hasNotifiedAsComplete() && evo.myPoints > 0.0f)
+            else if(!cup.hasNotifiedAsComplete() && skiEvent.myPoints > 0.0f)
             {
                 SetPlayState(PlayState.STATE_FINISHED);
             }
@@ -449,8 +448,7 @@ public class CupLevelSelect : MonoBehaviour
         bool locked = level.isLocked();
         if (!locked)
         {
-            TrackData trackData = TrackData.Instance();
-            trackData.SetTutorial(false);
+            TrackData.Instance().SetTutorial(false);
             SkiCup cup = SkiCareer.getSkiCup(level.GetCupType());
             int eventIndex = level.GetEventIndex();
 
@@ -461,14 +459,14 @@ public class CupLevelSelect : MonoBehaviour
 
             GameHandler.Instance().SetSkiCup(cup);
 
-            SkiEvent evo = cup.getEvent(eventIndex);
+            SkiEvent skiEvent = cup.getEvent(eventIndex);
 
-            GameHandler.Instance().SetSkiEvent(evo);
+            GameHandler.Instance().SetSkiEvent(skiEvent);
 
             TrackData.Instance().SetTrackFromSceneIndex(levelBuildindex);
 
             // Loads the gameplay scene by build index 2.
-            UIFEManager.Instance().FadeAndLoadScene(2);
+            UIFEManager.Instance().FadeAndLoadScene((int)Globals.Scene.GAME);
         }
 
     }
