@@ -41,7 +41,7 @@ public class Crowd : MonoBehaviour
 
 	void Start()
 	{
-		rend = GetComponent<Renderer>() as Renderer;
+		rend = GetComponent<Renderer>();
 
 		// The material is copied so that tint, fade and offset changes stay on this crowd and not
 		// on others sharing the original.

@@ -32,7 +32,7 @@ public class CrowdStrip : MonoBehaviour
 	//
 	void Start()
 	{
-		rend = GetComponent<Renderer>() as Renderer;
+		rend = GetComponent<Renderer>();
 
 		// The material is copied so fading one strip does not change others that share it.
 		mat = new Material(rend.sharedMaterial);

@@ -45,7 +45,7 @@ public class DrawOrder : MonoBehaviour
 	//
 	void Start()
 	{
-		vRend = GetComponent<Renderer>() as Renderer;
+		vRend = GetComponent<Renderer>();
 
 		vMats = vRend.sharedMaterials;
 		// Each material is copied so the queue change does not reach other renderers using the

@@ -23,7 +23,7 @@ public class EffectLanding : MonoBehaviour
 
 	void Start()
 	{
-		vEffect = GetComponentInChildren<ParticleSystem>() as ParticleSystem;
+		vEffect = GetComponentInChildren<ParticleSystem>();
 		vMain = vEffect.main;
 		vEmit = vEffect.emission;
 		vBaseSpeed = vMain.startSpeedMultiplier;

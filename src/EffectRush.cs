@@ -24,7 +24,7 @@ public class EffectRush : MonoBehaviour
 
 	void Start()
 	{
-	    vEffect = GetComponentInChildren<ParticleSystem>() as ParticleSystem;
+	    vEffect = GetComponentInChildren<ParticleSystem>();
         vMain = vEffect.main;
         vEmit = vEffect.emission;
 		vBaseSpeed = vMain.startSpeedMultiplier;

@@ -13,7 +13,7 @@ public class FenceDrawOverTrees : MonoBehaviour
 		{
 			// Only the second material slot is moved; a renderer with a single material is left
 			// unchanged.
-			Material mat = (Material)gameObject.GetComponent<MeshRenderer>().sharedMaterials[1];
+			Material mat = gameObject.GetComponent<MeshRenderer>().sharedMaterials[1];
 			// One past the transparent queue, so it draws after the transparent trees.
 			mat.renderQueue = (int)UnityEngine.Rendering.RenderQueue.Transparent + 1;
 			mat.SetInt("_ZWrite", 1);  // let's assume it's draw last so we want to write to zbuffer.

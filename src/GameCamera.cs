@@ -140,7 +140,7 @@ public class GameCamera : MonoBehaviour
     /// </summary>
     public void AttachEffects()
     {
-        GameObject effect = (GameObject)GameObject.Instantiate(myRushParticlePrefab, GameManager.Instance().GetMainCamera().transform);
+        GameObject effect = GameObject.Instantiate(myRushParticlePrefab, GameManager.Instance().GetMainCamera().transform);
         myRushParticleSystem = effect.gameObject.GetComponentInChildren<ParticleSystem>();
         myRushParticleSystem.Stop();
         myRushParticleScript = effect.GetComponent<EffectRush>();
@@ -338,7 +338,7 @@ public class GameCamera : MonoBehaviour
         myCameraCombinedRoll = 0;
 
         // The upper bound is exclusive, so this gives 0, 1 or 2.
-        myPreviewCameraIndex = UnityEngine.Random.Range(0, 3);        
+        myPreviewCameraIndex = Random.Range(0, 3);        
     }
 
     void LateUpdate()

@@ -822,7 +822,7 @@ public class GameManager : MonoBehaviour
         // the first update both the previous and current times are still 0.
         if (StateTimeTrigger(0.001f))
         {
-            if (UnityEngine.Random.Range(0.0f, 1.0f) > 0.5f)
+            if (Random.Range(0.0f, 1.0f) > 0.5f)
             {
                 GameCamera.Instance().setState(GameCamera.CameraState.STATE_REPLAY_SIDE_LEFT);
             }

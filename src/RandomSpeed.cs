@@ -16,7 +16,7 @@ public class RandomSpeed : MonoBehaviour
 	void Start()
 	{
 		// Each instance gets its own speed, so copies of the same animation drift out of step.
-		anim = GetComponent<Animator>() as Animator;
+		anim = GetComponent<Animator>();
 
 		// Makes the animation not match the length
 		anim.speed = Random.Range(RandomFrom, RandomTo);

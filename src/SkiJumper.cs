@@ -635,7 +635,7 @@ public class SkiJumper : MonoBehaviour
 
 		    	myLandingSpeed = myCurrentSpeed;
 
-		    	float aRndValue = UnityEngine.Random.Range(0.0f, 1.0f);
+		    	float aRndValue = Random.Range(0.0f, 1.0f);
 
 		    	if (aRndValue <= 0.33f)
 		    	{
