@@ -22,11 +22,11 @@ public class Pause : MonoBehaviour
     public void onPauseButtonPressed()
     {
         // ignore click events while waiting after a pause click.
-        if (UIGameManager.Instance().myScreens[1].GetComponent<PauseScreen>().gameObject.activeSelf)
+        if (UIGameManager.Instance().myScreens[(int)UIGameManager.Screen.PAUSE_SCREEN].GetComponent<PauseScreen>().gameObject.activeSelf)
         {
             return;
         }
 
-        UIGameManager.Instance().myScreens[1].GetComponent<PauseScreen>().OnPauseGame();
+        UIGameManager.Instance().myScreens[(int)UIGameManager.Screen.PAUSE_SCREEN].GetComponent<PauseScreen>().OnPauseGame();
     }
 }
