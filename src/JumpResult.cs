@@ -68,11 +68,11 @@ public class JumpResult {
             myConcentrationLand2 = aLandPercent;
         }
 
-        float lLaunchFactor = 1f - aJumpPercent;
+        float lJumpFactor = 1f - aJumpPercent;
         float lLandingFactor = 1f - aLandPercent;
         // Percentages are fractions from 0 to 1. Example: jump 0.75 and land 0.5 give 20.8 - (1 +
         // 2) = 17.8; a fall always gives 12.8.
-        float lBaseScore = 20.8f - ( aDidFallFlag ?  8f  :  4f * lLaunchFactor + 4f * lLandingFactor);
+        float lBaseScore = 20.8f - ( aDidFallFlag ?  8f  :  4f * lJumpFactor + 4f * lLandingFactor);
 
         if (SaveData.Instance().GetGamePlayMode() == Settings.SettingsGameMode.MODE_PRO) {
             lBaseScore -= 8.0f * (1.0f - aTotalBalancingPercent);
@@ -132,26 +132,26 @@ public class JumpResult {
         float lDistancePoints = 0f;
         // Points up to the K-point reach 60 or 90 in full. Example: K 120 jumped 130 gives 60 +
         // 10·2.0 + 10·1.8 = 98.
-        float lPointsPerMeter = aKPointDistance<180f ? 60.0f : 90.0f;  
+        float lKPointPoints = aKPointDistance<180f ? 60.0f : 90.0f;  
 
         // Capped at 1 so distance past the K-point earns only the extra-meter rate below.
-        float K116Ratio = Mathf.Min(aDistance / aKPointDistance, 1.0f);
+        float lKPointRatio = Mathf.Min(aDistance / aKPointDistance, 1.0f);
 
-        lDistancePoints += lPointsPerMeter * K116Ratio;
+        lDistancePoints += lKPointPoints * lKPointRatio;
         
         if (aDistance > aKPointDistance) { 
 
-            float lPointsPerExtraMeter = aDistance - aKPointDistance;
+            float lExtraMeters = aDistance - aKPointDistance;
 
             // Both this and the next branch apply when K is 100 or less, giving 3.8 points per
             // extra meter.
             if (aKPointDistance<=100.0f) {
-                lDistancePoints += lPointsPerExtraMeter * 2.0f;    // provide additional points for HS100. 
+                lDistancePoints += lExtraMeters * 2.0f;    // provide additional points for HS100. 
             }
             if (aKPointDistance < 180f) {
-                lDistancePoints += lPointsPerExtraMeter * 1.8f;
+                lDistancePoints += lExtraMeters * 1.8f;
             }else { 
-                lDistancePoints += lPointsPerExtraMeter * 1.2f;
+                lDistancePoints += lExtraMeters * 1.2f;
             }
         }
         return lDistancePoints;

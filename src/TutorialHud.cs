@@ -191,16 +191,16 @@ public class TutorialHud :MonoBehaviour
 				myTutorialCentreMessage.Timeout();
 			}	
 
-			float distRollOn = SkiJumperData.Instance().GetActiveSkiJumper().GetDistToEndOfRamp();
+			float distToRampEnd = SkiJumperData.Instance().GetActiveSkiJumper().GetDistToEndOfRamp();
 			// Within 30 of the ramp end the concentration is locked once, so the jump prompt
 			// cannot be lost before takeoff.
-			if(distRollOn < 30 && SkiJumperData.Instance().GetActiveSkiJumper().IsConcentrationLockedForTutorial() == false)
+			if(distToRampEnd < 30 && SkiJumperData.Instance().GetActiveSkiJumper().IsConcentrationLockedForTutorial() == false)
 			{
 				SkiJumperData.Instance().GetActiveSkiJumper().lockConcentrationForTutorial(true);
 			}
 			// Inside 6 of the ramp end the slide step ends: to the ready step if the player is
 			// concentrating, otherwise straight to jump steering.
-			if(distRollOn < 6)
+			if(distToRampEnd < 6)
 			{
 				if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == true)
 				{

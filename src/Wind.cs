@@ -67,13 +67,13 @@ public class Wind : MonoBehaviour {
         {
 			// Cubic fade-in: alpha is scaled by t³, so at t = 0.5 it is 0.125 of the base alpha
 			// and full at t = 1.
-			float tmp = myEnableTime * myEnableTime * myEnableTime;
+			float fade = myEnableTime * myEnableTime * myEnableTime;
 
-			Color arrowColor = new Color(myWindArrowColor.r, myWindArrowColor.g, myWindArrowColor.b, myWindArrowColor.a * tmp);
+			Color arrowColor = new Color(myWindArrowColor.r, myWindArrowColor.g, myWindArrowColor.b, myWindArrowColor.a * fade);
 			myWindArrow.material.SetColor("_Color", arrowColor);
-			Color arrowShadowColor = new Color(myWindArrowShadowColor.r, myWindArrowShadowColor.g, myWindArrowShadowColor.b, myWindArrowShadowColor.a * tmp);
+			Color arrowShadowColor = new Color(myWindArrowShadowColor.r, myWindArrowShadowColor.g, myWindArrowShadowColor.b, myWindArrowShadowColor.a * fade);
 			myWindArrowShadow.material.SetColor("_Color", arrowShadowColor);
-			Color arrowTextColor = new Color(myWindTextColor.r, myWindTextColor.g, myWindTextColor.b, myWindTextColor.a * tmp);
+			Color arrowTextColor = new Color(myWindTextColor.r, myWindTextColor.g, myWindTextColor.b, myWindTextColor.a * fade);
 			myWindText.color = arrowTextColor;
         }
 	}
@@ -206,11 +206,11 @@ public class Wind : MonoBehaviour {
 	void GetRandomWindAngle()
 	{
 		// Each step shifts the target by between −15 and +15 degrees, wrapped into 0–360.
-		float tmpLeft = Random.Range(-15.0f,-5.0f);
-		float tmpRight = Random.Range(5.0f,15.0f);
+		float leftLimit = Random.Range(-15.0f,-5.0f);
+		float rightLimit = Random.Range(5.0f,15.0f);
 
-		float tmpModifier = Random.Range(tmpLeft,tmpRight);
-		myWindTargetAngle = Mathf.Repeat(myWindTargetAngle + tmpModifier, 360);
+		float angleChange = Random.Range(leftLimit,rightLimit);
+		myWindTargetAngle = Mathf.Repeat(myWindTargetAngle + angleChange, 360);
 		myTargetRotation = Quaternion.Euler(40,0,myWindTargetAngle);
 	}
 	#endregion
