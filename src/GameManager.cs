@@ -34,8 +34,8 @@ public class GameManager : MonoBehaviour
     Camera                                  myMainCamera;
     int                                     myCupPositionOnTrackEntry;
 
-    AudioManager.AudioMusicClips            aMusicIndex;
-    AudioManager.AudioSfxClips              aSfxIndex;
+    AudioManager.AudioMusicClips            myMusicIndex;
+    AudioManager.AudioSfxClips              mySfxIndex;
 
     GameState myGameState = GameState.STATE_NOTHING;
     int myGameStateUserIndex;
@@ -444,8 +444,8 @@ public class GameManager : MonoBehaviour
                 break;
             case GameState.STATE_PREVIEW:
                 GameCamera.Instance().setState(GameCamera.CameraState.STATE_PREVIEW);
-                aMusicIndex = AudioManager.AudioMusicClips.MUSIC_GAME_1;
-                AudioManager.Instance().PlayMusic(aMusicIndex, true);
+                myMusicIndex = AudioManager.AudioMusicClips.MUSIC_GAME_1;
+                AudioManager.Instance().PlayMusic(myMusicIndex, true);
                 Hud.Instance().DisablePause();
                 
                 if (!TrackData.Instance().isTutorial())
@@ -513,11 +513,11 @@ public class GameManager : MonoBehaviour
                 GameCamera.Instance().setState(GameCamera.CameraState.STATE_SLIDING);
                 break;
             case GameState.STATE_LANDED:
-                float aTrackKDist = TrackData.Instance().GetCurrentTrackRealReferenceKDist();
+                float trackKDist = TrackData.Instance().GetCurrentTrackRealReferenceKDist();
                 float distanceTravelled = SkiJumperData.Instance().GetActiveSkiJumper().getJumpDistance();
                 // The last argument marks the result as a fall. LANDED passes false and FALL
                 // passes true; everything else is the same.
-                myPlayerJumpResult.SetResult(myJumpNumber, distanceTravelled, aTrackKDist,
+                myPlayerJumpResult.SetResult(myJumpNumber, distanceTravelled, trackKDist,
                     SkiJumperData.Instance().GetActiveSkiJumper().getConcentrationResultLaunch(),
                     SkiJumperData.Instance().GetActiveSkiJumper().getConcentrationResultJump(),
                     SkiJumperData.Instance().GetActiveSkiJumper().getConcentrationResultLand(),
@@ -528,21 +528,21 @@ public class GameManager : MonoBehaviour
 
                 SaveData.Instance().StatsIncreaseNumJumps();
 
-                aMusicIndex = AudioManager.AudioMusicClips.MUSIC_WIN;
-                AudioManager.Instance().PlayMusic(aMusicIndex, true);
-                aSfxIndex = AudioManager.AudioSfxClips.SFX_CROWD_CHEER;
-                AudioManager.Instance().PlayEffect(aSfxIndex, 1);
+                myMusicIndex = AudioManager.AudioMusicClips.MUSIC_WIN;
+                AudioManager.Instance().PlayMusic(myMusicIndex, true);
+                mySfxIndex = AudioManager.AudioSfxClips.SFX_CROWD_CHEER;
+                AudioManager.Instance().PlayEffect(mySfxIndex, 1);
                 break;
             case GameState.STATE_REPLAY:
                 if (myJumpNumber == 1)
                 {
-                    aMusicIndex = AudioManager.AudioMusicClips.MUSIC_REPLAY_NORMAL;
-                    AudioManager.Instance().PlayMusic(aMusicIndex, false);
+                    myMusicIndex = AudioManager.AudioMusicClips.MUSIC_REPLAY_NORMAL;
+                    AudioManager.Instance().PlayMusic(myMusicIndex, false);
                 }
                 else
                 {
-                    aMusicIndex = AudioManager.AudioMusicClips.MUSIC_REPLAY_TENSION;
-                    AudioManager.Instance().PlayMusic(aMusicIndex, false);
+                    myMusicIndex = AudioManager.AudioMusicClips.MUSIC_REPLAY_TENSION;
+                    AudioManager.Instance().PlayMusic(myMusicIndex, false);
                 }
                 myActiveJumper.SetState(SkiJumper.SkiJumperState.STATE_PRE_REPLAY);
                 UIGameManager.Instance().EnableScreen(UIGameManager.Screen.REPLAY_BAR, true, true);
@@ -562,10 +562,10 @@ public class GameManager : MonoBehaviour
                 SaveData.Instance().StatsIncreaseNumJumps();
                 SaveData.Instance().StatsIncreaseNumFalls();
 
-                aSfxIndex = AudioManager.AudioSfxClips.SFX_CROWD_NEGATIVE;
-                AudioManager.Instance().PlayEffect(aSfxIndex, 1);
-                aSfxIndex = AudioManager.AudioSfxClips.SFX_FALL;
-                AudioManager.Instance().PlayEffect(aSfxIndex, 1);
+                mySfxIndex = AudioManager.AudioSfxClips.SFX_CROWD_NEGATIVE;
+                AudioManager.Instance().PlayEffect(mySfxIndex, 1);
+                mySfxIndex = AudioManager.AudioSfxClips.SFX_FALL;
+                AudioManager.Instance().PlayEffect(mySfxIndex, 1);
                 break;
 
             case GameState.STATE_JUMP_SUMMARY:
@@ -616,42 +616,42 @@ public class GameManager : MonoBehaviour
             case GameState.STATE_PODIUM:
                 UIGameManager.Instance().InstantaiteStatisticsScreen();
 
-                GameObject Podium = Instantiate(myPodiumPrefab, TrackData.Instance().GetPodiumTransform());
-                PodiumObjects aPodiumObjects = Podium.GetComponent<PodiumObjects>();
-                if (aPodiumObjects)
+                GameObject podium = Instantiate(myPodiumPrefab, TrackData.Instance().GetPodiumTransform());
+                PodiumObjects podiumObjects = podium.GetComponent<PodiumObjects>();
+                if (podiumObjects)
                 {
-                    int aCupPosition = GameHandler.Instance().GetSkiCup().GetPlayerPosition();
+                    int cupPosition = GameHandler.Instance().GetSkiCup().GetPlayerPosition();
                     // Top three shows the full podium with the first three competitors. Otherwise
                     // only the player's costume stands on a lowered silver step, with the podium
                     // mesh hidden.
-                    if (aCupPosition <= 3)
+                    if (cupPosition <= 3)
                     {
                         Competitor c0 = GameHandler.Instance().GetSkiCup().GetCompetitorForPosition(0);
                         Competitor c1 = GameHandler.Instance().GetSkiCup().GetCompetitorForPosition(1);
                         Competitor c2 = GameHandler.Instance().GetSkiCup().GetCompetitorForPosition(2);
 
-                        SkiJumperData.Costume aCostume0 = c0.GetCostume();
-                        SkiJumperData.Costume aCostume1 = c1.GetCostume();
-                        SkiJumperData.Costume aCostume2 = c2.GetCostume();
+                        SkiJumperData.Costume costume0 = c0.GetCostume();
+                        SkiJumperData.Costume costume1 = c1.GetCostume();
+                        SkiJumperData.Costume costume2 = c2.GetCostume();
 
-                        SkiJumperData.Instance().LoadNPCSkiJumper(2, aCostume0, aPodiumObjects.GetGoldStep().transform);
-                        SkiJumperData.Instance().LoadNPCSkiJumper(3, aCostume1, aPodiumObjects.GetSilverStep().transform);
-                        SkiJumperData.Instance().LoadNPCSkiJumper(4, aCostume2, aPodiumObjects.GetBronzeStep().transform);
+                        SkiJumperData.Instance().LoadNPCSkiJumper(2, costume0, podiumObjects.GetGoldStep().transform);
+                        SkiJumperData.Instance().LoadNPCSkiJumper(3, costume1, podiumObjects.GetSilverStep().transform);
+                        SkiJumperData.Instance().LoadNPCSkiJumper(4, costume2, podiumObjects.GetBronzeStep().transform);
                     }
                     else
                     {
-                        SkiJumperData.Costume aCostume = SaveData.Instance().getCostume();
-                        Transform aTransform = aPodiumObjects.GetSilverStep().transform;
-                        Vector3 aPos = aTransform.position;
+                        SkiJumperData.Costume costume = SaveData.Instance().getCostume();
+                        Transform stepTransform = podiumObjects.GetSilverStep().transform;
+                        Vector3 stepPos = stepTransform.position;
                         // Lowers the step by 0.25 units, so the lone jumper stands nearer the
                         // ground while the podium mesh is hidden.
-                        aPos.y = aPos.y - 0.25f;
-                        aTransform.position = aPos;
-                        SkiJumperData.Instance().LoadNPCSkiJumper(2, aCostume, aTransform);
-                        aPodiumObjects.GetPodium().GetComponent<MeshRenderer>().enabled = false;
+                        stepPos.y = stepPos.y - 0.25f;
+                        stepTransform.position = stepPos;
+                        SkiJumperData.Instance().LoadNPCSkiJumper(2, costume, stepTransform);
+                        podiumObjects.GetPodium().GetComponent<MeshRenderer>().enabled = false;
                     }
                     
-                    GameCamera.Instance().SetPodiumCamera(aPodiumObjects.GetCamera());
+                    GameCamera.Instance().SetPodiumCamera(podiumObjects.GetCamera());
                 }
                 
                 SkiJumperData.Instance().GetActiveSkiJumper().DeActivate();
@@ -913,10 +913,10 @@ public class GameManager : MonoBehaviour
     {
         // Leaves longer on screen (14 s against 6 s) when the track has an advert screen. A tap
         // can cut it short, but only after 4 s.
-        var _timer = (TrackData.Instance().HasAdvertScreen()) ? 14.0f : 6.0f;
-        bool _inputSignal = Input.GetMouseButtonUp(0);
+        var summaryTime = (TrackData.Instance().HasAdvertScreen()) ? 14.0f : 6.0f;
+        bool tapped = Input.GetMouseButtonUp(0);
 
-        if (myGameStateTime > _timer || (_inputSignal && myGameStateTime > 4.0f))
+        if (myGameStateTime > summaryTime || (tapped && myGameStateTime > 4.0f))
         {
             if (SaveData.Instance().GetReplaySwitch() == Settings.SettingsSwitchState.SWITCH_OFF)
             {

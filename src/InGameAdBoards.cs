@@ -91,9 +91,9 @@ public class InGameAdBoards :MonoBehaviour {
         yield return new WaitForEndOfFrame();
 
         Color lColor = new Color(1, 1, 1, 1);
-        for (int aY = 0; aY < lScreenHeight; aY++) {
-            for (int aX = 0; aX < lScreenWidth; ++aX) {
-                myScreenTexture.SetPixel(aX, aY, lColor);
+        for (int y = 0; y < lScreenHeight; y++) {
+            for (int x = 0; x < lScreenWidth; ++x) {
+                myScreenTexture.SetPixel(x, y, lColor);
             }
         }
 

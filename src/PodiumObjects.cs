@@ -42,11 +42,11 @@ public class PodiumObjects : MonoBehaviour
 	void Awake()
 	{
 		// workaround for instantiated objects: keep the podium camera disabled
-		Camera myCameraEnable = myCamera.gameObject.GetComponent<Camera>();
+		Camera podiumCamera = myCamera.gameObject.GetComponent<Camera>();
 		// GetComponent can return null; without a Camera, nothing is disabled.
-		if( myCameraEnable )
+		if( podiumCamera )
 		{
-			myCameraEnable.enabled = false;
+			podiumCamera.enabled = false;
 		}
 	}
 }

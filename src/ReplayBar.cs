@@ -23,8 +23,8 @@ public class ReplayBar : MonoBehaviour {
     private Animator myAnimator;
 
 
-    private int aMoveUpTrigger = Animator.StringToHash("Move");
-    private int aResetTrigger = Animator.StringToHash("Reset");
+    private int myMoveUpTrigger = Animator.StringToHash("Move");
+    private int myResetTrigger = Animator.StringToHash("Reset");
 
     void Awake()
     {
@@ -38,7 +38,7 @@ public class ReplayBar : MonoBehaviour {
         myCountryFlag.sprite = SaveData.Instance().getProfileNationFlag();
         isMeasuringDistance = false;
         myDistanceInterface.gameObject.SetActive(false);
-        myAnimator.SetTrigger(aResetTrigger);
+        myAnimator.SetTrigger(myResetTrigger);
         isMeasuringDistance = false;
     }
 
@@ -59,7 +59,7 @@ public class ReplayBar : MonoBehaviour {
                 if (!isMeasuringDistance)
                 {
                     isMeasuringDistance = true;
-                    myAnimator.SetTrigger(aMoveUpTrigger);
+                    myAnimator.SetTrigger(myMoveUpTrigger);
                     myDistanceInterface.gameObject.SetActive(true);
                     myDistanceText.text = ".00m";
                 }

@@ -635,13 +635,13 @@ public class SkiJumper : MonoBehaviour
 
 		    	myLandingSpeed = myCurrentSpeed;
 
-		    	float aRndValue = Random.Range(0.0f, 1.0f);
+		    	float randomValue = Random.Range(0.0f, 1.0f);
 
-		    	if (aRndValue <= 0.33f)
+		    	if (randomValue <= 0.33f)
 		    	{
 					AnimationTrigger(fallTragicAnimTriggerHash);
 		    	}
-		    	else if (aRndValue <= 0.66f)
+		    	else if (randomValue <= 0.66f)
 		    	{
 					AnimationTrigger(LandFallLeft);
 		    	}
@@ -1416,18 +1416,18 @@ public class SkiJumper : MonoBehaviour
 	    // Apply speedboost sideway speed		
 		// Start of by 4000m/s 
 		// add a max of 7500m/s depending on concentration ok
-		float myPushSpeed = 4000.0f;
+		float pushSpeed = 4000.0f;
 
 		if (myStateTime < 2.0f)
 		{
-			myPushSpeed += 7500.0f * concentrationConstraintLaunch;
+			pushSpeed += 7500.0f * concentrationConstraintLaunch;
 		}
 		
 		// Apply ForForces
 
 		Quaternion rotation = myPhysicsObject.getCollisionSurfaceRotation();
 		
-		Vector3 physicsGravity = rotation * (Vector3.forward * myPushSpeed);
+		Vector3 physicsGravity = rotation * (Vector3.forward * pushSpeed);
 
 		float angle = Mathf.Atan2(physicsGravity.y, physicsGravity.z) * Mathf.Rad2Deg;
 		
