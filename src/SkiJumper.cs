@@ -228,8 +228,6 @@ public class SkiJumper : MonoBehaviour
 
 	void EnableDrawOnTop(bool aState)
 	{
-		int newValue = aState ? 1 : 0;
-		
 		for (int i=0; i<myMaterials.Count; i++) 
 		{	
 			// off restores the shader's own queue and the default depth test
@@ -513,8 +511,7 @@ public class SkiJumper : MonoBehaviour
 				myHaveFallenFlag = false;
 
 				AnimationTrigger(sitBreathingAnimTriggerHash);
-            	AudioManager.AudioSfxClips myEffect = AudioManager.AudioSfxClips.SFX_BREETH;
-				AudioManager.Instance().PlayEffect(myEffect, 1);
+				AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_BREETH, 1);
 				
 				initConcentrationTimer(1.0f);
 
@@ -537,8 +534,7 @@ public class SkiJumper : MonoBehaviour
 				mySlidingDist = 0;
 
 				AnimationTrigger(slideAnimTriggerHash);
-            	var myEffectSlide = AudioManager.AudioSfxClips.SFX_START;
-            	AudioManager.Instance().PlayEffect(myEffectSlide, 1);
+            	AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_START, 1);
 
 				myPhysicsObject.onResumeSimulation();
 
@@ -563,24 +559,24 @@ public class SkiJumper : MonoBehaviour
 				helperExtraSpeed += helperBaseSpeed * 0.027f * takeOffMultiplier;	// 2.7% max bonus for Take off
 
 				// level bonus
-				float tempLevel = (SkiCareer.getLevel() - 1);
+				float level = (SkiCareer.getLevel() - 1);
 
-				tempLevel = Mathf.Clamp(tempLevel, 0.0f, 60.0f);
+				level = Mathf.Clamp(level, 0.0f, 60.0f);
 				
 				// normalize level 0 to 60 into 0.0f to 1.0f
-				float tempSpeed = (1.0f / 60.0f) * tempLevel;
+				float levelFactor = (1.0f / 60.0f) * level;
 				
 				// reverse
-				tempSpeed = 1.0f - tempSpeed;
+				levelFactor = 1.0f - levelFactor;
 				
 				// make slower to speed up at end
-				tempSpeed *= tempSpeed * tempSpeed;
+				levelFactor *= levelFactor * levelFactor;
 				
 				// reverse
-				tempSpeed = 1.0f - tempSpeed;
+				levelFactor = 1.0f - levelFactor;
 				
 				// multiply out advanced speed factor
-				helperExtraSpeed += helperBaseSpeed * 0.06f * tempSpeed;						// 6.0% max bonus for High player level
+				helperExtraSpeed += helperBaseSpeed * 0.06f * levelFactor;						// 6.0% max bonus for High player level
 				
 				setSldingMaximumVelovityInKMS(helperBaseSpeed, helperExtraSpeed);
 				break;
@@ -594,8 +590,7 @@ public class SkiJumper : MonoBehaviour
 				myJumpStartPosition = myRigidBody.position;
 	
 				ReplaySetEvent(JumperEvent.LEFT_RAMP);
-            	var myEffectTakeOffr = AudioManager.AudioSfxClips.SFX_TAKE_OFF;
-            	AudioManager.Instance().PlayEffect(myEffectTakeOffr, 1);
+            	AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_TAKE_OFF, 1);
 
 				AnimationTrigger(jumpAnimTriggerHash);
 				GameCamera.Instance().setState(GameCamera.CameraState.STATE_AIR_LAUNCH);
@@ -630,8 +625,7 @@ public class SkiJumper : MonoBehaviour
 
 				myJumpEndPosition = myRigidBody.position;
 
-		    	var myEffectFall = AudioManager.AudioSfxClips.SFX_FALL;
-		    	AudioManager.Instance().PlayEffect(myEffectFall, 1);
+		    	AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_FALL, 1);
 
 		    	myLandingSpeed = myCurrentSpeed;
 
@@ -658,8 +652,7 @@ public class SkiJumper : MonoBehaviour
 
 				myJumpEndPosition = myRigidBody.position;
 
-				var myEffectLand = AudioManager.AudioSfxClips.SFX_LAND;
-				AudioManager.Instance().PlayEffect(myEffectLand, 1);
+				AudioManager.Instance().PlayEffect(AudioManager.AudioSfxClips.SFX_LAND, 1);
 
 			    myLandingSpeed = myCurrentSpeed;
 
@@ -794,7 +787,6 @@ public class SkiJumper : MonoBehaviour
 		// a debug camera that lets us see where the vector for the in game default camera is.
 		Vector3 jumperPosition = GameManager.Instance().GetCurrentJumper().getBonePosition(JumperBones.BodyBones.HEAD);
 		
-		float invertZ = jumperPosition.z;
 		jumperPosition.y -= 0.35f;
 		
 		if (myTestCamPosObject)
@@ -917,9 +909,8 @@ public class SkiJumper : MonoBehaviour
 
 		transform.rotation *= myLookRotation;
 
- 		float constMaxMPS = myLandingSpeed;
 		// Deceleration is much gentler than when fallen, and speed is capped at the landing speed.
-		float slowDown = Mathf.Clamp(myRigidBody.velocity.magnitude - myStateTime * 0.0005f, 0, constMaxMPS);
+		float slowDown = Mathf.Clamp(myRigidBody.velocity.magnitude - myStateTime * 0.0005f, 0, myLandingSpeed);
 
 		float startCenterX = myRigidBody.position.x;
 
@@ -995,9 +986,6 @@ public class SkiJumper : MonoBehaviour
 		transform.position = GetLerpPos(index -1, index, t);
 		transform.rotation = GetLerpRotation(index -1, index, t);
 		
-		Vector3 jsadf = transform.position;
-		Quaternion what = transform.rotation;
-
 		if (myStateTime > 0.9f)
 		{
 			// double up on reset, we don't want to get stuck if both statemachines are updated during the same frame
@@ -1021,9 +1009,6 @@ public class SkiJumper : MonoBehaviour
 		
 		transform.position = GetLerpPos(index -1, index, t);
 		transform.rotation = GetLerpRotation(index -1, index, t);
-		
-		Vector3 jsadf = transform.position;
-		Quaternion what = transform.rotation;
 		
 		//============================================
 		// check for playback events
@@ -1107,9 +1092,7 @@ public class SkiJumper : MonoBehaviour
 
 		// t is not clamped, so after the last sample the lerp overshoots until it is clamped by
 		// Vector3.Lerp and Quaternion.Lerp, which clamp to 0..1.
-		float t = currentTime / totalTime;
-
-		return t;
+		return currentTime / totalTime;
 	}
 
 	Vector3 GetLerpPos(int p1Index, int p2Index, float t)
@@ -1335,16 +1318,12 @@ public class SkiJumper : MonoBehaviour
 	
 	public float GetReplayVelocity()
 	{
-		int index = myReplayPosIndex;
-
-		return Globals.MPS_TO_KPH(myReplayPositionBuffer[index].myVelocity);
+		return Globals.MPS_TO_KPH(myReplayPositionBuffer[myReplayPosIndex].myVelocity);
 	}
 
 	public float GetReplayDistance()
 	{
-		int index = myReplayPosIndex;
-		
-		Vector3 dist = myReplayPositionBuffer[index].myPosition - myJumpStartPosition;
+		Vector3 dist = myReplayPositionBuffer[myReplayPosIndex].myPosition - myJumpStartPosition;
 		dist.y = 0;
 		float distFloat = dist.magnitude;
 		
@@ -1475,7 +1454,6 @@ public class SkiJumper : MonoBehaviour
 			// common jumper pos
 			Vector3 jumperPosition = GameManager.Instance().GetCurrentJumper().getBonePosition(JumperBones.BodyBones.HEAD);
 	
-			float invertJumperZ = jumperPosition.z;
 			jumperPosition.y -= 0.3f;
 		
 			myCamPos = jumperPosition;
@@ -1723,8 +1701,7 @@ public class SkiJumper : MonoBehaviour
 
 	public ConcentrationState getConcentrationState()
 	{
-		float aValue = 2.0f * Mathf.Abs(myConcentationTimer - 0.5f);
-		return getConcentrationState(aValue);
+		return getConcentrationState(2.0f * Mathf.Abs(myConcentationTimer - 0.5f));
 	}
 	
 	public int getConcentrationNumCycles()
