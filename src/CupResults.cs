@@ -5,9 +5,7 @@ public class CupResults : MonoBehaviour
 	void OnEnable()
 	{
 		// Starts looping game music whenever the results screen is shown.
-		AudioManager.AudioMusicClips music = AudioManager.AudioMusicClips.MUSIC_GAME_1;
-
-		AudioManager.Instance().PlayMusic(music, true);
+		AudioManager.Instance().PlayMusic(AudioManager.AudioMusicClips.MUSIC_GAME_1, true);
 	}
 	
 	//

@@ -44,7 +44,7 @@ public class DirectionSlider : Slider
         });
 
         // World position at start, kept in case the slider needs to be put back.
-        myInitialPosition = this.transform.position;
+        myInitialPosition = transform.position;
     }
 
 
@@ -162,8 +162,7 @@ public class DirectionSlider : Slider
 
         myButtonActiveTimer = Mathf.Clamp(myButtonActiveTimer, 0.0f, 1.5f);
 
-        float alpha = Mathf.Min(myButtonActiveTimer, 1.0f);
-        color.a = alpha;
+        color.a = Mathf.Min(myButtonActiveTimer, 1.0f);
         mySliderHandle.gameObject.GetComponent<Image>().color = color;
 
 			if (Input.GetMouseButton(0))
@@ -173,8 +172,7 @@ public class DirectionSlider : Slider
 
                 // A drag of half the slider width reaches an end; with 400px, +200px gives 1.0 and
                 // -200px gives 0.0.
-                float p = 0.5f + 0.5f * (pixelSlideDiff * 1.0f / mySizeXPixels);
-				value = p;
+                value = 0.5f + 0.5f * (pixelSlideDiff * 1.0f / mySizeXPixels);
             }
         
 

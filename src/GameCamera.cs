@@ -219,8 +219,7 @@ public class GameCamera : MonoBehaviour
     public void SetCameraAntiRoll(float aValue)
     {
         // Maps linearly: aValue 0 gives +20, 0.5 gives 0, and 1 gives -20.
-        float roll = myMaxWindCameraRoll + -(myMaxWindCameraRoll * 2) * aValue;
-        myCameraAntiRoll = roll;
+        myCameraAntiRoll = myMaxWindCameraRoll + -(myMaxWindCameraRoll * 2) * aValue;
     }
 
     public void AddCameraWindRoll(float aValue, float aStrength)
@@ -240,8 +239,7 @@ public class GameCamera : MonoBehaviour
 
     public float getTilt()
     {
-        float tilt = Input.acceleration.y;
-        return tilt;
+        return Input.acceleration.y;
     }
 
     public bool CameraRollNeedsLeft()

@@ -25,8 +25,7 @@ public class JumpIntro : MonoBehaviour
 		myCountryFlag.sprite = SaveData.Instance().getProfileNationFlag ();
 
 		// track name
-		string trackName = TrackData.Instance().GetTrackName();
-		myTrackNameObject.text = trackName;
+		myTrackNameObject.text = TrackData.Instance().GetTrackName();
 
 		// jumper name
 		myJumperNameText.text = SaveData.Instance().getProfileUsername();
@@ -46,8 +45,7 @@ public class JumpIntro : MonoBehaviour
 		}
 
 		// game mode
-		string modeName = GameHandler.Instance().getGameModeTitleText();
-		myModeNameObject.text = modeName;
+		myModeNameObject.text = GameHandler.Instance().getGameModeTitleText();
 
 	}
 

@@ -51,7 +51,6 @@ public class JumpResult {
     /// aKPointForReference must be non-zero; any aJumpNumber other than 1 writes the second jump.
     /// </summary>
     public void SetResult(int aJumpNumber, float aDistance, float aKPointForReference, float aLaunchPercent, float aJumpPercent, float aLandPercent, float aTotalBalancingPercent, bool aDidFallFlag) {
-        float lDistanceRatioToKPoint = aDistance / aKPointForReference;
         if (aJumpNumber == 1) {
             myJumpDistance1 = aDistance;
             myConcentrationBalance1 = aTotalBalancingPercent;

@@ -30,33 +30,30 @@ public class Maths {
 	}
 
 	// Bounce easing curve (as a function since AnimationCurves are serializable)
-	public static float Bounce(float val)
+	public static float Bounce(float t)
 	{
-		if(val < 0.363636f)
+		if(t < 0.363636f)
 		{
-			val = 7.5625f*val*val;                                        
+			t = 7.5625f*t*t;                                        
 		}                                                                             
-		else if(val < 0.727272f)                                          
+		else if(t < 0.727272f)                                          
 		{                                                                             
 			float bouncy = 7.5625f;                                       
-			float deBouncy = val - 0.545454f;
-			val = deBouncy;                                               
-			val = (bouncy*val*val + 0.75f);                               
+			t -= 0.545454f;
+			t = (bouncy*t*t + 0.75f);                               
 		}                                                                         
-		else if(val < 0.90909f)                                           
+		else if(t < 0.90909f)                                           
 		{                                                                             
 			float bouncy = 7.5625f;      
-			float bouncyTwo = val - 0.818181f;
-			val = bouncyTwo;                               
-			val = (bouncy*val*val + 0.9375f);                             
+			t -= 0.818181f;
+			t = (bouncy*t*t + 0.9375f);                             
 		}                                                                             
 		else                                                              
 		{                                                                             
 			float bouncy = 7.5625f;   
-			float bouncyTwo = val - 0.9545454f;
-			val = bouncyTwo;                                           
-			val = (bouncy*val*val + 0.984375f);                           
+			t -= 0.9545454f;
+			t = (bouncy*t*t + 0.984375f);                           
 		}
-		return val;
+		return t;
 	}
 }

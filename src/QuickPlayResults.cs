@@ -8,8 +8,7 @@ public class QuickPlayResults : MonoBehaviour {
 
     void OnEnable()
     {
-        AudioManager.AudioMusicClips songClip = AudioManager.AudioMusicClips.MUSIC_GAME_1;
-        AudioManager.Instance().PlayMusic(songClip, true);
+        AudioManager.Instance().PlayMusic(AudioManager.AudioMusicClips.MUSIC_GAME_1, true);
     }
 
     public void OnResultsExit()

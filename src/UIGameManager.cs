@@ -18,10 +18,8 @@ public class UIGameManager : UIManager
 
         myStatisticsInstantiatedFlag = true;
 
-        GameObject lStats = GameObject.Instantiate(myStatisticsPrefab, transform);
-
         // Screen enum values index myScreens, so the enum order must match the screen slots.
-        myScreens[(int)UIGameManager.Screen.OVERLAY_STATS] = lStats;
+        myScreens[(int)UIGameManager.Screen.OVERLAY_STATS] = GameObject.Instantiate(myStatisticsPrefab, transform);
     }
 
     public enum Screen

@@ -154,9 +154,7 @@ public class Wind : MonoBehaviour {
 
 	public Vector3 GetWindAsDirectionVector()
 	{
-		Quaternion tmpQuat = GetWindAngleQuat();
-		Vector3 tmpDir = tmpQuat * Vector3.up; 
-		return tmpDir;
+		return GetWindAngleQuat() * Vector3.up;
 	}
 
 	public float GetWindAngle()
