@@ -139,7 +139,7 @@ public class TutorialHud :MonoBehaviour
 			break;
 
 		case TutorialHudState.STATE_INSTRUCT_TAP_CIRCLE_GREEN:	//State
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting() == true)
+			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting())
 			{
 				myCasualInstructionPanel.BroadcastMessage("OnMessageClose", 0.25f);
 				myBottomBackgroundPanel.BroadcastMessage("OnMessageClose", 0.25f);
@@ -149,7 +149,7 @@ public class TutorialHud :MonoBehaviour
 			break;
 
 		case TutorialHudState.STATE_INSTRUCT_TAP_CHARGED:	//State
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting() == true)
+			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting())
 			{
 				myProInstructionTapCharged.BroadcastMessage("OnMessageClose", 0.5f);
 				myBottomBackgroundPanel.BroadcastMessage("OnMessageClose", 0.5f);
@@ -202,7 +202,7 @@ public class TutorialHud :MonoBehaviour
 			// concentrating, otherwise straight to jump steering.
 			if(distToRampEnd < 6)
 			{
-				if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == true)
+				if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating())
 				{
 					myReadyToJumpTime = 0;
 					SetState(TutorialHudState.STATE_READY_TO_JUMP);
@@ -252,7 +252,7 @@ public class TutorialHud :MonoBehaviour
 				myTutorialCentreMessage.Timeout();
 			}
 
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == true)
+			if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating())
 			{
 				myTutorialCentreMessage.Timeout();
 				SetState(TutorialHudState.STATE_WAIT_TO_LAND_LOCK);
