@@ -340,7 +340,7 @@ public class GameManager : MonoBehaviour
     public void OnPauseExitToFE()
     {
         SetGameState(GameState.STATE_NOTHING);
-        StartCoroutine(FadeAndExit(1));
+        StartCoroutine(FadeAndExit((int)Globals.Scene.FE));
     }
 
     public void onTappedToLaunch()
@@ -367,14 +367,14 @@ public class GameManager : MonoBehaviour
         else
         {
             SetGameState(GameState.STATE_NOTHING);
-            StartCoroutine(FadeAndExit(1));
+            StartCoroutine(FadeAndExit((int)Globals.Scene.FE));
         }
     }
 
     public void OnPodiumClickedContinue()
     {
         SetGameState(GameState.STATE_NOTHING);
-        StartCoroutine(FadeAndExit(1));
+        StartCoroutine(FadeAndExit((int)Globals.Scene.FE));
     }
 
     /// <summary>
