@@ -227,8 +227,7 @@ public class GameCamera : MonoBehaviour
         // The clamp bound scales with |aValue|, so aValue 0.5 limits the wind roll to ±10, and
         // aValue 0 forces it to 0. The increment is per call, not scaled by frame time.
         float maxRoll = Mathf.Abs(aValue) * myMaxWindCameraRoll;        
-        float roll = aValue * aStrength;
-        myCameraWindRoll += roll;
+        myCameraWindRoll += aValue * aStrength;
         myCameraWindRoll = Mathf.Clamp(myCameraWindRoll, -maxRoll, maxRoll);
     }
 
