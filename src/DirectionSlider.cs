@@ -114,7 +114,7 @@ public class DirectionSlider : Slider
         Color color = mySliderHandle.gameObject.GetComponent<Image>().color;
 
         // While not interactive the handle stays fully transparent and touches are ignored.
-        if (myInteractiveFlag == false)
+        if (!myInteractiveFlag)
         {
             color.a = 0f;
             mySliderHandle.gameObject.GetComponent<Image>().color = color;

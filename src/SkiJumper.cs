@@ -1736,7 +1736,7 @@ public class SkiJumper : MonoBehaviour
 
 	void updateConcentrationTimer()
 	{
-		if (Hud.Instance().isConcentrationHudActive() == false)
+		if (!Hud.Instance().isConcentrationHudActive())
 		{
 			myIsConcentrating = false;
 			return;

@@ -194,7 +194,7 @@ public class TutorialHud :MonoBehaviour
 			float distToRampEnd = SkiJumperData.Instance().GetActiveSkiJumper().GetDistToEndOfRamp();
 			// Within 30 of the ramp end the concentration is locked once, so the jump prompt
 			// cannot be lost before takeoff.
-			if(distToRampEnd < 30 && SkiJumperData.Instance().GetActiveSkiJumper().IsConcentrationLockedForTutorial() == false)
+			if(distToRampEnd < 30 && !SkiJumperData.Instance().GetActiveSkiJumper().IsConcentrationLockedForTutorial())
 			{
 				SkiJumperData.Instance().GetActiveSkiJumper().lockConcentrationForTutorial(true);
 			}
@@ -219,7 +219,7 @@ public class TutorialHud :MonoBehaviour
 			myReadyToJumpTime += GameManager.deltaTime();
 			// If the concentration HUD has gone, the timer is forced past both thresholds so the
 			// step ends this frame.
-			if(Hud.Instance().isConcentrationHudActive() == false)
+			if(!Hud.Instance().isConcentrationHudActive())
 			{
 				myReadyToJumpTime = 10.0f;
 			}
@@ -261,7 +261,7 @@ public class TutorialHud :MonoBehaviour
 
 		case TutorialHudState.STATE_WAIT_TO_LAND_LOCK:
 			// Waits until concentration ends, then unlocks it and closes the tutorial.
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == false)
+			if(!SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating())
 			{
 				SkiJumperData.Instance().GetActiveSkiJumper().lockConcentrationForTutorial(false);
 				SetState(TutorialHudState.STATE_NONE);
