@@ -140,7 +140,7 @@ public class GameCamera : MonoBehaviour
     /// </summary>
     public void AttachEffects()
     {
-        GameObject effect = (GameObject)GameObject.Instantiate(myRushParticlePrefab, GameManager.Instance().GetMainCamera().transform);
+        GameObject effect = GameObject.Instantiate(myRushParticlePrefab, GameManager.Instance().GetMainCamera().transform);
         myRushParticleSystem = effect.gameObject.GetComponentInChildren<ParticleSystem>();
         myRushParticleSystem.Stop();
         myRushParticleScript = effect.GetComponent<EffectRush>();
@@ -219,8 +219,7 @@ public class GameCamera : MonoBehaviour
     public void SetCameraAntiRoll(float aValue)
     {
         // Maps linearly: aValue 0 gives +20, 0.5 gives 0, and 1 gives -20.
-        float roll = myMaxWindCameraRoll + -(myMaxWindCameraRoll * 2) * aValue;
-        myCameraAntiRoll = roll;
+        myCameraAntiRoll = myMaxWindCameraRoll + -(myMaxWindCameraRoll * 2) * aValue;
     }
 
     public void AddCameraWindRoll(float aValue, float aStrength)
@@ -228,8 +227,7 @@ public class GameCamera : MonoBehaviour
         // The clamp bound scales with |aValue|, so aValue 0.5 limits the wind roll to ±10, and
         // aValue 0 forces it to 0. The increment is per call, not scaled by frame time.
         float maxRoll = Mathf.Abs(aValue) * myMaxWindCameraRoll;        
-        float roll = aValue * aStrength;
-        myCameraWindRoll += roll;
+        myCameraWindRoll += aValue * aStrength;
         myCameraWindRoll = Mathf.Clamp(myCameraWindRoll, -maxRoll, maxRoll);
     }
 
@@ -240,8 +238,7 @@ public class GameCamera : MonoBehaviour
 
     public float getTilt()
     {
-        float tilt = Input.acceleration.y;
-        return tilt;
+        return Input.acceleration.y;
     }
 
     public bool CameraRollNeedsLeft()
@@ -338,7 +335,7 @@ public class GameCamera : MonoBehaviour
         myCameraCombinedRoll = 0;
 
         // The upper bound is exclusive, so this gives 0, 1 or 2.
-        myPreviewCameraIndex = UnityEngine.Random.Range(0, 3);        
+        myPreviewCameraIndex = Random.Range(0, 3);        
     }
 
     void LateUpdate()

@@ -139,7 +139,7 @@ public class TutorialHud :MonoBehaviour
 			break;
 
 		case TutorialHudState.STATE_INSTRUCT_TAP_CIRCLE_GREEN:	//State
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting() == true)
+			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting())
 			{
 				myCasualInstructionPanel.BroadcastMessage("OnMessageClose", 0.25f);
 				myBottomBackgroundPanel.BroadcastMessage("OnMessageClose", 0.25f);
@@ -149,7 +149,7 @@ public class TutorialHud :MonoBehaviour
 			break;
 
 		case TutorialHudState.STATE_INSTRUCT_TAP_CHARGED:	//State
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting() == true)
+			if(SkiJumperData.Instance().GetActiveSkiJumper().isAfterWaiting())
 			{
 				myProInstructionTapCharged.BroadcastMessage("OnMessageClose", 0.5f);
 				myBottomBackgroundPanel.BroadcastMessage("OnMessageClose", 0.5f);
@@ -191,18 +191,18 @@ public class TutorialHud :MonoBehaviour
 				myTutorialCentreMessage.Timeout();
 			}	
 
-			float distRollOn = SkiJumperData.Instance().GetActiveSkiJumper().GetDistToEndOfRamp();
+			float distToRampEnd = SkiJumperData.Instance().GetActiveSkiJumper().GetDistToEndOfRamp();
 			// Within 30 of the ramp end the concentration is locked once, so the jump prompt
 			// cannot be lost before takeoff.
-			if(distRollOn < 30 && SkiJumperData.Instance().GetActiveSkiJumper().IsConcentrationLockedForTutorial() == false)
+			if(distToRampEnd < 30 && !SkiJumperData.Instance().GetActiveSkiJumper().IsConcentrationLockedForTutorial())
 			{
 				SkiJumperData.Instance().GetActiveSkiJumper().lockConcentrationForTutorial(true);
 			}
 			// Inside 6 of the ramp end the slide step ends: to the ready step if the player is
 			// concentrating, otherwise straight to jump steering.
-			if(distRollOn < 6)
+			if(distToRampEnd < 6)
 			{
-				if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == true)
+				if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating())
 				{
 					myReadyToJumpTime = 0;
 					SetState(TutorialHudState.STATE_READY_TO_JUMP);
@@ -219,7 +219,7 @@ public class TutorialHud :MonoBehaviour
 			myReadyToJumpTime += GameManager.deltaTime();
 			// If the concentration HUD has gone, the timer is forced past both thresholds so the
 			// step ends this frame.
-			if(Hud.Instance().isConcentrationHudActive() == false)
+			if(!Hud.Instance().isConcentrationHudActive())
 			{
 				myReadyToJumpTime = 10.0f;
 			}
@@ -252,7 +252,7 @@ public class TutorialHud :MonoBehaviour
 				myTutorialCentreMessage.Timeout();
 			}
 
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == true)
+			if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating())
 			{
 				myTutorialCentreMessage.Timeout();
 				SetState(TutorialHudState.STATE_WAIT_TO_LAND_LOCK);
@@ -261,7 +261,7 @@ public class TutorialHud :MonoBehaviour
 
 		case TutorialHudState.STATE_WAIT_TO_LAND_LOCK:
 			// Waits until concentration ends, then unlocks it and closes the tutorial.
-			if(SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating() == false)
+			if(!SkiJumperData.Instance().GetActiveSkiJumper().isConcentrating())
 			{
 				SkiJumperData.Instance().GetActiveSkiJumper().lockConcentrationForTutorial(false);
 				SetState(TutorialHudState.STATE_NONE);
