@@ -264,7 +264,7 @@ public class AdManager : MonoBehaviour
 	private void CacheAdvert(AdType aType, string aName)
 	{
 		// Ignored while a fetch is pending and for Unity Ads, which loads on its own.
-		if (m_isCaching == false && m_provider == Provider.HeyZap)
+		if (!m_isCaching && m_provider == Provider.HeyZap)
 		{
 			PauseHeyzap(false);
 

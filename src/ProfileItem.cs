@@ -167,7 +167,7 @@ public class ProfileItem : CustomScrollRectComponent
     private void OnEnable()
     {
         // Reapplied so the pro-only marker follows a mode change made while the card was hidden.
-        if (myIsProModeOnlyItem == true)
+        if (myIsProModeOnlyItem)
         {
             SetProModeOnly(true);
         }
@@ -225,7 +225,7 @@ public class ProfileItem : CustomScrollRectComponent
     {
         myIsProModeOnlyItem = aState;
         // The marker shows only outside pro mode; the flag is kept so OnEnable can reapply it.
-        if (aState == true && SaveData.Instance().GetGamePlayMode() != Settings.SettingsGameMode.MODE_PRO)
+        if (aState && SaveData.Instance().GetGamePlayMode() != Settings.SettingsGameMode.MODE_PRO)
         {
             ProModeOnlyObject.SetActive(true);
         }

@@ -98,7 +98,7 @@ public static class SkiCareer
         int itemValue = myItems[(int)aType];
         int itemBit = 1 << aIndex;
 
-        return (itemValue & itemBit) != 0 ? true : false;
+        return (itemValue & itemBit) != 0;
     }
 
     public static bool setItem(ItemsData.Type aType, int aIndex)
@@ -115,15 +115,15 @@ public static class SkiCareer
         switch (aType)
         {
             case ItemsData.Type.BOOTS:
-                return SaveData.Instance().getBootsIndex() == aIndex ? true : false;
+                return SaveData.Instance().getBootsIndex() == aIndex;
             case ItemsData.Type.SUITS:
-                return SaveData.Instance().getSuitIndex() == aIndex ? true : false;
+                return SaveData.Instance().getSuitIndex() == aIndex;
             case ItemsData.Type.GLOVES:
-                return SaveData.Instance().getGlovesIndex() == aIndex ? true : false;
+                return SaveData.Instance().getGlovesIndex() == aIndex;
             case ItemsData.Type.HELMETS:
-                return SaveData.Instance().getHelmetIndex() == aIndex ? true : false;
+                return SaveData.Instance().getHelmetIndex() == aIndex;
             case ItemsData.Type.SKIS:
-                return SaveData.Instance().getSkisIndex() == aIndex ? true : false;
+                return SaveData.Instance().getSkisIndex() == aIndex;
             default:
                 return false;
         }

@@ -85,7 +85,7 @@ public class SkiCup
         {
             // Only the first track starts open. Each later one waits for the previous event's
             // unlock link.
-            SkiEvent e = new SkiEvent(tracks[i].GetTrackIndex(), (i == 0) ? false : true);
+            SkiEvent e = new SkiEvent(tracks[i].GetTrackIndex(), i != 0);
 
             // The last event gets -1, which SkiEvent reads as nothing left to unlock. With 5
             // tracks, events 0 to 3 link to 1 to 4, and event 4 links to -1.
@@ -112,7 +112,7 @@ public class SkiCup
         {
             // No unlock links are set here. SkiSeason.createWorldCupUnlockFlow sets them once all
             // cups exist, because they point into other cups.
-            SkiEvent e = new SkiEvent(tracks[i].GetTrackIndex(), ((i == 0) ? false : true));
+            SkiEvent e = new SkiEvent(tracks[i].GetTrackIndex(), (i != 0));
 
             myEvents.Add(e);
         }

@@ -32,7 +32,7 @@ public class SkiEvent
 
     public bool haveNextEventToUnlock()
     {
-        return ((myNextEventUnlockIndex >= 0) ? true : false);
+        return (myNextEventUnlockIndex >= 0);
     }
 
     public int getNextEventIndex()

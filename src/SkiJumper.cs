@@ -374,17 +374,17 @@ public class SkiJumper : MonoBehaviour
 
 	public bool isSliding() 
 	{
-		return myState == SkiJumperState.STATE_SLIDING ? true : false;
+		return myState == SkiJumperState.STATE_SLIDING;
 	}
 
 	public bool isJumping() 
 	{
-		return myState == SkiJumperState.STATE_JUMPING ? true : false;
+		return myState == SkiJumperState.STATE_JUMPING;
 	}
 
 	public bool isAfterWaiting() 
 	{
-		return (myState > SkiJumperState.STATE_WAITING) ? true : false;
+		return (myState > SkiJumperState.STATE_WAITING);
 	}
 
 	public float GetStateTime()
@@ -394,7 +394,7 @@ public class SkiJumper : MonoBehaviour
 
 	public bool HasLanded()
 	{
-		return myState == SkiJumperState.STATE_LAND ? true : false;
+		return myState == SkiJumperState.STATE_LAND;
 	}
 
 	public bool HasFallen()

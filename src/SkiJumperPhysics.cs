@@ -118,12 +118,12 @@ public class SkiJumperPhysics : MonoBehaviour
 
 	public bool isCollideingWithRamp()
 	{
-		return (myCollisionSurface == CollisionSurface.RAMP) ? true : false;
+		return (myCollisionSurface == CollisionSurface.RAMP);
 	}
 	
 	public bool isCollideingWithLanding()
 	{
-		return (myCollisionSurface == CollisionSurface.LANDING) ? true : false;
+		return (myCollisionSurface == CollisionSurface.LANDING);
 	}
 	
     public Quaternion getCollisionSurfaceRotation()

@@ -263,7 +263,7 @@ public class SkiSeason
             CupUnlocked.SetCupUnlocked(unlockCup);
             UIFEManager.Instance().SetActiveOverlayScreen(UIFEManager.Screen.OVERLAY_CUP_UNLOCKED);
         }
-        else if (myCups[(int)SkiCup.SkiCupType.WORLD_CUP].haveFinished() && SkiCareer.getSeason().hasCompletedCareer() == false)
+        else if (myCups[(int)SkiCup.SkiCupType.WORLD_CUP].haveFinished() && !SkiCareer.getSeason().hasCompletedCareer())
         {
             SkiCareer.getSeason().setHasCompletedCareer();
             SaveData.Instance().increaseNumberOfCareersCompleted();

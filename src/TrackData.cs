@@ -283,7 +283,7 @@ public class TrackData : MonoBehaviour
         }
 
         // The spectator is spawned only above the lowest quality level and never in the tutorial.
-        if (QualitySettings.GetQualityLevel() > 0 && isTutorial() == false)
+        if (QualitySettings.GetQualityLevel() > 0 && !isTutorial())
         {
             GameObject spectatorGameObject = GameObject.FindGameObjectWithTag("Spectator");
             if (spectatorGameObject != null)
@@ -426,7 +426,7 @@ public class TrackData : MonoBehaviour
 
     public bool hasReplayCameras()
     {
-        return myReplayCameraObjects.Length > 0 ? true : false;
+        return myReplayCameraObjects.Length > 0;
     }
 
     public void setRandomIntroCamera()
@@ -607,7 +607,7 @@ public class TrackData : MonoBehaviour
             Analytics.CustomEvent(customEventName, analyticsCupDictionary);
 
         }
-        else if (myIsTutorial == false)
+        else if (!myIsTutorial)
         {
             // track the analytic event
             int trackindex = GameHandler.Instance().GetQuickPlayLevelIndex();

@@ -47,7 +47,7 @@ public static class TrackSaveData
 
         // Writes only after a change, so calling Save repeatedly costs nothing. CreateNew marks
         // nothing dirty, so the new defaults it builds are not written here.
-        if (s_needsSave == false)
+        if (!s_needsSave)
         {
             return;
         }

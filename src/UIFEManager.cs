@@ -232,12 +232,12 @@ public class UIFEManager : UIManager
 
 	public bool isOverlayScreenActive(Screen aScreen)
 	{
-		return ((int)aScreen == myActiveOverlayScreenIndex) ? true : false;
+		return ((int)aScreen == myActiveOverlayScreenIndex);
 	}
 
 	public bool isOverlayScreenActive()
 	{
-		return (myActiveOverlayScreenIndex == -1) ? false : true;
+		return myActiveOverlayScreenIndex != -1;
 	}
 
 	public void SetActiveOverlayScreen(Screen aScreenToSwitchOn)
